@@ -1,0 +1,458 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Steema.TeeChart;
+using Steema.TeeChart.Styles;
+using Teltelio;
+
+/// <summary>
+/// chart view of the sensor channels
+/// </summary>
+public sealed class SensorChartView : BaseForm
+{
+	/// <summary>
+	/// Set by SubscribeToSource; never cleared here, so the subscription lives as long as the
+	/// source.
+	/// </summary>
+	private SensorSource source;
+	private System.ComponentModel.IContainer components;
+	/// <summary>
+	/// Starting visibility for the four channels; only channel 1 is shown after ResetSeries.
+	/// </summary>
+	private bool[] channelVisibility = new bool[] { true, false, false, false };
+	/// <summary>
+	/// Three lines per channel: index i*3 is the centre line, i*3+1 and i*3+2 the two dotted lines.
+	/// </summary>
+	private FastLine[] curvatureLines = new FastLine[12];
+	private FastLine[] transmitLines = new FastLine[4];
+
+	public SensorChartView()
+	{
+		InitializeComponent();
+	}
+
+	~SensorChartView()
+	{
+	}
+
+	private void InitializeComponent()
+	{
+		this.SuspendLayout();
+
+		//
+		// chart
+		//
+		this.jf.Aspect.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+		this.jf.Aspect.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+		this.jf.Aspect.View3D = false;
+		this.jf.Aspect.ZOffset = 0;
+		Steema.TeeChart.Header header3 = this.jf.Header;
+		string[] textArray3 = new string[] { string.Empty };
+		header3.Lines = textArray3;
+		this.jf.Legend.Alignment = LegendAlignments.Bottom;
+		this.jf.Legend.Bottom = 0;
+		this.jf.Legend.Brush.Gradient.Visible = true;
+		this.jf.Legend.Brush.Solid = false;
+		this.jf.Legend.CustomPosition = true;
+		this.jf.Legend.DividingLines.Width = 0;
+		this.jf.Legend.Left = 0;
+		this.jf.Legend.Right = 0;
+		this.jf.Legend.Shadow.Brush.Color = Color.Transparent;
+		this.jf.Legend.TextSymbolGap = 4;
+		this.jf.Legend.Top = -41137;
+		this.jf.Panel.MarginBottom = 25.0;
+		this.jf.Panel.MarginLeft = 2.0;
+		this.jf.Panel.MarginRight = 10.0;
+		this.jf.Panel.MarginTop = 0.25;
+		this.jf.Panel.MarginUnits = PanelMarginUnits.Pixels;
+
+		this.jf.Size = new System.Drawing.Size(0, 0);
+		//
+		// SensorChartView
+		//
+		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+		this.Name = StringTable.awu(-687489909);
+		this.Size = new System.Drawing.Size(0, 0);
+		this.ResumeLayout(false);
+	}
+
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && components != null)
+		{
+			components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+
+	/// <summary>
+	/// subscribes to the data event of the sensor source
+	/// </summary>
+	/// <param name="flt">the source that delivers the sensor data</param>
+	public void SubscribeToSource(SensorSource flt)
+	{
+		this.source = flt;
+		// Each call adds one more handler, so subscribing twice delivers every event twice.
+		this.source.bho += new ConnectionHost.ConnectionEventHandler(DispatchSensorData);
+	}
+
+	// passes new data to the UI thread while the view is visible
+	public void DispatchSensorData(SensorData l)
+	{
+		// Data arriving while the view is hidden is dropped, not queued.
+		if (this.Visible)
+		{
+			SensorDataCallback at = new SensorDataCallback(RouteSensorData);
+			object[] objs = new object[1];
+			objs[0] = l;
+			// BeginInvoke queues RouteSensorData on the UI thread without waiting; it needs the
+			// window handle to exist.
+			BeginInvoke(at, objs);
+		}
+	}
+
+	public void RouteSensorData(SensorData myGLxL)
+	{
+		// Any other SensorData type is ignored.
+		if (myGLxL is SensorPacket)
+		{
+			SensorPacket myGLead = (SensorPacket)myGLxL;
+			AddPacketPoints(myGLead);
+			return;
+		}
+
+		if (myGLxL is StatusPacket)
+		{
+			StatusPacket myGLog = (StatusPacket)myGLxL;
+			UpdateSeriesAxes(myGLog);
+			return;
+		}
+	}
+
+	// resets the chart screen, set color schemes etc..
+	public void ApplyChartStyle()
+	{
+		// Without both setting sources there are no colours or fonts to read, so the chart keeps
+		// its current state.
+		if (this.jv == null || this.jw == null)
+			return;
+
+		// clear the plot before resetting
+		ResetSeries();
+
+		// set the background colors
+		jf.Zoom.Animated = true;
+		jf.Panel.Gradient.StartColor = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687503981), StringTable.awu(-687503964)));
+		jf.Panel.Gradient.EndColor = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687503981), StringTable.awu(-687503951)));
+		jf.Panel.Gradient.MiddleColor = System.Drawing.Color.Empty;
+
+		// make label font settings
+		for (int i = 0; i < jf.Axes.Count; i++)
+		{
+			jf.Axes[i].Labels.Font.Name = this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504039));
+			// Goes through double first so a size stored with decimals is accepted and truncated;
+			// the title sizes below use ToInt32 and need a whole number.
+			jf.Axes[i].Labels.Font.Size = (int)System.Convert.ToDouble(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504024)));
+			jf.Axes[i].Labels.Font.Color = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504025)));
+		}
+		// axis titles
+		this.jf.Axes.Bottom.Title.Text = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687504009), this.kb) + StringTable.awu(-687504103) + this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504084));
+		// Keeps the bottom axis title without the suffix that the line above adds.
+		this.ka = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687504009), this.kb);
+		this.jf.Axes.Left.Title.Text = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687504079), this.kb) + StringTable.awu(-687504103) + this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504189));
+		this.jf.Axes.Right.Title.Text = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687504079), this.kb) + StringTable.awu(-687504103) + this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504189));
+		this.jf.Axes.Custom[0].Title.Text = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687504222), this.kb);
+
+		// chart color and fonts
+		this.jf.Axes.Bottom.Title.Color = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504170)));
+		this.jf.Axes.Left.Title.Color = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504157)));
+		this.jf.Axes.Right.Title.Color = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504144)));
+		this.jf.Axes.Bottom.Title.Font.Name = this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
+		this.jf.Axes.Bottom.Title.Font.Size = System.Convert.ToInt32(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
+		this.jf.Axes.Left.Title.Font.Name = this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
+		this.jf.Axes.Left.Title.Font.Size = System.Convert.ToInt32(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
+		this.jf.Axes.Right.Title.Font.Name = this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
+		this.jf.Axes.Right.Title.Font.Size = System.Convert.ToInt32(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
+
+		// copy the left axis font to invisible tranmit axis
+		this.kw.Title.Font = this.jf.Axes.Left.Title.Font;
+		// The copy drops any angle, so it is set again to keep the text vertical.
+		this.kw.Title.Angle = 90;
+
+		// make legend back color and label settings
+		this.jf.Legend.Gradient.StartColor = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687503964)));
+		this.jf.Legend.Gradient.EndColor = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687503951)));
+		this.jf.Legend.Gradient.MiddleColor = System.Drawing.Color.Empty;
+		this.jf.Legend.Pen.Color = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687504319)));
+		this.jf.Legend.Pen.Width = System.Convert.ToInt32(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687504301)));
+
+		// bitmap manipulation
+		System.Drawing.Color color = ColorHelper.bqj(this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687503964)));
+		System.Drawing.Color color2 = ColorHelper.bqj(this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687503951)));
+		string filname = System.Windows.Forms.Application.StartupPath + StringTable.awu(-687504369) + this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504357));
+		// Without the background image the program ends and does not run without it.
+		if (ColorHelper.yx(filname, this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504341))))
+		{
+			this.jy.yq(new Bitmap(System.Windows.Forms.Application.StartupPath + StringTable.awu(-687504369) + this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504357))));
+			this.jy.yq(color, color2);
+			this.jy.yr(System.Convert.ToInt32(this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504333))));
+			this.jy.yq(true);
+			// The wall gradient is turned off so it does not paint over the stretched image.
+			this.jf.Walls.Back.Gradient.Visible = false;
+			this.jf.Walls.Back.ImageMode = Steema.TeeChart.Drawing.ImageMode.Stretch;
+			this.jz = this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687502374));
+		}
+		else
+		{
+			System.Windows.Forms.MessageBox.Show(StringTable.awu(-687502365));
+			Environment.Exit(0); // if no image
+		}
+
+		this.jf.Refresh();
+	}
+
+	public void ResetSeries()
+	{
+		// first empty
+		this.jf.Series.Clear();
+		// ku must stay in step with jf.Series; it only gets the 12 curvature lines back further
+		// down.
+		this.ku.Clear();
+
+		// create lines
+		FastLine myGLeadLineT = new FastLine(); // transmit reference line
+		FastLine myGLeadLineT2 = new FastLine();// transmit reference line
+
+		// setting the axis of these dummy lines..
+		myGLeadLineT.VertAxis = VerticalAxis.Left;
+		// The two dummy lines are never given points; their job is to attach the left and right
+		// axes to the chart.
+		myGLeadLineT2.VertAxis = VerticalAxis.Right;
+
+		// there is no legend for these lines
+		myGLeadLineT.ShowInLegend = false;
+		myGLeadLineT2.ShowInLegend = false;
+		this.kw.Horizontal = false;
+		this.kw.Increment = 1;
+		this.kw.SetMinMax(0, 1);
+
+		// dont show the rulers, we will only use it to host the transmit line
+		this.kw.Grid.Visible = false;
+		this.kw.Visible = false;
+
+		// add this hidden ruler as custom axis..
+		this.jf.Axes.Custom.Add(this.kw);
+
+		// for all 4 channels curvature lines
+		// set the line width
+		// create 12 curvature line (12 = 4*3 (center + 2 static))
+
+		for (int i = 0;i<12;i++)
+		{
+			curvatureLines[i] = new FastLine();
+			curvatureLines[i].DrawAllPoints = false;
+			curvatureLines[i].LinePen.Width = 2;
+		}
+
+		// for all 4 channels transmit lines
+		for (int i = 0;i<4;i++)
+		{
+			transmitLines[i] = new FastLine();
+			transmitLines[i].DrawAllPoints = false;
+			transmitLines[i].LinePen.Width = 2;
+			transmitLines[i].CustomVertAxis = this.kw;
+			transmitLines[i].ShowInLegend = false;
+			transmitLines[i].Stairs = true;
+			// kn decides whether transmit lines can be shown at all; AddPacketPoints follows the
+			// same rule.
+			transmitLines[i].Visible = this.kn;
+		}
+
+		// 4 Curv channel Titles and visibility
+		for (int i = 0;i<4;i++)
+		{
+			curvatureLines[i * 3].Title = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.kb) + StringTable.awu(-687504103) + (i + 1).ToString();// curv channel title in chart
+			curvatureLines[i * 3 + 1].ShowInLegend = false;
+			curvatureLines[i * 3 + 2].ShowInLegend = false;
+		}
+
+		// curvature color
+		Color[] colors1 = new Color[4] {ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687503964))),
+										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687503951))),
+										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687502585))),
+										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687500276)))};
+
+		// send tracking color
+		Color[] colors2 = new Color[4] {ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687503964))),
+										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687503951))),
+										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687502585))),
+										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687500276)))};
+
+		for (int i = 0;i<4;i++)
+		{
+			curvatureLines[i * 3].Color = colors1[i];
+			curvatureLines[i * 3 + 1].Color = colors1[i];
+			curvatureLines[i * 3 + 2].Color = colors1[i];
+			curvatureLines[i * 3].LinePen.Style = System.Drawing.Drawing2D.DashStyle.Solid;
+			curvatureLines[i * 3 + 1].LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
+			curvatureLines[i * 3 + 2].LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
+			transmitLines[i].Color = colors2[i];
+		}
+
+		// chart adding
+		for (int i = 0;i<12;i++)
+		{
+			// Add order sets the Series index: 0–11 curvature, 12–15 transmit, 16–17 dummies.
+			// AddPacketPoints and UpdateSeriesAxes look lines up by these indexes.
+			this.jf.Series.Add(curvatureLines[i]);
+			ku.Add(curvatureLines[i]);
+		}
+
+		for (int i = 0;i<4;i++)
+		{
+			this.jf.Series.Add(transmitLines[i]);
+		}
+
+		// reference line (dummy)
+		this.jf.Series.Add(myGLeadLineT);
+		this.jf.Series.Add(myGLeadLineT2);
+
+		// axis increments for left and right
+		double increasePercent = 1.5 / 100;
+		double minleft = 0 - 10 * increasePercent;
+		double maxleft = 10 + 10 * increasePercent;
+		double minright = 0 - 1000 * increasePercent;
+		double maxright = 1000 + 1000 * increasePercent;
+
+		// set min max increase based on above to the left and right axis
+		this.jf.Axes.Left.SetMinMax(minleft, maxleft);
+		this.jf.Axes.Right.SetMinMax(minright, maxright);
+
+		this.jf.Axes.Right.Increment = 1;
+		this.jf.Axes.Left.Increment = 1;
+
+		// enable for only channel 1
+		SetSeriesVisibility(channelVisibility);
+		// kf lets AddPacketPoints start plotting; before ResetSeries it adds nothing.
+		kf = true;
+		this.kc.Enabled = true;
+	}
+
+	// chart screen
+	public void AddPacketPoints(SensorPacket e)
+	{
+		// km is reset here, so kt is taken only at the first packet after it is set.
+		if (km)
+		{
+			kt = DateTime.Now;
+			km = false;
+		}
+
+		if (!kg && kf)
+		{
+			if (!ki)
+			{
+				ks = DateTime.Now;
+				// The x value adds sk/1000 per packet; if sk is in milliseconds, a packet with sk
+				// 250 moves the x axis 0.25 on.
+				kq += e.hexDataPacket.sk / 1000d;
+
+				// add new data time based or packet increment based
+				if (!kh)
+				{
+					// The Count check cannot stop the +1/+2/12+i indexes from going out of range;
+					// it works only because ResetSeries has already added 18 series.
+					for (int i=0; i<4 && i<this.jf.Series.Count; i++)
+					{
+						this.jf.Series[(i) * 3].Add(kq,(e.bog.bpe[i]));
+						this.jf.Series[(i) * 3 + 1].Add(kq, (e.bog.bpf[i]));
+						this.jf.Series[(i) * 3 + 2].Add(kq, (e.bog.bpg[i]));
+						// Each channel is moved by a different amount (0.15, 0.075, 0, -0.075) so
+						// transmit lines with the same state do not sit on each other on the 0..1
+						// axis.
+						this.jf.Series[(12 + i)].Add(kq, (System.Convert.ToDouble(e.bon[i])) + (0.15 - i * 0.075));
+					}
+				}
+				else
+				{
+					for (int i = 0;i<4 && i < this.jf.Series.Count; i++)
+					{
+						// In packet mode the x value is sj from the packet rather than the running
+						// kq total.
+						this.jf.Series[(i) * 3].Add(e.hexDataPacket.sj, (e.bog.bpe[i]));
+						this.jf.Series[(i) * 3 + 1].Add(e.hexDataPacket.sj, (e.bog.bpf[i]));
+						this.jf.Series[(i) * 3 + 2].Add(e.hexDataPacket.sj, (e.bog.bpg[i]));
+						this.jf.Series[(12 + i)].Add(e.hexDataPacket.sj, (System.Convert.ToDouble(e.bon[i])) + (0.15 - i * 0.075));
+					}
+				}
+
+				// transmit enable
+				for (int i = 0;i<4 && i < this.jf.Series.Count; i++)
+				{
+					if (this.kn)
+					{
+						this.transmitLines[i].Visible = e.boh.bod[i];
+						this.transmitLines[i].CustomVertAxis = this.kw;
+					}
+					else
+					{
+						this.transmitLines[i].Visible = false;
+					}
+				}
+			}
+
+			if (this.bpy())
+			{
+				this.lp();
+			}
+		}
+	}
+
+	// chart screen transmit
+	public void UpdateSeriesAxes(StatusPacket myGLogChart)
+	{
+		for (int i=0;i<4 && i < this.jf.Series.Count;i++)
+		{
+			// A value of 2 moves the channel onto the right axis (range 0..1000); any other value
+			// uses the left axis (0..10).
+			if (myGLogChart.bnt[i] == 2)
+			{
+				// change the axis to right
+				this.jf.Series[(i) * 3].VertAxis = VerticalAxis.Right;
+				this.jf.Series[(i) * 3 + 1].VertAxis = VerticalAxis.Right;
+				this.jf.Series[(i) * 3 + 2].VertAxis = VerticalAxis.Right;
+
+				// Only the centre line gets a new title, because the dotted lines are not shown in
+				// the legend.
+				this.jf.Series[(i) * 3].Title = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.kb) + StringTable.awu(-687504103) + (i + 1).ToString() +
+				     StringTable.awu(-687489888);
+			}
+			else
+			{
+				this.jf.Series[(i) * 3].VertAxis = VerticalAxis.Left;
+				this.jf.Series[(i) * 3 + 1].VertAxis = VerticalAxis.Left;
+				this.jf.Series[(i) * 3 + 2].VertAxis = VerticalAxis.Left;
+
+				this.jf.Series[(i) * 3].Title = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.kb) + StringTable.awu(-687504103) + (i + 1).ToString() +
+					 StringTable.awu(-687489872);
+			}
+		}
+	}
+
+	// sets the visibility of the 4 channels lines
+	public void SetSeriesVisibility(bool[] seri)
+	{
+		// seri needs at least four entries, and the chart needs at least 12 series, or this
+		// throws.
+		for (int i = 0; i < 4; i++)
+		{
+			// enable/disable curvature lines of each channel
+			this.jf.Series[(i) * 3].Visible = seri[i];
+			this.jf.Series[(i) * 3 + 1].Visible = seri[i];
+			this.jf.Series[(i) * 3 + 2].Visible = seri[i];
+		}
+		this.jf.Refresh();
+	}
+
+	public delegate void SensorDataCallback(SensorData data);
+}

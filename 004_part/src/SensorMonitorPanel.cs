@@ -1,0 +1,330 @@
+using System;
+using System.Timers;
+using System.Windows.Forms;
+using System.Drawing;
+
+using FTD2XX_NET;
+
+public sealed partial class SensorMonitorPanel : PanelBase
+{
+    private DateTime lastPacketTime = new DateTime();
+    private TimeSpan packetAge = new TimeSpan();
+    private int pollCount = 0;
+    private int staleCount = 0;
+    private int resetCount = 0;
+    private SensorConnection2 connection;
+    public ChartView Chart;
+    private System.Windows.Forms.Timer statusTimer = new System.Windows.Forms.Timer();
+
+    private System.Windows.Forms.Timer pollTimer = new System.Windows.Forms.Timer();
+
+    public TextLocalizer Localizer;
+    private string sensorName = string.Empty;
+    private TextLocalizer textLocalizer;
+
+    public SensorMonitorPanel()
+    {
+
+        this.InitializeComponent();
+
+
+        this.mainLayout.Dock = System.Windows.Forms.DockStyle.Fill;
+        this.statusTimer.Enabled = false;
+        this.statusTimer.Interval = 1000;
+        this.statusTimer.Tick += new System.EventHandler(this.StatusTimer_Tick);
+
+        this.pollTimer.Enabled = false;
+        this.pollTimer.Interval = 1000;
+        this.pollTimer.Tick += new System.EventHandler(this.PollTimer_Tick);
+    }
+
+    /************** Delegates ***********/
+    public delegate void SensorDataCallback(Sonvis.SensorData data);
+
+    /// <summary>
+    /// Unhooks from the connection's event. Until this runs, the event keeps a reference to the
+    /// panel.
+    /// </summary>
+    ~SensorMonitorPanel()
+    {
+        if (this.connection != null)
+        {
+            this.connection.bho -= new ConnectionHost.ConnectionEventHandler(this.DispatchSensorData);
+        }
+    }
+    /// <summary>
+    /// Raised by the connection, possibly off the UI thread, so the update is marshalled with
+    /// BeginInvoke. Data arriving while the panel is hidden is dropped, which also lets the status
+    /// turn stale.
+    /// </summary>
+    public void DispatchSensorData(Sonvis.SensorData e)
+    {
+        if (this.Visible)
+        {
+            BeginInvoke(new SensorDataCallback(HandleSensorData), new object[] { e });
+        }
+    }
+
+    public void HandleSensorData(Sonvis.SensorData e)
+    {
+        if (e is HexSensorData)
+        {
+            HexSensorData packet = (HexSensorData)e;
+            this.ShowPacketData(packet);
+        }
+        else if (e is Sonvis.SensICS1ConfDataCust)
+        {
+            Sonvis.SensICS1ConfDataCust config = (Sonvis.SensICS1ConfDataCust)e;
+            this.ShowConfigData(config);
+
+        }
+
+    }
+
+    private void StatusTimer_Tick(object sender, EventArgs e)
+    {
+        this.packetAge = System.DateTime.Now - this.lastPacketTime;
+
+        // Only the Seconds component is compared, not TotalSeconds, so an age of 1 min 0.5 s also
+        // counts as fresh.
+        if (this.packetAge.Seconds < 1)
+        {
+            this.statusValue.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687504418), this.sensorName);
+            // Resetting the counter here means only consecutive stale ticks lead to a device
+            // reset.
+            this.staleCount = 0;
+        }
+        else
+        {
+            this.statusValue.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687504416), this.sensorName);
+            this.ResetStalledDevice();
+        }
+
+    }
+
+    private void PollTimer_Tick(object sender, EventArgs e)
+    {
+        // The poll counter is cleared only after 10 polls and only while blx is null; otherwise it
+        // just keeps growing.
+        if (this.connection.bru())
+        {
+            this.connection.bmd();
+            this.pollCount++;
+            if (this.pollCount >= 10)
+            {
+                if (this.connection.blx == null)
+                {
+                    this.pollCount = 0;
+                }
+            }
+        }
+    }
+
+
+    public void SetSensorName(string name)
+    {
+        this.sensorName = name;
+    }
+    public void SetLanguage(string language)
+    {
+        this.textLocalizer = new TextLocalizer(language);
+    }
+    /// <summary>
+    /// SetLanguage must run before this, because textLocalizer is only created there; the Localizer
+    /// field must also be assigned.
+    /// </summary>
+    public void ApplyTheme()
+    {
+
+        this.BackColor = Color.Transparent;
+
+        this.measurementGroup.BackColor = Color.Transparent;
+        this.configGroup.BackColor = Color.Transparent;
+        this.MinRangeTrack.BackColor = ColorHelper.bqj(this.Localizer.ama(StringTable.awu(-687495457), StringTable.awu(-687495446), StringTable.awu(-687501918)));
+        this.MaxRangeTrack.BackColor = ColorHelper.bqj(this.Localizer.ama(StringTable.awu(-687495457), StringTable.awu(-687495446), StringTable.awu(-687501918)));
+
+
+
+        this.conductivityCaption.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687497247), this.sensorName);
+        this.temperatureCaption.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687498383), this.sensorName);
+        this.statusCaption.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687504604), this.sensorName);
+
+        this.rangeGroup.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687497312), this.sensorName);
+        this.minRangeCaption.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687497290), this.sensorName);
+        this.maxRangeCaption.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687497405), this.sensorName);
+
+    }
+
+    /// <summary>
+    /// Call before the panel loads: the poll and status timers start on Load and use the connection
+    /// without a null check.
+    /// </summary>
+    public void BindConnection(ref SensorConnection2 sensorConnection)
+    {
+        this.connection = sensorConnection;
+        this.connection.bho += new ConnectionHost.ConnectionEventHandler(this.DispatchSensorData);
+    }
+
+    private void OnPanelLoad(object sender, EventArgs e)
+    {
+        this.statusTimer.Enabled = true;
+        this.pollTimer.Enabled = true;
+    }
+
+    public void ShowPacketData(HexSensorData packet)
+    {
+        // The packet's own timestamp drives the freshness check, so it has to be comparable with
+        // DateTime.Now.
+        this.lastPacketTime = packet.hexDataPacket.sj;
+
+        this.conductivityValue.Text = string.Format(StringTable.awu(-687495428), packet.bno.bor);
+        this.temperatureValue.Text = string.Format(StringTable.awu(-687504512), packet.bno.boq);
+        this.secondTemperatureValue.Text = string.Format(StringTable.awu(-687504512), packet.bno.bou);
+
+        this.firstRawValue.Text = string.Format(StringTable.awu(-687495543), packet.bno.bov);
+        this.secondRawValue.Text = string.Format(StringTable.awu(-687495543), packet.bno.bow);
+        this.channelValue.Text = packet.bno.boz.ToString();
+
+        this.firstLamp.bcf(packet.bno.box);
+        this.secondLamp.bcf(packet.bno.boy);
+
+    }
+
+    public void ShowConfigData(Sonvis.SensICS1ConfDataCust config)
+    {
+        // The channel number in blw is 1-based and picks the entry in each limit array. A channel
+        // of 0 makes Convert.ToUInt16 throw on -1.
+        ushort index = System.Convert.ToUInt16(this.connection.blw.bno.boz - 1);
+
+
+        this.conductivityMinValue.Text = string.Format(StringTable.awu(-687495428), config.Conv.ConductivityMinVal[index]);
+        this.conductivityMaxValue.Text = string.Format(StringTable.awu(-687495428), config.Conv.ConductivityMaxVal[index]);
+
+        this.temperatureMinValue.Text = string.Format(StringTable.awu(-687495543), config.Conv.TemperatureMinVal[index]);
+        this.temperatureMaxValue.Text = string.Format(StringTable.awu(-687495543), config.Conv.TemperatureMaxVal[index]);
+        this.tkValue.Text = string.Format(StringTable.awu(-687495543), config.Conv.TKValue[index]);
+
+    }
+
+    /// <summary>
+    /// Both sliders run 0..1000 and share this handler. Each value is first floored to a multiple
+    /// of 5 (e.g. 997 becomes 995), then the slider that moved wins: the other one is pushed so max
+    /// stays above min. Writing the Value properties back raises ValueChanged again, which settles
+    /// because the second pass leaves them unchanged.
+    /// </summary>
+    private void RangeTrack_ValueChanged(object sender, EventArgs e)
+    {
+
+        int minValue = this.MinRangeTrack.Value;
+        int maxValue = this.MaxRangeTrack.Value;
+        TrackBar track = (TrackBar)sender;
+
+        minValue = minValue / 5;
+        minValue = minValue * 5;
+        maxValue = maxValue / 5;
+        maxValue = maxValue * 5;
+
+        if (track.GetHashCode() == this.MinRangeTrack.GetHashCode())
+        {
+            // Caps min at 998 so max = min + 1 can still fit within the slider's maximum of 1000.
+            if (minValue > 998)
+            {
+                minValue = 998;
+            }
+            if ((maxValue - minValue) < 1)
+            {
+                maxValue = minValue + 1;
+            }
+        }
+
+        if (track.GetHashCode() == this.MaxRangeTrack.GetHashCode())
+        {
+            // Moving max down onto min drags min below it. Min is floored at 0 and max at 1, so
+            // the axis range never collapses to zero width.
+            if ((maxValue - minValue) < 1)
+            {
+                minValue = maxValue - 1;
+            }
+            if (minValue < 1)
+            {
+                minValue = 0;
+            }
+            if (maxValue < 1)
+            {
+                maxValue = 1;
+            }
+        }
+
+
+        this.MinRangeTrack.Value = minValue;
+        this.MaxRangeTrack.Value = maxValue;
+
+        this.maxRangeValue.Text = System.Convert.ToString(maxValue) + StringTable.awu(-687495546);
+        this.minRangeValue.Text = System.Convert.ToString(minValue) + StringTable.awu(-687495546);
+
+        // Only the first series' vertical axis is rescaled; the chart must already hold at least
+        // one series.
+        this.Chart.jf.Series[0].GetVertAxis.SetMinMax((double)minValue, (double)maxValue);
+
+    }
+
+    /// <summary>
+    /// Runs on every status tick while no packet arrived within the last second. After more than 10
+    /// consecutive stale ticks (about 11 s at the 1000 ms interval) the connection is closed and
+    /// the adapter is reloaded, rescanned and port-cycled, each step followed by roughly 1 s of
+    /// waiting. The waits block the UI thread for about 4 s.
+    /// </summary>
+    private void ResetStalledDevice()
+    {
+        if (this.connection.blz)
+        {
+            this.staleCount++;
+            if (this.staleCount > 10)
+            {
+
+                try
+                {
+                    FTDI device = new FTDI();
+                    this.connection.bhr();
+                    for (int i = 0; i < 1000; i++)
+                    {
+                        System.Threading.Thread.Sleep(1);
+                    }
+
+                    // The three FT_STATUS results are kept only so they can be shown in the
+                    // message box below.
+                    FTDI.FT_STATUS reloadStatus = device.Reload(0x193, 6001);
+                    for (int i = 0; i < 1000; i++)
+                    {
+                        System.Threading.Thread.Sleep(1);
+                    }
+
+                    FTDI.FT_STATUS rescanStatus = device.Rescan();
+                    for (int i = 0; i < 1000; i++)
+                    {
+                        System.Threading.Thread.Sleep(1);
+                    }
+                    FTDI.FT_STATUS cycleStatus = device.CyclePort();
+                    for (int i = 0; i < 1000; i++)
+                    {
+                        System.Threading.Thread.Sleep(1);
+                    }
+                    this.connection.__nead433e5390b425fcd0f99d3();
+                    this.staleCount = 0;
+                    this.resetCount++;
+                    // From the second reset on, an external program from the working directory is
+                    // also started.
+                    if (this.resetCount > 1)
+                    {
+                        System.Diagnostics.Process.Start(System.Environment.CurrentDirectory + StringTable.awu(-687497462));
+                    }
+
+                    System.Windows.Forms.MessageBox.Show(StringTable.awu(-687497444) + System.Environment.NewLine + System.DateTime.Now.ToString() + System.Environment.NewLine +
+                        reloadStatus.ToString() + System.Environment.NewLine + rescanStatus.ToString() + System.Environment.NewLine + cycleStatus.ToString());
+
+                }
+                catch { }
+            }
+        }
+    }
+}
