@@ -187,14 +187,8 @@ namespace Pelnenix.DiagrammData
         {
             if (index < DataList.Count)
             {
-                // Returns the absolute width of the range, not its end value. Example: start 4 and
-                // end 20 gives 16, and start 20 and end 4 also gives 16.
-                double val = DataList[index].MessbereichEnde - DataList[index].MessbereichAnfang;
-                if (val < 0)
-                {
-                    val = -val;
-                }
-                return val;
+                // Returns the larger of the two bounds, as GetMessbereichAnfang returns the smaller.
+                return Math.Max(DataList[index].MessbereichAnfang, DataList[index].MessbereichEnde);
             }
             return 0.0;
         }

@@ -80,12 +80,10 @@ namespace Pelnenix.ParameterData
             }
 
             u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_MIN]);
-            // AusgangMin and AusgangMax are also written by the user parameter decode, so
-            // whichever decode runs last determines their values.
-            AusgangMin = u;
+            DacMin = u;
 
             u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_MAX]);
-            AusgangMax = u;
+            DacMax = u;
 
             u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.TEMPERATUR_ADC_MIN]);
             Temperatur_adc[0] = (uint)u;

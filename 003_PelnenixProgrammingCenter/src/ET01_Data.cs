@@ -597,7 +597,7 @@ namespace Pelnenix.ProgrammingCenter
                 else
                 {
                     // Abgleichdaten in ParameterData kopieren
-                    MyParameter.SetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ET01_PARAMETER_TYP_ABGLEICH, ref daten);
+                    MyParameter.SetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.WERKSABGLEICH, ref daten);
                 }
             }
             // Nutzerdaten
@@ -610,7 +610,7 @@ namespace Pelnenix.ProgrammingCenter
                 else
                 {
                     // Nutzerdaten in ParameterData kopieren
-                    MyParameter.SetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ET01_PARAMETER_TYP_NUTZER, ref daten);
+                    MyParameter.SetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ANWENDERPARAMETER, ref daten);
                 }
             }
 
@@ -646,14 +646,14 @@ namespace Pelnenix.ProgrammingCenter
             // The list starts as the current user data and the whole list is stored back
             // afterwards, so any entry the read does not overwrite keeps its previous value.
             List<Int16> daten = new List<Int16>();
-            MyParameter.GetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ET01_PARAMETER_TYP_NUTZER, ref daten);
+            MyParameter.GetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ANWENDERPARAMETER, ref daten);
 
             if (MySio.GetUserData(tab, ref daten, progressBar) == false)
             {
                 // On failure ParameterData is left untouched.
                 return ET01_ERROR_LIST.READ_ERROR;
             }
-            MyParameter.SetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ET01_PARAMETER_TYP_NUTZER, ref daten);
+            MyParameter.SetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ANWENDERPARAMETER, ref daten);
             return ET01_ERROR_LIST.NO_ERROR;
         }
 
@@ -668,29 +668,28 @@ namespace Pelnenix.ProgrammingCenter
             {
                 dummy = MyParameter.GetTeiler();
 
-                if ((index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.DISPLAY_TEMPERATUR_DAEMPFUNG)
-                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.DISPLAY_TRUEBUNG_DAEMPFUNG)
+                if ((index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.DAMPING_TEMPERATUR)
+                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.DAMPING_TRUEBUNG)
                     || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.USER_OFFSET))
                 {
                     dummy = 10;
                 }
 
-                if ((index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SCHALTPUNKT_AUS)
-                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SCHALTPUNKT_EIN)
-                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SCHALTPUNKT_DELAY))
+                if ((index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SP1_A)
+                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SP1_E)
+                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SP1_DELAY))
                 {
-                    // Example: a raw SCHALTPUNKT_EIN of 250 gives 2.5.
+                    // Example: a raw SP1_E of 250 gives 2.5.
                     dummy = 100;
                 }
 
                 if ((index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.DISPLAY)
-                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.NULLPUNKTSFENSTER)
-                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SCHALTPUNKT_FUNKTION)
-                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.DARK_POINT_CORRECTION)
+                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.NULLPUNKT)
+                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SP1_FKT)
+                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.USER_DARK_POINT)
                     || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.KEYLOCK)
-                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.OUTPUT_SELECTION)
-                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SCHALTPUNKT_2_FUNKTION)
-                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SCHALTPUNKT_1_FUNKTION))
+                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SP2_FKT)
+                    || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SP1_FKT))
                 {
                     dummy = 1;
                 }
@@ -720,9 +719,9 @@ namespace Pelnenix.ProgrammingCenter
             {
                 for (int i = 0; i < 8; i++)
                 {
-                    // Relies on the eight SERIAL_CHAR members being consecutive in the enum,
-                    // starting at WERKS_PARAMETER_SERIAL_CHAR_1.
-                    nDataReceived = MyParameter.GetWerksParameterDaten((ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST)(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.WERKS_PARAMETER_SERIAL_CHAR_1 + i));
+                    // Relies on the eight SN members being consecutive in the enum,
+                    // starting at SN1.
+                    nDataReceived = MyParameter.GetWerksParameterDaten((ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST)(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.SN1 + i));
                     Tmp += (char)((nDataReceived >> 8) & 0xFF);
                     Tmp += (char)((nDataReceived) & 0xFF);
                 }
@@ -801,7 +800,7 @@ namespace Pelnenix.ProgrammingCenter
             }
             // Read on every call, whatever tab is chosen. It is passed to the range and switch
             // point sends.
-            anwenderOffset = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.WERKS_PARAMETER_TEILER);
+            anwenderOffset = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.KOMMA_POS);
             //
             // Einstellungen
             //
@@ -1018,7 +1017,7 @@ namespace Pelnenix.ProgrammingCenter
                         item = sr.ReadInt16();
                         abgleich.Add(item);
                     }
-                    MyParameter.SetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ET01_PARAMETER_TYP_ABGLEICH, ref abgleich);
+                    MyParameter.SetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.WERKSABGLEICH, ref abgleich);
 
                     List<short> nutzer = new List<short>();
                     nutzer.Clear();
@@ -1027,12 +1026,12 @@ namespace Pelnenix.ProgrammingCenter
                         item = sr.ReadInt16();
                         nutzer.Add(item);
                     }
-                    MyParameter.SetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ET01_PARAMETER_TYP_NUTZER, ref nutzer);
+                    MyParameter.SetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ANWENDERPARAMETER, ref nutzer);
 
                     // Both raw lists are set before either is converted, calibration first, then
                     // user data.
-                    MyParameter.Rohdaten2Parameter(ParameterData.ParameterData.ET01_PARAMETER_TYP.ET01_PARAMETER_TYP_ABGLEICH);
-                    MyParameter.Rohdaten2Parameter(ParameterData.ParameterData.ET01_PARAMETER_TYP.ET01_PARAMETER_TYP_NUTZER);
+                    MyParameter.Rohdaten2Parameter(ParameterData.ParameterData.ET01_PARAMETER_TYP.WERKSABGLEICH);
+                    MyParameter.Rohdaten2Parameter(ParameterData.ParameterData.ET01_PARAMETER_TYP.ANWENDERPARAMETER);
 
                     sr.Close();
                 }
@@ -1057,7 +1056,7 @@ namespace Pelnenix.ProgrammingCenter
                 sr.Write(FileVersion);
                 List<short> abgleich = new List<short>();
                 abgleich.Clear();
-                MyParameter.GetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ET01_PARAMETER_TYP_ABGLEICH, ref abgleich);
+                MyParameter.GetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.WERKSABGLEICH, ref abgleich);
                 for (int i = 0; i < 28; i++)
                 {
                     sr.Write(abgleich[i]);
@@ -1065,7 +1064,7 @@ namespace Pelnenix.ProgrammingCenter
 
                 List<short> nutzer = new List<short>();
                 nutzer.Clear();
-                MyParameter.GetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ET01_PARAMETER_TYP_NUTZER, ref nutzer);
+                MyParameter.GetRohdaten(ParameterData.ParameterData.ET01_PARAMETER_TYP.ANWENDERPARAMETER, ref nutzer);
                 for (int i = 0; i < 32; i++)
                 {
                     sr.Write(nutzer[i]);
@@ -1086,10 +1085,10 @@ namespace Pelnenix.ProgrammingCenter
             double dummy;
             // The calibration ADC words are read as unsigned 16-bit and the measured-value words
             // as signed.
-            double adc0 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.WERKS_PARAMETER_ADC_WERT_BEI_0PERCENT);
-            double adc100 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.WERKS_PARAMETER_ADC_WERT_BEI_100PERCENT);
-            double mw0 = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.WERKS_PARAMETER_MW_BEI_0PERCENT);
-            double mw100 = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.WERKS_PARAMETER_MW_BEI_100PERCENT);
+            double adc0 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.ADC_0);
+            double adc100 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.ADC_100);
+            double mw0 = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.MB_MIN);
+            double mw100 = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.MB_MAX);
             // Only the span ratio is applied, with no zero-point subtraction. Equal adc0 and
             // adc100 give infinity or NaN, not an exception.
             dummy = adc / (adc100 - adc0) * (mw100 - mw0);
@@ -1106,10 +1105,10 @@ namespace Pelnenix.ProgrammingCenter
         {
             double dummy;
 
-            double adc0 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.WERKS_PARAMETER_ADC_WERT_BEI_0PERCENT);
-            double adc100 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.WERKS_PARAMETER_ADC_WERT_BEI_100PERCENT);
-            double mw0 = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.WERKS_PARAMETER_MW_BEI_0PERCENT);
-            double mw100 = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.WERKS_PARAMETER_MW_BEI_100PERCENT);
+            double adc0 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.ADC_0);
+            double adc100 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.ADC_100);
+            double mw0 = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.MB_MIN);
+            double mw100 = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.MB_MAX);
             mw = Math.Round(mw, MyParameter.KommaPos);
             mw *= MyParameter.GetTeiler();
             dummy = mw / (mw100 - mw0) * (adc100 - adc0);
