@@ -128,17 +128,17 @@ public sealed class AboutForm : Form
 	private void AboutForm_Load(object sender, EventArgs e)
 	{
 		CenterToParent();
-		string logoPath = Application.StartupPath + @"\Res\" + this.DefaultLocalizer.GetText("AboutForm", "LogoPath", "Image.gif");
+		string logoPath = Application.StartupPath + "/Res/" + this.DefaultLocalizer.GetString("AboutForm", "LogoPath", "Image.gif");
 		// The logo is loaded only when ColorHelper.FileMatches accepts the path, so the dialog
 		// opens without an image rather than failing.
-		if(ColorHelper.FileMatches(logoPath, this.DefaultLocalizer.GetText("AboutForm", "LogoPath", @"\Res\Image.gif")))
+		if(ColorHelper.FileMatches(logoPath, this.DefaultLocalizer.GetString("AboutForm", "LogoPath", @"\Res\Image.gif")))
 		{
 			this.LogoBox.Image = Image.FromFile(logoPath);
 		}
 		this.CopyBox.Font = new System.Drawing.Font("Tahoma", 8, FontStyle.Bold);
 		this.CopyBox.Text = ReadReadmeText();
 		this.ProgramNameLabel.Font = new System.Drawing.Font("Tahoma", 12, FontStyle.Bold);
-		this.ProgramNameLabel.Text = Localizer.GetText("AboutForm", "ProductName", "norneVel");
+		this.ProgramNameLabel.Text = Localizer.GetString("AboutForm", "ProductName", "norneVel");
 		this.VersionLabel.Font = new System.Drawing.Font("Tahoma", 10, FontStyle.Regular);
 		this.VersionLabel.Text ="v" + Application.ProductVersion;
 	}

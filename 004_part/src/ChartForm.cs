@@ -18,7 +18,7 @@ public sealed class ChartForm : BaseForm
 	#region Fields
 	private System.ComponentModel.IContainer components;
 	private bool graphToPackageNumber = false;
-	private SensorSource2 deviceContainer;
+	private ConnectionHost deviceContainer;
 	Axis graphAxisTemperature = new Axis();
 	Axis graphAxisCross = new Axis();
 	#endregion
@@ -94,7 +94,7 @@ public sealed class ChartForm : BaseForm
 	{
 		if (deviceContainer != null)
 		{
-			deviceContainer.bho -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
+			deviceContainer.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
 		}
 	}
 	#endregion
@@ -104,10 +104,10 @@ public sealed class ChartForm : BaseForm
 	/// Call this once per source, because every call adds another handler and each frame would then
 	/// be plotted once per handler.
 	/// </summary>
-	public void BindSource(SensorSource2 deviceContainer)
+	public void BindSource(ConnectionHost deviceContainer)
 	{
 		this.deviceContainer = deviceContainer;
-		this.deviceContainer.bho += new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
+		this.deviceContainer.onNewDataProvided += new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
 	}
 
 	/// <summary>
@@ -158,38 +158,38 @@ public sealed class ChartForm : BaseForm
 
 			// General Graph stuff
 			this.chart.Zoom.Animated = true;
-			this.chart.Panel.Gradient.StartColor = ColorHelper.bqj(
-				settings.ama("Graph","Panel","Start"));
-			this.chart.Panel.Gradient.EndColor = ColorHelper.bqj(
-				settings.ama("Graph","Panel","End"));
+			this.chart.Panel.Gradient.StartColor = ColorHelper.ToColor(
+				settings.GetString("Graph","Panel","Start"));
+			this.chart.Panel.Gradient.EndColor = ColorHelper.ToColor(
+				settings.GetString("Graph","Panel","End"));
 			this.chart.Panel.Gradient.MiddleColor = Color.Empty;
 			// Axis Stuff
 			for(int i = 0;i < this.chart.Axes.Count;i++)
 			{
-				this.chart.Axes[i].Labels.Font.Name = settings.ama("Graph","Labels","FontName");
+				this.chart.Axes[i].Labels.Font.Name = settings.GetString("Graph","Labels","FontName");
 				// Font sizes are parsed from text, so a setting that is not numeric throws
 				// FormatException here. This line uses the current culture; for example, "9.5"
 				// becomes 9.
-				this.chart.Axes[i].Labels.Font.Size = (int)Convert.ToDouble(settings.ama("Graph","Labels","FontSize"));
-				this.chart.Axes[i].Labels.Font.Color = ColorHelper.bqj(settings.ama("Graph","Labels","Color"));
+				this.chart.Axes[i].Labels.Font.Size = (int)Convert.ToDouble(settings.GetString("Graph","Labels","FontSize"));
+				this.chart.Axes[i].Labels.Font.Color = ColorHelper.ToColor(settings.GetString("Graph","Labels","Color"));
 			}
-			this.chart.Axes.Bottom.Title.Text = textSettings.ama("SensorTransmitData","StringTime",unitText) + " in " + settings.ama("Graph","Labels","Text");
+			this.chart.Axes.Bottom.Title.Text = textSettings.GetString("SensorTransmitData","StringTime",unitText) + " in " + settings.GetString("Graph","Labels","Text");
 			// store x-axis title
-			this.axisTitleText = textSettings.ama("SensorTransmitData","StringTime",unitText);
+			this.axisTitleText = textSettings.GetString("SensorTransmitData","StringTime",unitText);
 			this.chart.Axes.Left.Title.Text     = "Temperature [°C]";   
 			this.chart.Axes.Right.Title.Text    = "Events [bool/char]";
-			this.chart.Axes.Bottom.Title.Color  = ColorHelper.bqj(settings.ama("Graph","Labels","Color"));
-			this.chart.Axes.Left.Title.Color    = ColorHelper.bqj(settings.ama("Graph","Labels","Color"));          
-			this.chart.Axes.Right.Title.Color   = ColorHelper.bqj(settings.ama("Graph","Labels","Color"));    				
-			this.chart.Axes.Bottom.Title.Font.Name = settings.ama("Graph","Labels","FontName");
-			this.chart.Axes.Bottom.Title.Font.Size = System.Convert.ToInt32(settings.ama("Graph","Labels","FontSize"));
-			this.chart.Axes.Left.Title.Font.Name = settings.ama("Graph","Labels","FontName");
-			this.chart.Axes.Left.Title.Font.Size = System.Convert.ToInt32(settings.ama("Graph","Labels","FontSize"));
-			this.chart.Axes.Right.Title.Font.Name = settings.ama("Graph","Labels","FontName");
-			this.chart.Axes.Right.Title.Font.Size = System.Convert.ToInt32(settings.ama("Graph","Labels","FontSize"));
+			this.chart.Axes.Bottom.Title.Color  = ColorHelper.ToColor(settings.GetString("Graph","Labels","Color"));
+			this.chart.Axes.Left.Title.Color    = ColorHelper.ToColor(settings.GetString("Graph","Labels","Color"));          
+			this.chart.Axes.Right.Title.Color   = ColorHelper.ToColor(settings.GetString("Graph","Labels","Color"));    				
+			this.chart.Axes.Bottom.Title.Font.Name = settings.GetString("Graph","Labels","FontName");
+			this.chart.Axes.Bottom.Title.Font.Size = System.Convert.ToInt32(settings.GetString("Graph","Labels","FontSize"));
+			this.chart.Axes.Left.Title.Font.Name = settings.GetString("Graph","Labels","FontName");
+			this.chart.Axes.Left.Title.Font.Size = System.Convert.ToInt32(settings.GetString("Graph","Labels","FontSize"));
+			this.chart.Axes.Right.Title.Font.Name = settings.GetString("Graph","Labels","FontName");
+			this.chart.Axes.Right.Title.Font.Size = System.Convert.ToInt32(settings.GetString("Graph","Labels","FontSize"));
 			this.thresholdAxis.Title.Font  = this.chart.Axes.Left.Title.Font;
 			this.thresholdAxis.Title.Angle = 90;
-			this.thresholdAxis.Title.Text = textSettings.ama("SensorTransmitData","StringEvents",unitText);
+			this.thresholdAxis.Title.Text = textSettings.GetString("SensorTransmitData","StringEvents",unitText);
 			this.graphAxisTemperature.Title.Font = this.chart.Axes.Left.Title.Font;
 			this.graphAxisTemperature.Title.Angle = 90;
 			this.graphAxisTemperature.Title.Text =  "Events [bool/char]";
@@ -202,26 +202,26 @@ public sealed class ChartForm : BaseForm
 			this.chart.Axes.Right.MinimumOffset = 3; 
 
 			// Legend Stuff
-			this.chart.Legend.Gradient.StartColor = ColorHelper.bqj(settings.ama("Graph", "Legend","Start"));
-			this.chart.Legend.Gradient.EndColor = ColorHelper.bqj(settings.ama("Graph", "Legend","End"));
+			this.chart.Legend.Gradient.StartColor = ColorHelper.ToColor(settings.GetString("Graph", "Legend","Start"));
+			this.chart.Legend.Gradient.EndColor = ColorHelper.ToColor(settings.GetString("Graph", "Legend","End"));
 			this.chart.Legend.Gradient.MiddleColor = Color.Empty;
-			this.chart.Legend.Pen.Color = ColorHelper.bqj(settings.ama("Graph", "Legend","Color"));
-			this.chart.Legend.Pen.Width = System.Convert.ToInt32(settings.ama("Graph", "Legend","Width"));
+			this.chart.Legend.Pen.Color = ColorHelper.ToColor(settings.GetString("Graph", "Legend","Color"));
+			this.chart.Legend.Pen.Width = System.Convert.ToInt32(settings.GetString("Graph", "Legend","Width"));
 
 			// Back Stuff
-			Color StartColor = ColorHelper.bqj(colorSettings.ama("Graph","Background","Start"));
-			Color EndColor = ColorHelper.bqj(colorSettings.ama("Graph","Background","End"));
-			string PicPath = Application.StartupPath + "\\Back\\" + colorSettings.ama("Graph","Background","PicturePath");
+			Color StartColor = ColorHelper.ToColor(colorSettings.GetString("Graph","Background","Start"));
+			Color EndColor = ColorHelper.ToColor(colorSettings.GetString("Graph","Background","End"));
+			string PicPath = Application.StartupPath + "/Back/" + colorSettings.GetString("Graph","Background","PicturePath");
 			// A missing background picture ends the whole process here, not just this form.
-			if(ColorHelper.yx(PicPath, colorSettings.ama("Graph","Background","Extension")))
+			if(ColorHelper.FileMatches(PicPath, colorSettings.GetString("Graph","Background","Extension")))
 			{
-				this.backgroundImage.yq(new System.Drawing.Bitmap(Application.StartupPath + "\\Back\\" + colorSettings.ama("Graph","Background","PicturePath")));
-				this.backgroundImage.yq(StartColor,EndColor);
-				this.backgroundImage.yr(System.Convert.ToInt32(colorSettings.ama("Graph","Background","Alpha")));
-				this.backgroundImage.yq(true);
+				this.backgroundImage.SetSourceImage(new System.Drawing.Bitmap(Application.StartupPath + "/Back/" + colorSettings.GetString("Graph","Background","PicturePath")));
+				this.backgroundImage.SetGradient(StartColor,EndColor);
+				this.backgroundImage.SetScalePercent(System.Convert.ToInt32(colorSettings.GetString("Graph","Background","Alpha")));
+				this.backgroundImage.SetScaleToFit(true);
 				this.chart.Walls.Back.Gradient.Visible = false;
 				this.chart.Walls.Back.ImageMode = Steema.TeeChart.Drawing.ImageMode.Stretch;
-				backgroundImagePath = colorSettings.ama("Graph","Background","PicturePath");
+				backgroundImagePath = colorSettings.GetString("Graph","Background","PicturePath");
 			}
 			else
 			{
@@ -296,7 +296,7 @@ public sealed class ChartForm : BaseForm
 		series055.Title = "Graph Temperature"; 
 		series056.Title = "Graph Humidity"; 
 		series057.Title = "Events [bool/char]";
-		series058.Title = textSettings.ama("SensorTransmitData","StringTime",unitText);
+		series058.Title = textSettings.GetString("SensorTransmitData","StringTime",unitText);
 
 		//Colors of Series
 		series052.Color = System.Drawing.Color.RoyalBlue;
@@ -490,9 +490,9 @@ public sealed class ChartForm : BaseForm
 			}
 			// This runs even while the chart is frozen, so the actions after the check continue
 			// without new points.
-			if (bpy())
+			if (isChartDeleted())
 			{
-				lp();
+				deleteData();
 			}
 		}
 	}

@@ -13,7 +13,7 @@ public sealed class ChartView : BaseForm
 {
     private IContainer components;
     private bool suppressPlotting;
-    private SensorConnection2 dataProvider;
+    private ConnectionHost dataProvider;
     private string mAxesY = string.Empty;
 
     public delegate void SensorDataInvoker(Teltelio.SensorData latest);
@@ -26,28 +26,33 @@ public sealed class ChartView : BaseForm
         /// start of chart property
         ////
 
-        this.mchrt.Aspect.SmoothingMode = SmoothingMode.AntiAlias;
-        this.mchrt.Aspect.TextRenderingHint = TextRenderingHint.AntiAlias;
-        this.mchrt.Aspect.View3D = false;
-        this.mchrt.Aspect.ZOffset = 0.0;
-        this.mchrt.Header.Lines = new string[] { string.Empty };
-        this.mchrt.Legend.Alignment = Steema.TeeChart.LegendAlignments.Bottom;
-        this.mchrt.Legend.Bottom = 0;
-        this.mchrt.Legend.Brush.Gradient.Visible = true;
-        this.mchrt.Legend.Brush.Solid = false;
-        this.mchrt.Legend.CustomPosition = true;
-        this.mchrt.Legend.DividingLines.Width = 0;
-        this.mchrt.Legend.Left = 0;
-        this.mchrt.Legend.Right = 0;
-        this.mchrt.Legend.Shadow.Brush.Color = Color.FromArgb(0, 0xff, 0xff, 0xff);
-        this.mchrt.Legend.TextSymbolGap = 4;
-        this.mchrt.Legend.Top = -230;
-        this.mchrt.Panel.MarginBottom = 25.0;
-        this.mchrt.Panel.MarginLeft = 2.0;
-        this.mchrt.Panel.MarginRight = 10.0;
-        this.mchrt.Panel.MarginTop = 0.0;
-        this.mchrt.Panel.MarginUnits = Steema.TeeChart.PanelMarginUnits.Pixels;
-        this.mchrt.Size = new System.Drawing.Size(0, 0);
+        this.chart.Aspect.SmoothingMode = SmoothingMode.AntiAlias;
+        this.chart.Aspect.TextRenderingHint = TextRenderingHint.AntiAlias;
+        this.chart.Aspect.View3D = false;
+        this.chart.Aspect.ZOffset = 0.0;
+        this.chart.Header.Lines = new string[] { string.Empty };
+        this.chart.Legend.Alignment = Steema.TeeChart.LegendAlignments.Bottom;
+        this.chart.Legend.Bottom = 0;
+        this.chart.Legend.Brush.Gradient.Visible = true;
+        this.chart.Legend.Brush.Solid = false;
+        this.chart.Legend.CustomPosition = true;
+        this.chart.Legend.DividingLines.Width = 0;
+        this.chart.Legend.Left = 0;
+        this.chart.Legend.Right = 0;
+        this.chart.Legend.Shadow.Brush.Color = Color.FromArgb(0, 0xff, 0xff, 0xff);
+        this.chart.Legend.TextSymbolGap = 4;
+        this.chart.Legend.Top = -230;
+        this.chart.Panel.MarginBottom = 25.0;
+        this.chart.Panel.MarginLeft = 2.0;
+        this.chart.Panel.MarginRight = 10.0;
+        this.chart.Panel.MarginTop = 0.0;
+        this.chart.Panel.MarginUnits = Steema.TeeChart.PanelMarginUnits.Pixels;
+        this.chart.Size = new System.Drawing.Size(0, 0);
+
+        //chrtImg
+        this.chrtImg.Dock = System.Windows.Forms.DockStyle.Fill;
+        this.Controls.Add(this.chrtImg);
+        this.chrtImg.BringToFront();
 
         //TChartControl
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -89,7 +94,7 @@ public sealed class ChartView : BaseForm
     /// <summary>
     /// Must be called before ApplyChartTheme, because CreateSeries reads dataProvider.WithYaw.
     /// </summary>
-    public void BindSensorSource(SensorConnection2 dataProvider)
+    public void BindSensorSource(ConnectionHost dataProvider)
     {
         this.dataProvider = dataProvider;
         this.dataProvider.onNewDataProvided += new ConnectionHost.ConnectionEventHandler(this.OnSensorDataReceived);
@@ -127,17 +132,17 @@ public sealed class ChartView : BaseForm
     }
 
     /// <summary>
-    /// Does nothing until both miPictures and miPrint are set. chrtImg is disposed here, so a
+    /// Does nothing until both settings and colorSettings are set. chrtImg is disposed here, so a
     /// second call would touch a disposed control.
     /// </summary>
     public void ApplyChartTheme()
     {
-        if ((this.miPictures != null) && (this.miPrint != null))
+        if ((this.settings != null) && (this.colorSettings != null))
         {
-            mchrt.Panel.MarginTop = 10.0;
-            mchrt.Panel.MarginLeft = 4.0;
-            mchrt.Panel.MarginRight = 10.0;
-            mchrt.Panel.MarginBottom = 25.0;
+            chart.Panel.MarginTop = 10.0;
+            chart.Panel.MarginLeft = 4.0;
+            chart.Panel.MarginRight = 10.0;
+            chart.Panel.MarginBottom = 25.0;
 
             chrtImg.Visible = false;
             chrtImg.Dispose();
@@ -148,89 +153,87 @@ public sealed class ChartView : BaseForm
             {
                 CreateSeries();
             }
-            mchrt.Zoom.Animated = true;
+            chart.Zoom.Animated = true;
 
             // chart properties.
-            mchrt.Panel.Gradient.StartColor = ColorHelper.ToColor(this.miPictures.getData("ChartColor", "ControlPanel", "StartColor"));
-            mchrt.Panel.Gradient.EndColor = ColorHelper.ToColor(this.miPictures.getData("ChartColor", "ControlPanel", "EndColor"));
-            mchrt.Panel.Gradient.MiddleColor = Color.Empty;
+            chart.Panel.Gradient.StartColor = ColorHelper.ToColor(this.settings.GetString("ChartColor", "ControlPanel", "StartColor"));
+            chart.Panel.Gradient.EndColor = ColorHelper.ToColor(this.settings.GetString("ChartColor", "ControlPanel", "EndColor"));
+            chart.Panel.Gradient.MiddleColor = Color.Empty;
 
             // font공통
-            for (int idx = 0; idx < mchrt.Axes.Count; idx++)
+            for (int idx = 0; idx < chart.Axes.Count; idx++)
             {
-                mchrt.Axes[idx].Labels.Font.Name = this.miPictures.getData("ChartColor", "Font", "Name");
+                chart.Axes[idx].Labels.Font.Name = this.settings.GetString("ChartColor", "Font", "Name");
                 // The size is parsed as a double and truncated, so a setting of "9.5" gives 9. A
                 // non-numeric value throws FormatException.
-                mchrt.Axes[idx].Labels.Font.Size = (int)Convert.ToDouble(this.miPictures.getData("ChartColor", "Font", "Size"));
-                mchrt.Axes[idx].Labels.Font.Color = ColorHelper.ToColor(this.miPictures.getData("ChartColor", "Font", "LabelColor"));
+                chart.Axes[idx].Labels.Font.Size = (int)Convert.ToDouble(this.settings.GetString("ChartColor", "Font", "Size"));
+                chart.Axes[idx].Labels.Font.Color = ColorHelper.ToColor(this.settings.GetString("ChartColor", "Font", "LabelColor"));
             }
 
             // 각 축에 대한 title 을 지정시킴.
-            mchrt.Axes.Bottom.Title.Text = miDil.getData("TChartControl", "BottomTitle", this.strLang) + " - " + this.miPictures.getData("TeeChartControl", "Font", "BottomAxesTitle");
-            this.mAxesX = miDil.getData("TChartControl", "BottomTitle", this.strLang);
-            mchrt.Axes.Left.Title.Text = miDil.getData("TChartControl", "LeftTitle", this.strLang) + " - " + this.miPictures.getData("TeeChartControl", "Font", "LeftAxesTitle");
+            chart.Axes.Bottom.Title.Text = textSettings.GetString("TChartControl", "BottomTitle", this.unitText) + " - " + this.settings.GetString("TeeChartControl", "Font", "BottomAxesTitle");
+            this.axisTitleText = textSettings.GetString("TChartControl", "BottomTitle", this.unitText);
+            chart.Axes.Left.Title.Text = textSettings.GetString("TChartControl", "LeftTitle", this.unitText) + " - " + this.settings.GetString("TeeChartControl", "Font", "LeftAxesTitle");
             // The right-axis title is kept in mAxesY as well as drawn.
-            this.mAxesY = miDil.getData("TChartControl", "RightTitle", this.strLang) + " - " + this.miPictures.getData("TeeChartControl", "Font", "RightAxesTitle");
-            mchrt.Axes.Right.Title.Text = this.mAxesY;
+            this.mAxesY = textSettings.GetString("TChartControl", "RightTitle", this.unitText) + " - " + this.settings.GetString("TeeChartControl", "Font", "RightAxesTitle");
+            chart.Axes.Right.Title.Text = this.mAxesY;
 
             // font color for axes
-            mchrt.Axes.Bottom.Title.Color = ColorHelper.ToColor(this.miPictures.getData("ChartTitle", "Font", "BottomTitleColor"));
-            mchrt.Axes.Left.Title.Color = ColorHelper.ToColor(this.miPictures.getData("ChartTitle", "Font", "LeftTitleColor"));
-            mchrt.Axes.Right.Title.Color = ColorHelper.ToColor(this.miPictures.getData("ChartTitle", "Font", "RightTitleColor"));
+            chart.Axes.Bottom.Title.Color = ColorHelper.ToColor(this.settings.GetString("ChartTitle", "Font", "BottomTitleColor"));
+            chart.Axes.Left.Title.Color = ColorHelper.ToColor(this.settings.GetString("ChartTitle", "Font", "LeftTitleColor"));
+            chart.Axes.Right.Title.Color = ColorHelper.ToColor(this.settings.GetString("ChartTitle", "Font", "RightTitleColor"));
 
             // font다시 setting.
-            mchrt.Axes.Bottom.Title.Font.Name = this.miPictures.getData("TeeChartControl", "Font", "TitleFontName");
-            mchrt.Axes.Bottom.Title.Font.Size = Convert.ToInt32(this.miPictures.getData("ChartTitle", "Font", "AxesTitleSize"));
-            mchrt.Axes.Left.Title.Font.Name = this.miPictures.getData("TeeChartControl", "Font", "TitleFontName");
-            mchrt.Axes.Left.Title.Font.Size = Convert.ToInt32(this.miPictures.getData("ChartTitle", "Font", "AxesTitleSize"));
-            mchrt.Axes.Right.Title.Font.Name = this.miPictures.getData("TeeChartControl", "Font", "TitleFontName");
-            // The right axis reads its size from the "TeeChartControl" section, while bottom and
-            // left read it from "ChartTitle". The settings file must have both keys.
-            mchrt.Axes.Right.Title.Font.Size = Convert.ToInt32(this.miPictures.getData("TeeChartControl", "Font", "AxesTitleSize"));
+            chart.Axes.Bottom.Title.Font.Name = this.settings.GetString("TeeChartControl", "Font", "TitleFontName");
+            chart.Axes.Bottom.Title.Font.Size = Convert.ToInt32(this.settings.GetString("ChartTitle", "Font", "AxesTitleSize"));
+            chart.Axes.Left.Title.Font.Name = this.settings.GetString("TeeChartControl", "Font", "TitleFontName");
+            chart.Axes.Left.Title.Font.Size = Convert.ToInt32(this.settings.GetString("ChartTitle", "Font", "AxesTitleSize"));
+            chart.Axes.Right.Title.Font.Name = this.settings.GetString("TeeChartControl", "Font", "TitleFontName");
+            chart.Axes.Right.Title.Font.Size = Convert.ToInt32(this.settings.GetString("ChartTitle", "Font", "AxesTitleSize"));
 
-            mchrt.Axes.Left.MaximumOffset = 3;
-            mchrt.Axes.Left.MinimumOffset = 3;
-            mchrt.Axes.Right.MaximumOffset = 3;
-            mchrt.Axes.Right.MinimumOffset = 3;
+            chart.Axes.Left.MaximumOffset = 3;
+            chart.Axes.Left.MinimumOffset = 3;
+            chart.Axes.Right.MaximumOffset = 3;
+            chart.Axes.Right.MinimumOffset = 3;
 
             // Fixed ranges: the first series' axis runs 0..1000, the second (right axis) 0..150.
-            mchrt.Series[0].GetVertAxis.SetMinMax(0, 1000);
-            mchrt.Series[1].GetVertAxis.SetMinMax(0, 150);
+            chart.Series[0].GetVertAxis.SetMinMax(0, 1000);
+            chart.Series[1].GetVertAxis.SetMinMax(0, 150);
 
             // legand
-            mchrt.Legend.Gradient.StartColor = ColorHelper.ToColor(this.miPictures.getData("ChartColor", "Legend", "StartColor"));
-            mchrt.Legend.Gradient.EndColor = ColorHelper.ToColor(this.miPictures.getData("ChartColor", "Legend", "EndColor"));
-            mchrt.Legend.Gradient.MiddleColor = Color.Empty;
-            mchrt.Legend.Pen.Color = ColorHelper.ToColor(this.miPictures.getData("ChartColor", "Legend", "PenColor"));
-            mchrt.Legend.Pen.Width = Convert.ToInt32(this.miPictures.getData("ChartColor", "Legend", "PenWidth"));
+            chart.Legend.Gradient.StartColor = ColorHelper.ToColor(this.settings.GetString("ChartColor", "Legend", "StartColor"));
+            chart.Legend.Gradient.EndColor = ColorHelper.ToColor(this.settings.GetString("ChartColor", "Legend", "EndColor"));
+            chart.Legend.Gradient.MiddleColor = Color.Empty;
+            chart.Legend.Pen.Color = ColorHelper.ToColor(this.settings.GetString("ChartColor", "Legend", "PenColor"));
+            chart.Legend.Pen.Width = Convert.ToInt32(this.settings.GetString("ChartColor", "Legend", "PenWidth"));
 
             // 배경 이미지 설정
-            Color backColor_start = ColorHelper.ToColor(this.miPrint.getData("ChartColor", "GroundColor", "StartColor"));
-            Color backColor_end = ColorHelper.ToColor(this.miPrint.getData("ChartColor", "GroundColor", "EndColor"));
-            string currDir_backImg = Application.StartupPath + "\\" + this.miPrint.getData("ChartColor", "GroundColor", "ImageNestedPath");
+            Color backColor_start = ColorHelper.ToColor(this.colorSettings.GetString("ChartColor", "GroundColor", "StartColor"));
+            Color backColor_end = ColorHelper.ToColor(this.colorSettings.GetString("ChartColor", "GroundColor", "EndColor"));
+            string currDir_backImg = Application.StartupPath + "/" + this.colorSettings.GetString("ChartColor", "GroundColor", "ImageNestedPath");
             // A missing background image ends the whole process after the message box. Note that
             // the Bitmap is loaded from ImageNestedPath, not from the file name that the check
             // uses.
-            if (ColorHelper.checkExistFile(currDir_backImg, this.miPrint.getData("ChartColor", "GroundColor", "Image")))
+            if (ColorHelper.FileMatches(currDir_backImg, this.colorSettings.GetString("ChartColor", "GroundColor", "Image")))
             {
 
-                this.imgWatermark.SetSourceImage(new Bitmap(Application.StartupPath + "\\" + this.miPrint.getData("ChartColor", "GroundColor", "ImageNestedPath")));
-                this.imgWatermark.SetGradient(backColor_start, backColor_end);
+                this.backgroundImage.SetSourceImage(new Bitmap(Application.StartupPath + "/" + this.colorSettings.GetString("ChartColor", "GroundColor", "ImageNestedPath")));
+                this.backgroundImage.SetGradient(backColor_start, backColor_end);
                 // Opacity is passed as the scale percent that RenderImage applies when fitting the
                 // image.
-                this.imgWatermark.SetScalePercent(Convert.ToInt32(this.miPrint.getData("ChartColor", "GroundColor", "Opacity")));
-                this.imgWatermark.SetScaleToFit(true);
-                this.mchrt.Walls.Back.Gradient.Visible = false;
-                this.mchrt.Walls.Back.ImageMode = Steema.TeeChart.Drawing.ImageMode.Stretch;
+                this.backgroundImage.SetScalePercent(Convert.ToInt32(this.colorSettings.GetString("ChartColor", "GroundColor", "Opacity")));
+                this.backgroundImage.SetScaleToFit(true);
+                this.chart.Walls.Back.Gradient.Visible = false;
+                this.chart.Walls.Back.ImageMode = Steema.TeeChart.Drawing.ImageMode.Stretch;
 
-                strGroundPath = this.miPrint.getData("ChartColor", "GroundColor", "GroundImage");
+                backgroundImagePath = this.colorSettings.GetString("ChartColor", "GroundColor", "GroundImage");
             }
             else
             {
                 MessageBox.Show("there is no picture file!");
                 Environment.Exit(0);
             }
-            mchrt.Refresh();
+            chart.Refresh();
         }
     }
 
@@ -240,24 +243,24 @@ public sealed class ChartView : BaseForm
     /// </summary>
     public void CreateSeries()
     {
-        mchrt.Series.Clear();
-        mSeries.Clear();
+        chart.Series.Clear();
+        lineSeriesList.Clear();
 
         Steema.TeeChart.Styles.FastLine axisX = new Steema.TeeChart.Styles.FastLine();
         Steema.TeeChart.Styles.FastLine axisrESTIMATE = new Steema.TeeChart.Styles.FastLine();
         Steema.TeeChart.Styles.FastLine axisxYaw = new Steema.TeeChart.Styles.FastLine();
         Steema.TeeChart.Styles.FastLine axisYawrESTIMATE = new Steema.TeeChart.Styles.FastLine();
 
-        mXstep.Horizontal = false;
-        mXstep.Increment = 1.0;
-        mXstep.SetMinMax(0.0, 1.0);
-        mXstep.Grid.Visible = false;
-        mXstep.Visible = false;
+        thresholdAxis.Horizontal = false;
+        thresholdAxis.Increment = 1.0;
+        thresholdAxis.SetMinMax(0.0, 1.0);
+        thresholdAxis.Grid.Visible = false;
+        thresholdAxis.Visible = false;
 
-        axisX.Title = this.miDil.getData("TChartControl", "Title", this.strLang);
-        axisrESTIMATE.Title = this.miDil.getData("TChartControl", "Title2", this.strLang);
-        axisX.Color = ColorHelper.ToColor(this.miPictures.getData("TeeChartControl", "Axis", "FloatColor"));
-        axisrESTIMATE.Color = ColorHelper.ToColor(this.miPictures.getData("TeeChartControl", "Axis", "LogColor"));
+        axisX.Title = this.textSettings.GetString("TChartControl", "Title", this.unitText);
+        axisrESTIMATE.Title = this.textSettings.GetString("TChartControl", "Title2", this.unitText);
+        axisX.Color = ColorHelper.ToColor(this.settings.GetString("TeeChartControl", "Axis", "FloatColor"));
+        axisrESTIMATE.Color = ColorHelper.ToColor(this.settings.GetString("TeeChartControl", "Axis", "LogColor"));
         axisX.LinePen.Width = 2;
         axisrESTIMATE.LinePen.Width = 2;
         axisrESTIMATE.VertAxis = Steema.TeeChart.Styles.VerticalAxis.Right;
@@ -266,8 +269,8 @@ public sealed class ChartView : BaseForm
 
         axisX.DrawAllPoints = false;
 
-        mchrt.Series.Add(axisX);
-        mchrt.Series.Add(axisrESTIMATE);
+        chart.Series.Add(axisX);
+        chart.Series.Add(axisrESTIMATE);
 
         if (this.dataProvider.WithYaw == true)
         {
@@ -280,19 +283,19 @@ public sealed class ChartView : BaseForm
             axisYawrESTIMATE.Title = "Yaw";
             axisxYaw.Title = "Estimate_Yaw";
 
-            mchrt.Series.Add(axisxYaw);
-            mchrt.Series.Add(axisYawrESTIMATE);
+            chart.Series.Add(axisxYaw);
+            chart.Series.Add(axisYawrESTIMATE);
         }
 
-        mchrt.Axes.Right.Grid.Visible = false;
+        chart.Axes.Right.Grid.Visible = false;
 
-        // Only the first series is kept in mSeries.
-        mSeries.Add(axisX);
+        // Only the first series is kept in lineSeriesList.
+        lineSeriesList.Add(axisX);
 
         // Plotting starts only after these flags are set. PlotSample ignores samples until
-        // isChartReady is true.
-        this.isChartReady = true;
-        this.cvtMilisec.Enabled = true;
+        // isSeriesBuilt is true.
+        this.isSeriesBuilt = true;
+        this.refreshTimer.Enabled = true;
     }
 
     public void ShowError()
@@ -301,57 +304,57 @@ public sealed class ChartView : BaseForm
     }
 
     /// <summary>
-    /// The x value either builds up from tSize or comes from rx, depending on isParsing. Example:
-    /// tSize 20 moves paintX forward by 0.02.
+    /// The x value either builds up from tSize or comes from rx, depending on useSampleIndex. Example:
+    /// tSize 20 moves sampleTime forward by 0.02.
     /// </summary>
     public void PlotSample(HexSensorData latest)
     {
-        // loadingTime is taken from the first sample after keepTime is set, even if that sample is
+        // startTime is taken from the first sample after isFirstSample is set, even if that sample is
         // not plotted.
-        if (this.keepTime)
+        if (this.isFirstSample)
         {
-            this.loadingTime = DateTime.Now;
-            this.keepTime = false;
+            this.startTime = DateTime.Now;
+            this.isFirstSample = false;
         }
 
-        if ((this.isPaused != true) && (this.isChartReady == true))
+        if ((this.isPaused != true) && (this.isSeriesBuilt == true))
         {
-            if (this.isChartPaused != true)
+            if (this.isFrozen != true)
             {
-                this.catchTime = System.DateTime.Now;
-                this.paintX += ((double)(latest.hexDataPacket.tSize)) / 1000.0;
+                this.lastSampleTime = System.DateTime.Now;
+                this.sampleTime += ((double)(latest.hexDataPacket.sk)) / 1000.0;
 
                 if (!suppressPlotting)
                 {
-                    if (!this.isParsing)
+                    if (!this.useSampleIndex)
                     {
                         // Roll is plotted only when a primary sensor exists, so Series[0] can fall
                         // behind Series[1] in point count.
                         if (this.dataProvider.PrimarySensor != null)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.mchrt.Series[0])).Add(this.paintX, latest.pfSys.roll_out);
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[0])).Add(this.sampleTime, latest.pfSys.roll_out);
                         }
 
-                        ((Steema.TeeChart.Styles.BaseLine)(this.mchrt.Series[1])).Add(this.paintX, latest.pfSys.pitch_out);
+                        ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[1])).Add(this.sampleTime, latest.pfSys.pitch_out);
 
                         if (this.dataProvider.WithYaw == true)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.mchrt.Series[2])).Add(this.paintX, (double)(latest.valid_pos));
-                            ((Steema.TeeChart.Styles.BaseLine)(this.mchrt.Series[3])).Add(this.paintX, latest.pfSys.yaw_out);
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[2])).Add(this.sampleTime, (double)(latest.valid_pos));
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[3])).Add(this.sampleTime, latest.pfSys.yaw_out);
                         }
                     }
                     else
                     {
                         if (this.dataProvider.PrimarySensor != null)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.mchrt.Series[0])).Add(latest.hexDataPacket.rx, latest.pfSys.roll_out);
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[0])).Add(latest.hexDataPacket.sj, latest.pfSys.roll_out);
                         }
 
-                        ((Steema.TeeChart.Styles.BaseLine)(this.mchrt.Series[1])).Add(latest.hexDataPacket.rx, latest.pfSys.pitch_out);
+                        ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[1])).Add(latest.hexDataPacket.sj, latest.pfSys.pitch_out);
                         if (this.dataProvider.WithYaw == true)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.mchrt.Series[2])).Add(latest.hexDataPacket.rx, (double)(latest.valid_pos));
-                            ((Steema.TeeChart.Styles.BaseLine)(this.mchrt.Series[3])).Add(latest.hexDataPacket.rx, latest.pfSys.yaw_out);
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[2])).Add(latest.hexDataPacket.sj, (double)(latest.valid_pos));
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[3])).Add(latest.hexDataPacket.sj, latest.pfSys.yaw_out);
                         }
                     }
                 }

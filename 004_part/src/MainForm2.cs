@@ -13,7 +13,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     private TextLocalizer miDil;
     private TextLocalizer miPictures;
     private TextLocalizer miPrint;
-    private SensorConnection mDVControl;
+    private ConnectionHost mDVControl;
     private IContainer components;
 
     public delegate void SensorDataHandler(Teltelio.SensorData latest);
@@ -85,8 +85,8 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     public void ApplyLocalizedText()
     {
         this.chartPanel.SetBackgroundColors(
-                ColorHelper.ToColor(this.miPrint.getData("FormColor", "ControlPanel", "StartColor")),
-                ColorHelper.ToColor(this.miPrint.getData("FormColor", "ControlPanel", "EndColor")));
+                ColorHelper.ToColor(this.miPrint.GetString("FormColor", "ControlPanel", "StartColor")),
+                ColorHelper.ToColor(this.miPrint.GetString("FormColor", "ControlPanel", "EndColor")));
 
         this.Icon = new Icon(Application.StartupPath + "\\icns\\Taldetec Solutions.ico");
 
@@ -94,18 +94,18 @@ public sealed class MainForm2 : System.Windows.Forms.Form
         // received the same Translator and languageCode through the setters above.
         this.chartPanel.ApplyLocalizedText();
 
-        this.toolStripMenuItem1.Text = miDil.getData("common", "toolStripMenuItem1", this.currDil);
+        this.toolStripMenuItem1.Text = miDil.GetString("common", "toolStripMenuItem1", this.currDil);
 
-        loadDataMenuStrip.Text = miDil.getData("ConnectForm", "loadDataMenuStrip", currDil);
-        saveDataMenuStrip.Text = miDil.getData("ConnectForm", "saveDataMenuStrip", currDil);
-        exitToolStrip.Text = miDil.getData("ConnectForm", "exitToolStrip", currDil);
+        loadDataMenuStrip.Text = miDil.GetString("ConnectForm", "loadDataMenuStrip", currDil);
+        saveDataMenuStrip.Text = miDil.GetString("ConnectForm", "saveDataMenuStrip", currDil);
+        exitToolStrip.Text = miDil.GetString("ConnectForm", "exitToolStrip", currDil);
     }
 
     /// <summary>
     /// Call once per connection. Each call adds another subscription, and the finalizer only
     /// removes the one for the last connection bound.
     /// </summary>
-    public void BindSensorSource(SensorConnection dataView)
+    public void BindSensorSource(ConnectionHost dataView)
     {
         mDVControl = dataView;
         mDVControl.onNewDataProvided += new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);

@@ -23,7 +23,7 @@ public sealed class RangePanel : PanelBase
     public System.Windows.Forms.Label RatioOneUnitLabel;
     public System.Windows.Forms.Label RatioTwoUnitLabel;
     public TextLocalizer Formatter;
-    public RangeValidator Validator;
+    public MainForm Validator;
     private string language = string.Empty;
     private string[] options = new string[2];
     public RangePanel() {
@@ -242,22 +242,23 @@ public sealed class RangePanel : PanelBase
     /// InitializeComponent.
     /// </summary>
     public void RefreshLabels() {
-        HeaderLabel.Text=Formatter.ama(StringTable.awu(-687497773), StringTable.awu(-687497119), language);
-        MaximumLabel.Text=Formatter.ama(StringTable.awu(-687497773), StringTable.awu(-687504561), language);
-        MinimumLabel.Text=Formatter.ama(StringTable.awu(-687497773), StringTable.awu(-687504534), language);
-        RatioOneLabel.Text=Formatter.ama(StringTable.awu(-687497773), StringTable.awu(-687504748), language);
-        RatioTwoLabel.Text=Formatter.ama(StringTable.awu(-687497773), StringTable.awu(-687504709), language);
-        OptionLabel.Text=Formatter.ama(StringTable.awu(-687497773), StringTable.awu(-687504830), language);
-        options[0]=Formatter.ama(StringTable.awu(-687497773), StringTable.awu(-687502133), language);
-        options[1]=Formatter.ama(StringTable.awu(-687497773), StringTable.awu(-687502125), language);
+        HeaderLabel.Text=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687497119), language);
+        MaximumLabel.Text=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687504561), language);
+        MinimumLabel.Text=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687504534), language);
+        RatioOneLabel.Text=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687504748), language);
+        RatioTwoLabel.Text=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687504709), language);
+        OptionLabel.Text=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687504830), language);
+        options[0]=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687502133), language);
+        options[1]=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687502125), language);
         // Once DataSource is set, OptionSelector.Items can no longer be changed directly.
         OptionSelector.DataSource=options;
     }
     private void MaximumBox_Leave(object sender, System.EventArgs args) {
+        IsMaximumValid();
     }
     private bool IsMaximumValid() {
         // Maximum and minimum share the range 100 to 15000, while both ratio boxes use 0 to 100.
-        if(Validator.atm(MaximumBox, 100d, 15000d)){
+        if(Validator.CheckRange(MaximumBox, 100d, 15000d, true)){
             // Convert.ToInt32 rounds half to even, so 150.5 becomes 150 and 151.5 becomes 152. The
             // ordering check compares these rounded values.
             int maximum=System.Convert.ToInt32(System.Convert.ToDouble(MaximumBox.Text));
@@ -272,7 +273,7 @@ public sealed class RangePanel : PanelBase
             // Equal values pass, so a difference of zero is accepted; only a maximum below the
             // minimum is rejected.
             if(difference<0){
-                System.Windows.Forms.MessageBox.Show(Formatter.ama(StringTable.awu(-687497773), StringTable.awu(-687500408), language));
+                System.Windows.Forms.MessageBox.Show(Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687500408), language));
                 return false;
             }
             return true;
@@ -280,14 +281,15 @@ public sealed class RangePanel : PanelBase
         return false;
     }
     private void MinimumBox_Leave(object sender, System.EventArgs args) {
+        IsMinimumValid();
     }
     private bool IsMinimumValid() {
-        if(Validator.atm(MinimumBox, 100d, 15000d)){
+        if(Validator.CheckRange(MinimumBox, 100d, 15000d, true)){
             int maximum=System.Convert.ToInt32(System.Convert.ToDouble(MaximumBox.Text));
             int minimum=System.Convert.ToInt32(System.Convert.ToDouble(MinimumBox.Text));
             int difference=maximum-minimum;
             if(difference<0){
-                System.Windows.Forms.MessageBox.Show(Formatter.ama(StringTable.awu(-687497773), StringTable.awu(-687500408), language));
+                System.Windows.Forms.MessageBox.Show(Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687500408), language));
                 return false;
             }
             return true;
@@ -295,37 +297,37 @@ public sealed class RangePanel : PanelBase
         return false;
     }
     private void MaximumBox_TextChanged(object sender, System.EventArgs args) {
-        // Any edit replaces the field's color with Validator.asd.
-        MaximumBox.BackColor=Validator.asd;
+        // Any edit replaces the field's color with Validator.ChangedColor.
+        MaximumBox.BackColor=Validator.ChangedColor;
     }
     private void MinimumBox_TextChanged(object sender, System.EventArgs args) {
-        MinimumBox.BackColor=Validator.asd;
+        MinimumBox.BackColor=Validator.ChangedColor;
     }
     private void RatioOneBox_Leave(object sender, System.EventArgs args) {
-        Validator.atm(RatioOneBox, 0d, 100d);
+        Validator.CheckRange(RatioOneBox, 0d, 100d, true);
     }
     private void RatioTwoBox_Leave(object sender, System.EventArgs args) {
-        Validator.atm(RatioTwoBox, 0d, 100d);
+        Validator.CheckRange(RatioTwoBox, 0d, 100d, true);
     }
     private void RatioOneBox_TextChanged(object sender, System.EventArgs args) {
-        RatioOneBox.BackColor=Validator.asd;
+        RatioOneBox.BackColor=Validator.ChangedColor;
     }
     private void RatioTwoBox_TextChanged(object sender, System.EventArgs args) {
-        RatioTwoBox.BackColor=Validator.asd;
+        RatioTwoBox.BackColor=Validator.ChangedColor;
     }
     /// <summary>
-    /// This sets all four boxes to Validator.asc, no matter what they hold.
+    /// This sets all four boxes to Validator.NormalColor, no matter what they hold.
     /// </summary>
     public void ResetBackColors() {
-        MaximumBox.BackColor=Validator.asc;
-        MinimumBox.BackColor=Validator.asc;
-        RatioOneBox.BackColor=Validator.asc;
-        RatioTwoBox.BackColor=Validator.asc;
+        MaximumBox.BackColor=Validator.NormalColor;
+        MinimumBox.BackColor=Validator.NormalColor;
+        RatioOneBox.BackColor=Validator.NormalColor;
+        RatioTwoBox.BackColor=Validator.NormalColor;
     }
     public bool IsValid() {
         // The && chain stops at the first failing check, so a rejected maximum skips the minimum
         // check and its matching out-of-order message box is not shown twice.
-        if(IsMaximumValid()&&IsMinimumValid()&&Validator.atm(RatioOneBox, 0d, 100d)&&Validator.atm(RatioTwoBox, 0d, 100d)){
+        if(IsMaximumValid()&&IsMinimumValid()&&Validator.CheckRange(RatioOneBox, 0d, 100d, true)&&Validator.CheckRange(RatioTwoBox, 0d, 100d, true)){
             return true;
         }
         return false;

@@ -14,7 +14,7 @@ public sealed class SensorChartView : BaseForm
 	/// Set by SubscribeToSource; never cleared here, so the subscription lives as long as the
 	/// source.
 	/// </summary>
-	private SensorSource source;
+	private ConnectionHost source;
 	private System.ComponentModel.IContainer components;
 	/// <summary>
 	/// Starting visibility for the four channels; only channel 1 is shown after ResetSeries.
@@ -42,31 +42,31 @@ public sealed class SensorChartView : BaseForm
 		//
 		// chart
 		//
-		this.jf.Aspect.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
-		this.jf.Aspect.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-		this.jf.Aspect.View3D = false;
-		this.jf.Aspect.ZOffset = 0;
-		Steema.TeeChart.Header header3 = this.jf.Header;
+		this.chart.Aspect.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+		this.chart.Aspect.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+		this.chart.Aspect.View3D = false;
+		this.chart.Aspect.ZOffset = 0;
+		Steema.TeeChart.Header header3 = this.chart.Header;
 		string[] textArray3 = new string[] { string.Empty };
 		header3.Lines = textArray3;
-		this.jf.Legend.Alignment = LegendAlignments.Bottom;
-		this.jf.Legend.Bottom = 0;
-		this.jf.Legend.Brush.Gradient.Visible = true;
-		this.jf.Legend.Brush.Solid = false;
-		this.jf.Legend.CustomPosition = true;
-		this.jf.Legend.DividingLines.Width = 0;
-		this.jf.Legend.Left = 0;
-		this.jf.Legend.Right = 0;
-		this.jf.Legend.Shadow.Brush.Color = Color.Transparent;
-		this.jf.Legend.TextSymbolGap = 4;
-		this.jf.Legend.Top = -41137;
-		this.jf.Panel.MarginBottom = 25.0;
-		this.jf.Panel.MarginLeft = 2.0;
-		this.jf.Panel.MarginRight = 10.0;
-		this.jf.Panel.MarginTop = 0.25;
-		this.jf.Panel.MarginUnits = PanelMarginUnits.Pixels;
+		this.chart.Legend.Alignment = LegendAlignments.Bottom;
+		this.chart.Legend.Bottom = 0;
+		this.chart.Legend.Brush.Gradient.Visible = true;
+		this.chart.Legend.Brush.Solid = false;
+		this.chart.Legend.CustomPosition = true;
+		this.chart.Legend.DividingLines.Width = 0;
+		this.chart.Legend.Left = 0;
+		this.chart.Legend.Right = 0;
+		this.chart.Legend.Shadow.Brush.Color = Color.Transparent;
+		this.chart.Legend.TextSymbolGap = 4;
+		this.chart.Legend.Top = -41137;
+		this.chart.Panel.MarginBottom = 25.0;
+		this.chart.Panel.MarginLeft = 2.0;
+		this.chart.Panel.MarginRight = 10.0;
+		this.chart.Panel.MarginTop = 0.25;
+		this.chart.Panel.MarginUnits = PanelMarginUnits.Pixels;
 
-		this.jf.Size = new System.Drawing.Size(0, 0);
+		this.chart.Size = new System.Drawing.Size(0, 0);
 		//
 		// SensorChartView
 		//
@@ -89,11 +89,11 @@ public sealed class SensorChartView : BaseForm
 	/// subscribes to the data event of the sensor source
 	/// </summary>
 	/// <param name="flt">the source that delivers the sensor data</param>
-	public void SubscribeToSource(SensorSource flt)
+	public void SubscribeToSource(ConnectionHost flt)
 	{
 		this.source = flt;
 		// Each call adds one more handler, so subscribing twice delivers every event twice.
-		this.source.bho += new ConnectionHost.ConnectionEventHandler(DispatchSensorData);
+		this.source.onNewDataProvided += new ConnectionHost.ConnectionEventHandler(DispatchSensorData);
 	}
 
 	// passes new data to the UI thread while the view is visible
@@ -134,73 +134,73 @@ public sealed class SensorChartView : BaseForm
 	{
 		// Without both setting sources there are no colours or fonts to read, so the chart keeps
 		// its current state.
-		if (this.jv == null || this.jw == null)
+		if (this.settings == null || this.colorSettings == null)
 			return;
 
 		// clear the plot before resetting
 		ResetSeries();
 
 		// set the background colors
-		jf.Zoom.Animated = true;
-		jf.Panel.Gradient.StartColor = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687503981), StringTable.awu(-687503964)));
-		jf.Panel.Gradient.EndColor = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687503981), StringTable.awu(-687503951)));
-		jf.Panel.Gradient.MiddleColor = System.Drawing.Color.Empty;
+		chart.Zoom.Animated = true;
+		chart.Panel.Gradient.StartColor = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687503981), StringTable.awu(-687503964)));
+		chart.Panel.Gradient.EndColor = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687503981), StringTable.awu(-687503951)));
+		chart.Panel.Gradient.MiddleColor = System.Drawing.Color.Empty;
 
 		// make label font settings
-		for (int i = 0; i < jf.Axes.Count; i++)
+		for (int i = 0; i < chart.Axes.Count; i++)
 		{
-			jf.Axes[i].Labels.Font.Name = this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504039));
+			chart.Axes[i].Labels.Font.Name = this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504039));
 			// Goes through double first so a size stored with decimals is accepted and truncated;
 			// the title sizes below use ToInt32 and need a whole number.
-			jf.Axes[i].Labels.Font.Size = (int)System.Convert.ToDouble(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504024)));
-			jf.Axes[i].Labels.Font.Color = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504025)));
+			chart.Axes[i].Labels.Font.Size = (int)System.Convert.ToDouble(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504024)));
+			chart.Axes[i].Labels.Font.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504025)));
 		}
 		// axis titles
-		this.jf.Axes.Bottom.Title.Text = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687504009), this.kb) + StringTable.awu(-687504103) + this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504084));
+		this.chart.Axes.Bottom.Title.Text = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687504009), this.unitText) + StringTable.awu(-687504103) + this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504084));
 		// Keeps the bottom axis title without the suffix that the line above adds.
-		this.ka = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687504009), this.kb);
-		this.jf.Axes.Left.Title.Text = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687504079), this.kb) + StringTable.awu(-687504103) + this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504189));
-		this.jf.Axes.Right.Title.Text = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687504079), this.kb) + StringTable.awu(-687504103) + this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504189));
-		this.jf.Axes.Custom[0].Title.Text = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687504222), this.kb);
+		this.axisTitleText = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687504009), this.unitText);
+		this.chart.Axes.Left.Title.Text = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687504079), this.unitText) + StringTable.awu(-687504103) + this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504189));
+		this.chart.Axes.Right.Title.Text = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687504079), this.unitText) + StringTable.awu(-687504103) + this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504189));
+		this.chart.Axes.Custom[0].Title.Text = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687504222), this.unitText);
 
 		// chart color and fonts
-		this.jf.Axes.Bottom.Title.Color = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504170)));
-		this.jf.Axes.Left.Title.Color = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504157)));
-		this.jf.Axes.Right.Title.Color = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504144)));
-		this.jf.Axes.Bottom.Title.Font.Name = this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
-		this.jf.Axes.Bottom.Title.Font.Size = System.Convert.ToInt32(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
-		this.jf.Axes.Left.Title.Font.Name = this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
-		this.jf.Axes.Left.Title.Font.Size = System.Convert.ToInt32(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
-		this.jf.Axes.Right.Title.Font.Name = this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
-		this.jf.Axes.Right.Title.Font.Size = System.Convert.ToInt32(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
+		this.chart.Axes.Bottom.Title.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504170)));
+		this.chart.Axes.Left.Title.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504157)));
+		this.chart.Axes.Right.Title.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504144)));
+		this.chart.Axes.Bottom.Title.Font.Name = this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
+		this.chart.Axes.Bottom.Title.Font.Size = System.Convert.ToInt32(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
+		this.chart.Axes.Left.Title.Font.Name = this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
+		this.chart.Axes.Left.Title.Font.Size = System.Convert.ToInt32(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
+		this.chart.Axes.Right.Title.Font.Name = this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
+		this.chart.Axes.Right.Title.Font.Size = System.Convert.ToInt32(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
 
 		// copy the left axis font to invisible tranmit axis
-		this.kw.Title.Font = this.jf.Axes.Left.Title.Font;
+		this.thresholdAxis.Title.Font = this.chart.Axes.Left.Title.Font;
 		// The copy drops any angle, so it is set again to keep the text vertical.
-		this.kw.Title.Angle = 90;
+		this.thresholdAxis.Title.Angle = 90;
 
 		// make legend back color and label settings
-		this.jf.Legend.Gradient.StartColor = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687503964)));
-		this.jf.Legend.Gradient.EndColor = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687503951)));
-		this.jf.Legend.Gradient.MiddleColor = System.Drawing.Color.Empty;
-		this.jf.Legend.Pen.Color = ColorHelper.bqj(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687504319)));
-		this.jf.Legend.Pen.Width = System.Convert.ToInt32(this.jv.ama(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687504301)));
+		this.chart.Legend.Gradient.StartColor = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687503964)));
+		this.chart.Legend.Gradient.EndColor = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687503951)));
+		this.chart.Legend.Gradient.MiddleColor = System.Drawing.Color.Empty;
+		this.chart.Legend.Pen.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687504319)));
+		this.chart.Legend.Pen.Width = System.Convert.ToInt32(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687504301)));
 
 		// bitmap manipulation
-		System.Drawing.Color color = ColorHelper.bqj(this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687503964)));
-		System.Drawing.Color color2 = ColorHelper.bqj(this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687503951)));
-		string filname = System.Windows.Forms.Application.StartupPath + StringTable.awu(-687504369) + this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504357));
+		System.Drawing.Color color = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687503964)));
+		System.Drawing.Color color2 = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687503951)));
+		string filname = System.Windows.Forms.Application.StartupPath + StringTable.awu(-687504369) + this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504357));
 		// Without the background image the program ends and does not run without it.
-		if (ColorHelper.yx(filname, this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504341))))
+		if (ColorHelper.FileMatches(filname, this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504341))))
 		{
-			this.jy.yq(new Bitmap(System.Windows.Forms.Application.StartupPath + StringTable.awu(-687504369) + this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504357))));
-			this.jy.yq(color, color2);
-			this.jy.yr(System.Convert.ToInt32(this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504333))));
-			this.jy.yq(true);
+			this.backgroundImage.SetSourceImage(new Bitmap(System.Windows.Forms.Application.StartupPath + StringTable.awu(-687504369) + this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504357))));
+			this.backgroundImage.SetGradient(color, color2);
+			this.backgroundImage.SetScalePercent(System.Convert.ToInt32(this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504333))));
+			this.backgroundImage.SetScaleToFit(true);
 			// The wall gradient is turned off so it does not paint over the stretched image.
-			this.jf.Walls.Back.Gradient.Visible = false;
-			this.jf.Walls.Back.ImageMode = Steema.TeeChart.Drawing.ImageMode.Stretch;
-			this.jz = this.jw.ama(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687502374));
+			this.chart.Walls.Back.Gradient.Visible = false;
+			this.chart.Walls.Back.ImageMode = Steema.TeeChart.Drawing.ImageMode.Stretch;
+			this.backgroundImagePath = this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687502374));
 		}
 		else
 		{
@@ -208,16 +208,16 @@ public sealed class SensorChartView : BaseForm
 			Environment.Exit(0); // if no image
 		}
 
-		this.jf.Refresh();
+		this.chart.Refresh();
 	}
 
 	public void ResetSeries()
 	{
 		// first empty
-		this.jf.Series.Clear();
-		// ku must stay in step with jf.Series; it only gets the 12 curvature lines back further
+		this.chart.Series.Clear();
+		// lineSeriesList must stay in step with chart.Series; it only gets the 12 curvature lines back further
 		// down.
-		this.ku.Clear();
+		this.lineSeriesList.Clear();
 
 		// create lines
 		FastLine myGLeadLineT = new FastLine(); // transmit reference line
@@ -232,16 +232,16 @@ public sealed class SensorChartView : BaseForm
 		// there is no legend for these lines
 		myGLeadLineT.ShowInLegend = false;
 		myGLeadLineT2.ShowInLegend = false;
-		this.kw.Horizontal = false;
-		this.kw.Increment = 1;
-		this.kw.SetMinMax(0, 1);
+		this.thresholdAxis.Horizontal = false;
+		this.thresholdAxis.Increment = 1;
+		this.thresholdAxis.SetMinMax(0, 1);
 
 		// dont show the rulers, we will only use it to host the transmit line
-		this.kw.Grid.Visible = false;
-		this.kw.Visible = false;
+		this.thresholdAxis.Grid.Visible = false;
+		this.thresholdAxis.Visible = false;
 
 		// add this hidden ruler as custom axis..
-		this.jf.Axes.Custom.Add(this.kw);
+		this.chart.Axes.Custom.Add(this.thresholdAxis);
 
 		// for all 4 channels curvature lines
 		// set the line width
@@ -260,33 +260,33 @@ public sealed class SensorChartView : BaseForm
 			transmitLines[i] = new FastLine();
 			transmitLines[i].DrawAllPoints = false;
 			transmitLines[i].LinePen.Width = 2;
-			transmitLines[i].CustomVertAxis = this.kw;
+			transmitLines[i].CustomVertAxis = this.thresholdAxis;
 			transmitLines[i].ShowInLegend = false;
 			transmitLines[i].Stairs = true;
-			// kn decides whether transmit lines can be shown at all; AddPacketPoints follows the
+			// legendExpanded decides whether transmit lines can be shown at all; AddPacketPoints follows the
 			// same rule.
-			transmitLines[i].Visible = this.kn;
+			transmitLines[i].Visible = this.legendExpanded;
 		}
 
 		// 4 Curv channel Titles and visibility
 		for (int i = 0;i<4;i++)
 		{
-			curvatureLines[i * 3].Title = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.kb) + StringTable.awu(-687504103) + (i + 1).ToString();// curv channel title in chart
+			curvatureLines[i * 3].Title = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.unitText) + StringTable.awu(-687504103) + (i + 1).ToString();// curv channel title in chart
 			curvatureLines[i * 3 + 1].ShowInLegend = false;
 			curvatureLines[i * 3 + 2].ShowInLegend = false;
 		}
 
 		// curvature color
-		Color[] colors1 = new Color[4] {ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687503964))),
-										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687503951))),
-										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687502585))),
-										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687500276)))};
+		Color[] colors1 = new Color[4] {ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687503964))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687503951))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687502585))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687500276)))};
 
 		// send tracking color
-		Color[] colors2 = new Color[4] {ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687503964))),
-										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687503951))),
-										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687502585))),
-										 ColorHelper.bqj(this.jv.ama(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687500276)))};
+		Color[] colors2 = new Color[4] {ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687503964))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687503951))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687502585))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687500276)))};
 
 		for (int i = 0;i<4;i++)
 		{
@@ -304,18 +304,18 @@ public sealed class SensorChartView : BaseForm
 		{
 			// Add order sets the Series index: 0–11 curvature, 12–15 transmit, 16–17 dummies.
 			// AddPacketPoints and UpdateSeriesAxes look lines up by these indexes.
-			this.jf.Series.Add(curvatureLines[i]);
-			ku.Add(curvatureLines[i]);
+			this.chart.Series.Add(curvatureLines[i]);
+			lineSeriesList.Add(curvatureLines[i]);
 		}
 
 		for (int i = 0;i<4;i++)
 		{
-			this.jf.Series.Add(transmitLines[i]);
+			this.chart.Series.Add(transmitLines[i]);
 		}
 
 		// reference line (dummy)
-		this.jf.Series.Add(myGLeadLineT);
-		this.jf.Series.Add(myGLeadLineT2);
+		this.chart.Series.Add(myGLeadLineT);
+		this.chart.Series.Add(myGLeadLineT2);
 
 		// axis increments for left and right
 		double increasePercent = 1.5 / 100;
@@ -325,74 +325,74 @@ public sealed class SensorChartView : BaseForm
 		double maxright = 1000 + 1000 * increasePercent;
 
 		// set min max increase based on above to the left and right axis
-		this.jf.Axes.Left.SetMinMax(minleft, maxleft);
-		this.jf.Axes.Right.SetMinMax(minright, maxright);
+		this.chart.Axes.Left.SetMinMax(minleft, maxleft);
+		this.chart.Axes.Right.SetMinMax(minright, maxright);
 
-		this.jf.Axes.Right.Increment = 1;
-		this.jf.Axes.Left.Increment = 1;
+		this.chart.Axes.Right.Increment = 1;
+		this.chart.Axes.Left.Increment = 1;
 
 		// enable for only channel 1
 		SetSeriesVisibility(channelVisibility);
-		// kf lets AddPacketPoints start plotting; before ResetSeries it adds nothing.
-		kf = true;
-		this.kc.Enabled = true;
+		// isSeriesBuilt lets AddPacketPoints start plotting; before ResetSeries it adds nothing.
+		isSeriesBuilt = true;
+		this.refreshTimer.Enabled = true;
 	}
 
 	// chart screen
 	public void AddPacketPoints(SensorPacket e)
 	{
-		// km is reset here, so kt is taken only at the first packet after it is set.
-		if (km)
+		// isFirstSample is reset here, so startTime is taken only at the first packet after it is set.
+		if (isFirstSample)
 		{
-			kt = DateTime.Now;
-			km = false;
+			startTime = DateTime.Now;
+			isFirstSample = false;
 		}
 
-		if (!kg && kf)
+		if (!isPaused && isSeriesBuilt)
 		{
-			if (!ki)
+			if (!isFrozen)
 			{
-				ks = DateTime.Now;
+				lastSampleTime = DateTime.Now;
 				// The x value adds sk/1000 per packet; if sk is in milliseconds, a packet with sk
 				// 250 moves the x axis 0.25 on.
-				kq += e.hexDataPacket.sk / 1000d;
+				sampleTime += e.hexDataPacket.sk / 1000d;
 
 				// add new data time based or packet increment based
-				if (!kh)
+				if (!useSampleIndex)
 				{
 					// The Count check cannot stop the +1/+2/12+i indexes from going out of range;
 					// it works only because ResetSeries has already added 18 series.
-					for (int i=0; i<4 && i<this.jf.Series.Count; i++)
+					for (int i=0; i<4 && i<this.chart.Series.Count; i++)
 					{
-						this.jf.Series[(i) * 3].Add(kq,(e.bog.bpe[i]));
-						this.jf.Series[(i) * 3 + 1].Add(kq, (e.bog.bpf[i]));
-						this.jf.Series[(i) * 3 + 2].Add(kq, (e.bog.bpg[i]));
+						this.chart.Series[(i) * 3].Add(sampleTime,(e.bog.bpe[i]));
+						this.chart.Series[(i) * 3 + 1].Add(sampleTime, (e.bog.bpf[i]));
+						this.chart.Series[(i) * 3 + 2].Add(sampleTime, (e.bog.bpg[i]));
 						// Each channel is moved by a different amount (0.15, 0.075, 0, -0.075) so
 						// transmit lines with the same state do not sit on each other on the 0..1
 						// axis.
-						this.jf.Series[(12 + i)].Add(kq, (System.Convert.ToDouble(e.bon[i])) + (0.15 - i * 0.075));
+						this.chart.Series[(12 + i)].Add(sampleTime, (System.Convert.ToDouble(e.bon[i])) + (0.15 - i * 0.075));
 					}
 				}
 				else
 				{
-					for (int i = 0;i<4 && i < this.jf.Series.Count; i++)
+					for (int i = 0;i<4 && i < this.chart.Series.Count; i++)
 					{
 						// In packet mode the x value is sj from the packet rather than the running
-						// kq total.
-						this.jf.Series[(i) * 3].Add(e.hexDataPacket.sj, (e.bog.bpe[i]));
-						this.jf.Series[(i) * 3 + 1].Add(e.hexDataPacket.sj, (e.bog.bpf[i]));
-						this.jf.Series[(i) * 3 + 2].Add(e.hexDataPacket.sj, (e.bog.bpg[i]));
-						this.jf.Series[(12 + i)].Add(e.hexDataPacket.sj, (System.Convert.ToDouble(e.bon[i])) + (0.15 - i * 0.075));
+						// sampleTime total.
+						this.chart.Series[(i) * 3].Add(e.hexDataPacket.sj, (e.bog.bpe[i]));
+						this.chart.Series[(i) * 3 + 1].Add(e.hexDataPacket.sj, (e.bog.bpf[i]));
+						this.chart.Series[(i) * 3 + 2].Add(e.hexDataPacket.sj, (e.bog.bpg[i]));
+						this.chart.Series[(12 + i)].Add(e.hexDataPacket.sj, (System.Convert.ToDouble(e.bon[i])) + (0.15 - i * 0.075));
 					}
 				}
 
 				// transmit enable
-				for (int i = 0;i<4 && i < this.jf.Series.Count; i++)
+				for (int i = 0;i<4 && i < this.chart.Series.Count; i++)
 				{
-					if (this.kn)
+					if (this.legendExpanded)
 					{
 						this.transmitLines[i].Visible = e.boh.bod[i];
-						this.transmitLines[i].CustomVertAxis = this.kw;
+						this.transmitLines[i].CustomVertAxis = this.thresholdAxis;
 					}
 					else
 					{
@@ -401,9 +401,9 @@ public sealed class SensorChartView : BaseForm
 				}
 			}
 
-			if (this.bpy())
+			if (this.isChartDeleted())
 			{
-				this.lp();
+				this.deleteData();
 			}
 		}
 	}
@@ -411,29 +411,29 @@ public sealed class SensorChartView : BaseForm
 	// chart screen transmit
 	public void UpdateSeriesAxes(StatusPacket myGLogChart)
 	{
-		for (int i=0;i<4 && i < this.jf.Series.Count;i++)
+		for (int i=0;i<4 && i < this.chart.Series.Count;i++)
 		{
 			// A value of 2 moves the channel onto the right axis (range 0..1000); any other value
 			// uses the left axis (0..10).
 			if (myGLogChart.bnt[i] == 2)
 			{
 				// change the axis to right
-				this.jf.Series[(i) * 3].VertAxis = VerticalAxis.Right;
-				this.jf.Series[(i) * 3 + 1].VertAxis = VerticalAxis.Right;
-				this.jf.Series[(i) * 3 + 2].VertAxis = VerticalAxis.Right;
+				this.chart.Series[(i) * 3].VertAxis = VerticalAxis.Right;
+				this.chart.Series[(i) * 3 + 1].VertAxis = VerticalAxis.Right;
+				this.chart.Series[(i) * 3 + 2].VertAxis = VerticalAxis.Right;
 
 				// Only the centre line gets a new title, because the dotted lines are not shown in
 				// the legend.
-				this.jf.Series[(i) * 3].Title = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.kb) + StringTable.awu(-687504103) + (i + 1).ToString() +
+				this.chart.Series[(i) * 3].Title = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.unitText) + StringTable.awu(-687504103) + (i + 1).ToString() +
 				     StringTable.awu(-687489888);
 			}
 			else
 			{
-				this.jf.Series[(i) * 3].VertAxis = VerticalAxis.Left;
-				this.jf.Series[(i) * 3 + 1].VertAxis = VerticalAxis.Left;
-				this.jf.Series[(i) * 3 + 2].VertAxis = VerticalAxis.Left;
+				this.chart.Series[(i) * 3].VertAxis = VerticalAxis.Left;
+				this.chart.Series[(i) * 3 + 1].VertAxis = VerticalAxis.Left;
+				this.chart.Series[(i) * 3 + 2].VertAxis = VerticalAxis.Left;
 
-				this.jf.Series[(i) * 3].Title = this.jx.ama(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.kb) + StringTable.awu(-687504103) + (i + 1).ToString() +
+				this.chart.Series[(i) * 3].Title = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.unitText) + StringTable.awu(-687504103) + (i + 1).ToString() +
 					 StringTable.awu(-687489872);
 			}
 		}
@@ -447,11 +447,11 @@ public sealed class SensorChartView : BaseForm
 		for (int i = 0; i < 4; i++)
 		{
 			// enable/disable curvature lines of each channel
-			this.jf.Series[(i) * 3].Visible = seri[i];
-			this.jf.Series[(i) * 3 + 1].Visible = seri[i];
-			this.jf.Series[(i) * 3 + 2].Visible = seri[i];
+			this.chart.Series[(i) * 3].Visible = seri[i];
+			this.chart.Series[(i) * 3 + 1].Visible = seri[i];
+			this.chart.Series[(i) * 3 + 2].Visible = seri[i];
 		}
-		this.jf.Refresh();
+		this.chart.Refresh();
 	}
 
 	public delegate void SensorDataCallback(SensorData data);

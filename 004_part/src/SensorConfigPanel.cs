@@ -46,7 +46,7 @@ public sealed class SensorConfigPanel : PanelBase
     private int timerCnt;
     private bool newParamArrived;
     private bool manualUserAction = true;
-    private SensorConnection Mcup;
+    private ConnectionHost Mcup;
     private IContainer components = null;
     private string[] captestNames = new string[] { "Level 1", "Level 2" };
     private string[] capOutputNames = new string[] { "Level 1", "Level 2", "Kimenet 1" };
@@ -66,18 +66,18 @@ public sealed class SensorConfigPanel : PanelBase
         if (LedTimer != null)
             LedTimer.Enabled = false;
         if (Mcup != null)
-            Mcup.DelgMcuAnswer -= new ConnectionHost.ConnectionEventHandler(CreateTimers);
+            Mcup.DelgMcuAnswer -= new ConnectionHost.ConnectionEventHandler(OnSensorData);
     }
 
-    public void BindConnection(SensorConnection value)
+    public void BindConnection(ConnectionHost value)
     {
         Mcup = value;
-        Mcup.DelgMcuAnswer += new ConnectionHost.ConnectionEventHandler(CreateTimers);
+        Mcup.DelgMcuAnswer += new ConnectionHost.ConnectionEventHandler(OnSensorData);
     }
 
     /// <summary>
-    /// Handler for DelgMcuAnswer, attached in BindConnection. controlTimer starts stopped, while
-    /// LedTimer starts polling at once.
+    /// Called when the hosting form is first shown. controlTimer starts stopped, while LedTimer
+    /// starts polling at once.
     /// </summary>
     public void CreateTimers()
     {
@@ -100,10 +100,10 @@ public sealed class SensorConfigPanel : PanelBase
 
     public void ApplyLocalizedText()
     {
-        lowerPanel.BackColor = ColorHelper.ParseColor(Palette.GetString("LowerPanel", "clrLowerPanel", "LightPink"));
-        panel1.BackColor = ColorHelper.ParseColor(Palette.GetString("LowerPanel", "clrLowerPanel", "LightPink"));
-        panelTop.BackColor = ColorHelper.ParseColor(Palette.GetString("LowerPanel", "clrLowerPanel", "LightPink"));
-        focusColor = ColorHelper.ParseColor(Palette.GetString("ActivateControl", "clrActivateControl", "Violet"));
+        lowerPanel.BackColor = ColorHelper.ToColor(Palette.GetString("LowerPanel", "clrLowerPanel", "LightPink"));
+        panel1.BackColor = ColorHelper.ToColor(Palette.GetString("LowerPanel", "clrLowerPanel", "LightPink"));
+        panelTop.BackColor = ColorHelper.ToColor(Palette.GetString("LowerPanel", "clrLowerPanel", "LightPink"));
+        focusColor = ColorHelper.ToColor(Palette.GetString("ActivateControl", "clrActivateControl", "Violet"));
 
         captestNames[0] = Translator.GetString("NormalModeForm", "NormalModeFormStr1CapChange", languageCode) + Translator.GetString("NormalModeForm", "MenuStr38", languageCode);
         captestNames[1] = Translator.GetString("NormalModeForm", "NormalModeFormStr1CapChange", languageCode) + Translator.GetString("NormalModeForm", "MenuStr45", languageCode);
@@ -131,8 +131,9 @@ public sealed class SensorConfigPanel : PanelBase
     }
 
     /// <summary>
-    /// Sensor data can arrive off the UI thread, so it is marshalled with BeginInvoke. Data
-    /// arriving while the panel is hidden is dropped.
+    /// Handler for DelgMcuAnswer, attached in BindConnection. Sensor data can arrive off the UI
+    /// thread, so it is marshalled with BeginInvoke. Data arriving while the panel is hidden is
+    /// dropped.
     /// </summary>
     public void OnSensorData(SensorData par)
     {
@@ -298,7 +299,7 @@ public sealed class SensorConfigPanel : PanelBase
     }
 
     /// <summary>
-    /// Wired to button1Update. It steps the progress dialog through its three messages with short
+    /// Wired to buttonWriteParam. It steps the progress dialog through its three messages with short
     /// pauses, then closes it without sending anything. It also sets manualUserAction so that
     /// display refresh and polling resume.
     /// </summary>
@@ -473,7 +474,7 @@ public sealed class SensorConfigPanel : PanelBase
     }
 
     /// <summary>
-    /// Wired to buttonWriteParam. It first shows the progress dialog, then makes the first send.
+    /// Wired to button1Update. It first shows the progress dialog, then makes the first send.
     /// Counter and flag are reset before ReadPars, so the timer counts resends from zero and an
     /// earlier confirmation cannot end this run.
     /// </summary>
@@ -500,7 +501,7 @@ public sealed class SensorConfigPanel : PanelBase
             newParamArrived = false;
             ReadPars();
             // controlTimer exists only after CreateTimers has run, which happens when the
-            // connection raises DelgMcuAnswer.
+            // hosting form is first shown.
             controlTimer.Enabled = true;
             manualUserAction = true;
 
@@ -706,7 +707,7 @@ public sealed class SensorConfigPanel : PanelBase
         this.buttonWriteParam.TabIndex = 24;
         this.buttonWriteParam.Text = "Elemis adatok olvasása";
         this.buttonWriteParam.UseVisualStyleBackColor = true;
-        this.buttonWriteParam.Click += new System.EventHandler(this.buttonUpdate_Click);
+        this.buttonWriteParam.Click += new System.EventHandler(this.buttonWriteParam_Click);
         // 
         // button1Update
         // 
@@ -718,7 +719,7 @@ public sealed class SensorConfigPanel : PanelBase
         this.button1Update.TabIndex = 23;
         this.button1Update.Text = "Elemis adatok írása";
         this.button1Update.UseVisualStyleBackColor = true;
-        this.button1Update.Click += new System.EventHandler(this.buttonWriteParam_Click);
+        this.button1Update.Click += new System.EventHandler(this.buttonUpdate_Click);
         // 
         // lowerPanel
         // 

@@ -12,7 +12,7 @@ public sealed partial class SensorMonitorPanel : PanelBase
     private int pollCount = 0;
     private int staleCount = 0;
     private int resetCount = 0;
-    private SensorConnection2 connection;
+    private ConnectionHost connection;
     public ChartView Chart;
     private System.Windows.Forms.Timer statusTimer = new System.Windows.Forms.Timer();
 
@@ -39,7 +39,7 @@ public sealed partial class SensorMonitorPanel : PanelBase
     }
 
     /************** Delegates ***********/
-    public delegate void SensorDataCallback(Sonvis.SensorData data);
+    public delegate void SensorDataCallback(Teltelio.SensorData data);
 
     /// <summary>
     /// Unhooks from the connection's event. Until this runs, the event keeps a reference to the
@@ -49,7 +49,7 @@ public sealed partial class SensorMonitorPanel : PanelBase
     {
         if (this.connection != null)
         {
-            this.connection.bho -= new ConnectionHost.ConnectionEventHandler(this.DispatchSensorData);
+            this.connection.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(this.DispatchSensorData);
         }
     }
     /// <summary>
@@ -57,7 +57,7 @@ public sealed partial class SensorMonitorPanel : PanelBase
     /// BeginInvoke. Data arriving while the panel is hidden is dropped, which also lets the status
     /// turn stale.
     /// </summary>
-    public void DispatchSensorData(Sonvis.SensorData e)
+    public void DispatchSensorData(Teltelio.SensorData e)
     {
         if (this.Visible)
         {
@@ -65,7 +65,7 @@ public sealed partial class SensorMonitorPanel : PanelBase
         }
     }
 
-    public void HandleSensorData(Sonvis.SensorData e)
+    public void HandleSensorData(Teltelio.SensorData e)
     {
         if (e is HexSensorData)
         {
@@ -85,18 +85,16 @@ public sealed partial class SensorMonitorPanel : PanelBase
     {
         this.packetAge = System.DateTime.Now - this.lastPacketTime;
 
-        // Only the Seconds component is compared, not TotalSeconds, so an age of 1 min 0.5 s also
-        // counts as fresh.
-        if (this.packetAge.Seconds < 1)
+        if (this.packetAge.TotalSeconds < 1)
         {
-            this.statusValue.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687504418), this.sensorName);
+            this.statusValue.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687504418), this.sensorName);
             // Resetting the counter here means only consecutive stale ticks lead to a device
             // reset.
             this.staleCount = 0;
         }
         else
         {
-            this.statusValue.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687504416), this.sensorName);
+            this.statusValue.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687504416), this.sensorName);
             this.ResetStalledDevice();
         }
 
@@ -140,18 +138,18 @@ public sealed partial class SensorMonitorPanel : PanelBase
 
         this.measurementGroup.BackColor = Color.Transparent;
         this.configGroup.BackColor = Color.Transparent;
-        this.MinRangeTrack.BackColor = ColorHelper.bqj(this.Localizer.ama(StringTable.awu(-687495457), StringTable.awu(-687495446), StringTable.awu(-687501918)));
-        this.MaxRangeTrack.BackColor = ColorHelper.bqj(this.Localizer.ama(StringTable.awu(-687495457), StringTable.awu(-687495446), StringTable.awu(-687501918)));
+        this.MinRangeTrack.BackColor = ColorHelper.ToColor(this.Localizer.GetString(StringTable.awu(-687495457), StringTable.awu(-687495446), StringTable.awu(-687501918)));
+        this.MaxRangeTrack.BackColor = ColorHelper.ToColor(this.Localizer.GetString(StringTable.awu(-687495457), StringTable.awu(-687495446), StringTable.awu(-687501918)));
 
 
 
-        this.conductivityCaption.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687497247), this.sensorName);
-        this.temperatureCaption.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687498383), this.sensorName);
-        this.statusCaption.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687504604), this.sensorName);
+        this.conductivityCaption.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687497247), this.sensorName);
+        this.temperatureCaption.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687498383), this.sensorName);
+        this.statusCaption.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687504604), this.sensorName);
 
-        this.rangeGroup.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687497312), this.sensorName);
-        this.minRangeCaption.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687497290), this.sensorName);
-        this.maxRangeCaption.Text = this.textLocalizer.ama(StringTable.awu(-687495446), StringTable.awu(-687497405), this.sensorName);
+        this.rangeGroup.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687497312), this.sensorName);
+        this.minRangeCaption.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687497290), this.sensorName);
+        this.maxRangeCaption.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687497405), this.sensorName);
 
     }
 
@@ -159,10 +157,10 @@ public sealed partial class SensorMonitorPanel : PanelBase
     /// Call before the panel loads: the poll and status timers start on Load and use the connection
     /// without a null check.
     /// </summary>
-    public void BindConnection(ref SensorConnection2 sensorConnection)
+    public void BindConnection(ref ConnectionHost sensorConnection)
     {
         this.connection = sensorConnection;
-        this.connection.bho += new ConnectionHost.ConnectionEventHandler(this.DispatchSensorData);
+        this.connection.onNewDataProvided += new ConnectionHost.ConnectionEventHandler(this.DispatchSensorData);
     }
 
     private void OnPanelLoad(object sender, EventArgs e)
@@ -264,7 +262,7 @@ public sealed partial class SensorMonitorPanel : PanelBase
 
         // Only the first series' vertical axis is rescaled; the chart must already hold at least
         // one series.
-        this.Chart.jf.Series[0].GetVertAxis.SetMinMax((double)minValue, (double)maxValue);
+        this.Chart.chart.Series[0].GetVertAxis.SetMinMax((double)minValue, (double)maxValue);
 
     }
 

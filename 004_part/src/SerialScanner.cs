@@ -149,6 +149,9 @@ public sealed class SerialScanner
             pl[i].StopBits = stopBits;
 
             pl[i].PortName = pn[i];
+            // Under Mono, ReadExisting on a silent port waits until data comes unless a read
+            // timeout is set; the timeout makes it throw instead, and the port is skipped.
+            pl[i].ReadTimeout = 100;
 
             try
             {

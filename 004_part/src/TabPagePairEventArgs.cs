@@ -29,3 +29,5 @@ public sealed class TabPagePairEventArgs : System.EventArgs
 		return this.secondPage;
 	}
 }
+
+public delegate void TabSelectingHandler(object sender, TabPagePairEventArgs e);

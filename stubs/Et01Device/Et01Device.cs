@@ -64,7 +64,7 @@ namespace Et01Device
                     thread.Start();
                 }
             }
-            catch (SocketException)
+            catch (Exception)
             {
                 // listener stopped
             }
