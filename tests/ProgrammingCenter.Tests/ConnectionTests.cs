@@ -7,33 +7,8 @@ using Xunit;
 /// Frames handed to the connection's receiver, as the serial port does, reach the screens the
 /// main window binds to it.
 /// </summary>
-public class ConnectionTests : IDisposable
+public class ConnectionTests : MainFormTest
 {
-    private readonly MainForm main = new MainForm();
-    private readonly ConnectionHost connection;
-
-    public ConnectionTests()
-    {
-        connection = Ui.Get<ConnectionHost>(main, "connection");
-        main.Show();
-    }
-
-    public void Dispose()
-    {
-        main.Dispose();
-    }
-
-    private void Receive(string text)
-    {
-        connection.Scanner.receiver(ref text);
-    }
-
-    private void ShowPage(int index)
-    {
-        Ui.Get<TabControl>(main, "tabs").SelectedIndex = index;
-        Application.DoEvents();
-    }
-
     private static string Hex(int channel)
     {
         return Frame.Format("HEX", 1, "S1", "F1", 12.5, 21.0, 22.0, 100, 200, channel, 1, 0, 1.5, 2.5, 3.5, 1);

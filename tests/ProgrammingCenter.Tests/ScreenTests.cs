@@ -7,27 +7,8 @@ using Xunit;
 /// <summary>
 /// The screens as the main window creates and joins them.
 /// </summary>
-public class ScreenTests : IDisposable
+public class ScreenTests : MainFormTest
 {
-    private readonly MainForm main = new MainForm();
-    private readonly ConnectionHost connection;
-
-    public ScreenTests()
-    {
-        connection = Ui.Get<ConnectionHost>(main, "connection");
-        main.Show();
-    }
-
-    public void Dispose()
-    {
-        main.Dispose();
-    }
-
-    private void Receive(string text)
-    {
-        connection.Scanner.receiver(ref text);
-    }
-
     private void Click(string menuItem)
     {
         Ui.Get<ToolStripMenuItem>(main, menuItem).PerformClick();
@@ -66,7 +47,7 @@ public class ScreenTests : IDisposable
     [Fact]
     public void SaveWritesTheLimitsOfTheNewestPacketsPoint()
     {
-        Ui.Get<TabControl>(main, "tabs").SelectedIndex = 1;
+        ShowPage(1);
         ConductivityPanel panel = main.conductivityPanel;
         panel.ConductivityMinBox.Text = "10";
         panel.ConductivityMaxBox.Text = "900";

@@ -93,3 +93,35 @@ public static class Ui
         All(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
     }
 }
+
+/// <summary>
+/// A test with the main window shown and its connection at hand.
+/// </summary>
+public abstract class MainFormTest : IDisposable
+{
+    protected readonly MainForm main = new MainForm();
+    protected readonly ConnectionHost connection;
+
+    protected MainFormTest()
+    {
+        connection = Ui.Get<ConnectionHost>(main, "connection");
+        main.Show();
+    }
+
+    public void Dispose()
+    {
+        main.Dispose();
+    }
+
+    /// <summary>Hands text to the connection, as the serial port does.</summary>
+    protected void Receive(string text)
+    {
+        connection.Scanner.receiver(ref text);
+    }
+
+    protected void ShowPage(int index)
+    {
+        Ui.Get<TabControl>(main, "tabs").SelectedIndex = index;
+        Application.DoEvents();
+    }
+}
