@@ -28,7 +28,7 @@ public sealed class TextLocalizer
             }
             else if (eq > 0 && !line.StartsWith(";"))
             {
-                values[section + "|" + line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+                values[section + "|" + line.Substring(0, eq).Trim()] = line.Substring(eq + 1);
             }
         }
     }

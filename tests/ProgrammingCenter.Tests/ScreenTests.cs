@@ -125,6 +125,7 @@ public class ScreenTests : MainFormTest
         SensorConfigPanel panel = dialog.chartPanel;
         Receive(Frame.Format("PAR", 1, "S1", "F1", 2, 0, 30, 10, 20, 30, 1, 40, 20, 15, 25, 1, 60, 30, 0, 0, 0));
         Assert.True(Ui.Pump(() => panel.onCapBox.Text == "30"));
+        Assert.Equal("Parameters level 1", panel.modeCombo.Items[0]);
         panel.onCapBox.Text = "35";
         string file = Path.Combine(Path.GetTempPath(), "pc_test.dat");
         File.Delete(file);
