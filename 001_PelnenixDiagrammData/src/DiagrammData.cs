@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.IO;
 using Pelnenix.ParameterData;
@@ -79,9 +80,9 @@ namespace Pelnenix.DiagrammData
         {
             DataEntry_typ entry = new DataEntry_typ();
             entry.time = dt;
-            // Environment.TickCount is an Int32 and wraps after about 24.9 days, so the stored
-            // ticks can go negative or jump.
-            entry.tickCount = Environment.TickCount;
+            // Milliseconds from the 64-bit timestamp counter, which does not wrap as the 32-bit
+            // Environment.TickCount does after about 24.9 days.
+            entry.tickCount = Stopwatch.GetTimestamp() * 1000 / Stopwatch.Frequency;
             entry.Truebung = mw1;
             entry.Temperatur = mw2;
             entry.Strom = mw3;
@@ -255,7 +256,7 @@ namespace Pelnenix.DiagrammData
             }
             try
             {
-                using (BinaryReader br = new BinaryReader(File.Open(fname, FileMode.Open)))
+                using (BinaryReader br = new BinaryReader(File.OpenRead(fname)))
                 {
                     Int32 fileVersion = br.ReadInt32();
                     // Only files with exactly the current version are accepted. Any other version
@@ -273,10 +274,10 @@ namespace Pelnenix.DiagrammData
                         br.Close();
                         return false;
                     }
-                    // The list is cleared only after the header passes its checks. If the file
-                    // ends early, the read throws and the list is left partly filled, yet Load
-                    // still returns false.
-                    DataList.Clear();
+                    // The entries are read into a new list, which replaces the old one only when
+                    // the whole file was read. If the file ends early, the read throws and the
+                    // list stays as it was.
+                    List<DataEntry_typ> loaded = new List<DataEntry_typ>();
                     for (int i = 0; i < size; ++i)
                     {
                         DataEntry_typ entry = new DataEntry_typ();
@@ -292,8 +293,9 @@ namespace Pelnenix.DiagrammData
                         entry.SchaltpunktEin = br.ReadDouble();
                         entry.MessbereichAnfang = br.ReadDouble();
                         entry.MessbereichEnde = br.ReadDouble();
-                        DataList.Add(entry);
+                        loaded.Add(entry);
                     }
+                    DataList = loaded;
                     br.Close();
                 }
             }
@@ -316,7 +318,7 @@ namespace Pelnenix.DiagrammData
                 entry = DataList[DataList.Count - 1];
                 entry.time = DateTime.Now;
                 // The added 1 makes this tick count differ from a reading taken in the same tick.
-                entry.tickCount = Environment.TickCount + 1;
+                entry.tickCount = Stopwatch.GetTimestamp() * 1000 / Stopwatch.Frequency + 1;
                 DataList.Add(entry);
             }
             catch

@@ -88,6 +88,9 @@ namespace Pelnenix.ParameterData
             u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.TEMPERATUR_ADC_MIN]);
             Temperatur_adc[0] = (uint)u;
 
+            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.TEMPERATUR_ADC_MAX]);
+            Temperatur_adc[1] = (uint)u;
+
             u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.KOMMA_POS]);
             KommaPos = u;
 

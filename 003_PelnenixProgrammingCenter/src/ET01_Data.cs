@@ -573,7 +573,7 @@ namespace Pelnenix.ProgrammingCenter
 
             if(sioFlag==false)
             {
-                sioFlag=true;
+                resultCode=ET01_ERROR_LIST.CONNECT_ERROR;
             }
 
             // GetDeviceInfo
@@ -755,7 +755,7 @@ namespace Pelnenix.ProgrammingCenter
                 MySio.MessungStop();
             }
 
-            // count must equal the number of progress steps below: 1 + 6 + 5 + 3 = 15 when all
+            // count must equal the number of progress steps below: 1 + 6 + 8 + 3 = 18 when all
             // tabs are sent. ProgressBar.Value throws when set above Maximum.
             if (((int)selectedTab == -1) || (selectedTab == Sio.Sio_ET01.SIO_ET01_TAB_LIST.SIO_ET01_TAB_LIST_HAUPT))
             {
@@ -767,7 +767,7 @@ namespace Pelnenix.ProgrammingCenter
             }
             if (((int)selectedTab == -1) || (selectedTab == Sio.Sio_ET01.SIO_ET01_TAB_LIST.SIO_ET01_TAB_LIST_SCHALTPUNKTE))
             {
-                count += 5;
+                count += 8;
             }
             if (((int)selectedTab == -1) || (selectedTab == Sio.Sio_ET01.SIO_ET01_TAB_LIST.SIO_ET01_TAB_LIST_AUSGANG))
             {
@@ -898,7 +898,7 @@ namespace Pelnenix.ProgrammingCenter
                 }
                 if (flag)
                 {
-                    flag = MySio.SendSchaltpunktDelay(MyParameter.SchaltpunktDelay, anwenderOffset);
+                    flag = MySio.SendSchaltpunktFunktion(MyParameter.SchaltpunktFunktion);
                 }
                 if (progressBar != null)
                 {
@@ -907,7 +907,34 @@ namespace Pelnenix.ProgrammingCenter
                 }
                 if (flag)
                 {
-                    flag = MySio.SendSchaltpunktFunktion(MyParameter.SchaltpunktFunktion);
+                    flag = MySio.SendSchaltpunkt2AUS(MyParameter.Schaltpunkt2Aus, anwenderOffset);
+                }
+                if (progressBar != null)
+                {
+                    progressBar.Value += 1;
+                    progressBar.Update();
+                }
+                if (flag)
+                {
+                    flag = MySio.SendSchaltpunkt2EIN(MyParameter.Schaltpunkt2Ein, anwenderOffset);
+                }
+                if (progressBar != null)
+                {
+                    progressBar.Value += 1;
+                    progressBar.Update();
+                }
+                if (flag)
+                {
+                    flag = MySio.SendSchaltpunkt2Delay(MyParameter.Schaltpunkt2Delay, anwenderOffset);
+                }
+                if (progressBar != null)
+                {
+                    progressBar.Value += 1;
+                    progressBar.Update();
+                }
+                if (flag)
+                {
+                    flag = MySio.SendSchaltpunkt2Funktion(MyParameter.Schaltpunkt2Funktion);
                 }
                 if (progressBar != null)
                 {
@@ -993,9 +1020,9 @@ namespace Pelnenix.ProgrammingCenter
 
             try
             {
-                // File.Open with FileMode.Open throws if the file is gone after the Exists check.
-                // The catch turns that into false.
-                using (BinaryReader sr = new BinaryReader(File.Open(fname, FileMode.Open)))
+                // File.OpenRead throws if the file is gone after the Exists check. The catch turns
+                // that into false.
+                using (BinaryReader sr = new BinaryReader(File.OpenRead(fname)))
                 {
                     int version = sr.ReadInt32();
                     // A wrong version returns before Clear, so ParameterData stays as it was.

@@ -30,7 +30,8 @@ namespace Pelnenix.Sio
 				AnwenderListe.BEZEICHNUNG + 6, AnwenderListe.BEZEICHNUNG + 7, AnwenderListe.BEZEICHNUNG + 8, AnwenderListe.BEZEICHNUNG + 9 },
 			new AnwenderListe[] { AnwenderListe.MB_USER_MIN, AnwenderListe.MB_USER_MAX, AnwenderListe.DAMPING_TRUEBUNG,
 				AnwenderListe.DAMPING_TEMPERATUR, AnwenderListe.NULLPUNKT, AnwenderListe.USER_OFFSET },
-			new AnwenderListe[] { AnwenderListe.SP1_A, AnwenderListe.SP1_E, AnwenderListe.SP1_DELAY, AnwenderListe.SP1_FKT },
+			new AnwenderListe[] { AnwenderListe.SP1_A, AnwenderListe.SP1_E, AnwenderListe.SP1_DELAY, AnwenderListe.SP1_FKT,
+				AnwenderListe.SP2_A, AnwenderListe.SP2_E, AnwenderListe.SP2_DELAY, AnwenderListe.SP2_FKT },
 			new AnwenderListe[] { AnwenderListe.I_GRENZ_MIN, AnwenderListe.I_GRENZ_MAX, AnwenderListe.I_ERROR }
 		};
 
@@ -249,6 +250,26 @@ namespace Pelnenix.Sio
 		public bool SendSchaltpunktFunktion(int value)
 		{
 			return SendWord(AnwenderListe.SP1_FKT, value);
+		}
+
+		public bool SendSchaltpunkt2AUS(double value, int decimals)
+		{
+			return SendWord(AnwenderListe.SP2_A, value, decimals);
+		}
+
+		public bool SendSchaltpunkt2EIN(double value, int decimals)
+		{
+			return SendWord(AnwenderListe.SP2_E, value, decimals);
+		}
+
+		public bool SendSchaltpunkt2Delay(double value, int decimals)
+		{
+			return SendWord(AnwenderListe.SP2_DELAY, value, decimals);
+		}
+
+		public bool SendSchaltpunkt2Funktion(int value)
+		{
+			return SendWord(AnwenderListe.SP2_FKT, value);
 		}
 
 		public bool SendIGrenzMin(double value, int decimals)

@@ -84,9 +84,11 @@ public class Et01Tests : IDisposable
         ET01_Data data = Connect();
         device.Nutzer[(int)Nutzer.SP1_E] = 300;
         device.Nutzer[(int)Nutzer.MB_USER_MAX] = 1000;
+        device.Nutzer[(int)Nutzer.SP2_E] = 40;
         ProgressBar bar = new ProgressBar();
         Assert.Equal(ET01_Data.ET01_ERROR_LIST.NO_ERROR, data.GetUserData(Tab.SIO_ET01_TAB_LIST_SCHALTPUNKTE, bar));
         Assert.Equal(30.0, data.SchaltpunktEin);
+        Assert.Equal(4.0, data.Schaltpunkt2Ein);
         Assert.Equal(180.0, data.MessbereichsEnde);
         Assert.Equal(bar.Maximum, bar.Value);
     }
@@ -96,16 +98,20 @@ public class Et01Tests : IDisposable
     {
         ET01_Data data = Connect();
         data.SchaltpunktAus = 12.3;
+        data.Schaltpunkt2Ein = 7.5;
+        data.Schaltpunkt2Funktion = 2;
         data.AusgangMax = 20.5;
         Assert.Equal(ET01_Data.ET01_ERROR_LIST.NO_ERROR, data.SendUserData(Tab.SIO_ET01_TAB_LIST_SCHALTPUNKTE));
         Assert.Equal(123, device.Nutzer[(int)Nutzer.SP1_A]);
+        Assert.Equal(75, device.Nutzer[(int)Nutzer.SP2_E]);
+        Assert.Equal(2, device.Nutzer[(int)Nutzer.SP2_FKT]);
         Assert.Equal(0, device.Nutzer[(int)Nutzer.I_GRENZ_MAX]);
 
         data.Bezeichnung = "Tank 7";
         data.DampingTemperatur = 2.5;
         ProgressBar bar = new ProgressBar();
         Assert.Equal(ET01_Data.ET01_ERROR_LIST.NO_ERROR, data.SendUserData((Tab)(-1), bar));
-        Assert.Equal(15, bar.Value);
+        Assert.Equal(18, bar.Value);
         Assert.Equal(2050, device.Nutzer[(int)Nutzer.I_GRENZ_MAX]);
         Assert.Equal(25, device.Nutzer[(int)Nutzer.DAMPING_TEMPERATUR]);
 
@@ -155,6 +161,17 @@ public class Et01Tests : IDisposable
         device.Nutzer[(int)Nutzer.SP1_FKT] = 3;
         data.GetUserData(Tab.SIO_ET01_TAB_LIST_SCHALTPUNKTE);
         Assert.Equal(3.0, data.FormatDoubleAnwenderDaten(Nutzer.SP1_FKT));
+    }
+
+    [Fact]
+    public void CalibrationBlockGivesBothTemperatureAdcValues()
+    {
+        Pelnenix.ParameterData.ParameterData para = new Pelnenix.ParameterData.ParameterData();
+        List<short> words = new List<short>(new short[28]);
+        words[(int)Abgleich.TEMPERATUR_ADC_MIN] = 1200;
+        words[(int)Abgleich.TEMPERATUR_ADC_MAX] = 3400;
+        para.SetRohdaten(Pelnenix.ParameterData.ParameterData.ET01_PARAMETER_TYP.WERKSABGLEICH, ref words);
+        Assert.Equal(new uint[] { 1200, 3400 }, para.Temperatur_adc);
     }
 
     [Fact]
