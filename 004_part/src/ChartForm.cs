@@ -39,6 +39,10 @@ public sealed class ChartForm : BaseForm
 		{
 			components.Dispose();
 		}
+		if( disposing && (deviceContainer != null) )
+		{
+			deviceContainer.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
+		}
 		base.Dispose( disposing );
 	}
 
@@ -87,8 +91,7 @@ public sealed class ChartForm : BaseForm
 
 	#region Destructor
 	/// <summary>
-	/// The finalizer detaches the handler from the source; while the subscription stays, the source
-	/// keeps a reference to this form.
+	/// The finalizer detaches the handler from the source, as Dispose does.
 	/// </summary>
 	~ChartForm()
 	{
@@ -124,7 +127,14 @@ public sealed class ChartForm : BaseForm
 			SensorDataHandler sensorCtrHndl = new SensorDataHandler (HandleSensorData);
 			object[] args = {sensorData};
 			// BeginInvoke needs a window handle, which is why the Visible check above runs first.
-			BeginInvoke(sensorCtrHndl, args);
+			// The handle can still go between the check and the call while the form closes.
+			try
+			{
+				BeginInvoke(sensorCtrHndl, args);
+			}
+			catch (InvalidOperationException)
+			{
+			}
 		}
 	}
 
@@ -182,11 +192,11 @@ public sealed class ChartForm : BaseForm
 			this.chart.Axes.Left.Title.Color    = ColorHelper.ToColor(settings.GetString("Graph","Labels","Color"));          
 			this.chart.Axes.Right.Title.Color   = ColorHelper.ToColor(settings.GetString("Graph","Labels","Color"));    				
 			this.chart.Axes.Bottom.Title.Font.Name = settings.GetString("Graph","Labels","FontName");
-			this.chart.Axes.Bottom.Title.Font.Size = System.Convert.ToInt32(settings.GetString("Graph","Labels","FontSize"));
+			this.chart.Axes.Bottom.Title.Font.Size = (int)System.Convert.ToDouble(settings.GetString("Graph","Labels","FontSize"));
 			this.chart.Axes.Left.Title.Font.Name = settings.GetString("Graph","Labels","FontName");
-			this.chart.Axes.Left.Title.Font.Size = System.Convert.ToInt32(settings.GetString("Graph","Labels","FontSize"));
+			this.chart.Axes.Left.Title.Font.Size = (int)System.Convert.ToDouble(settings.GetString("Graph","Labels","FontSize"));
 			this.chart.Axes.Right.Title.Font.Name = settings.GetString("Graph","Labels","FontName");
-			this.chart.Axes.Right.Title.Font.Size = System.Convert.ToInt32(settings.GetString("Graph","Labels","FontSize"));
+			this.chart.Axes.Right.Title.Font.Size = (int)System.Convert.ToDouble(settings.GetString("Graph","Labels","FontSize"));
 			this.thresholdAxis.Title.Font  = this.chart.Axes.Left.Title.Font;
 			this.thresholdAxis.Title.Angle = 90;
 			this.thresholdAxis.Title.Text = textSettings.GetString("SensorTransmitData","StringEvents",unitText);
@@ -212,7 +222,7 @@ public sealed class ChartForm : BaseForm
 			Color StartColor = ColorHelper.ToColor(colorSettings.GetString("Graph","Background","Start"));
 			Color EndColor = ColorHelper.ToColor(colorSettings.GetString("Graph","Background","End"));
 			string PicPath = Application.StartupPath + "/Back/" + colorSettings.GetString("Graph","Background","PicturePath");
-			// A missing background picture ends the whole process here, not just this form.
+			// A missing background picture is reported, and the chart keeps its plain background.
 			if(ColorHelper.FileMatches(PicPath, colorSettings.GetString("Graph","Background","Extension")))
 			{
 				this.backgroundImage.SetSourceImage(new System.Drawing.Bitmap(Application.StartupPath + "/Back/" + colorSettings.GetString("Graph","Background","PicturePath")));
@@ -226,8 +236,6 @@ public sealed class ChartForm : BaseForm
 			else
 			{
 				MessageBox.Show("Background-Pic does not exist!");
-				// Environment.Exit does not run the normal form-closing handlers.
-				Environment.Exit(0);
 			}
 			this.chart.Refresh();
 		}
@@ -241,7 +249,9 @@ public sealed class ChartForm : BaseForm
 	{
 		// Clear Collections of Chart and used data structures
 		this.chart.Series.Clear();
+		this.chart.Axes.Custom.Clear();
 		lineSeriesList.Clear();
+		auxSeriesList.Clear();
 
 		// Create Series
 		Steema.TeeChart.Styles.FastLine series052 = new Steema.TeeChart.Styles.FastLine();
@@ -283,8 +293,7 @@ public sealed class ChartForm : BaseForm
 		this.graphAxisCross.RelativePosition = 45; 
 		this.graphAxisCross.Visible = true;
 
-		// The custom axes are added again on every build, so calling this repeatedly can stack
-		// duplicate custom axes.
+		// The custom axes were removed above, so each build adds them once.
 		this.chart.Axes.Custom.Add(this.thresholdAxis);
 		this.chart.Axes.Custom.Add(this.graphAxisTemperature);
 		this.chart.Axes.Custom.Add(this.graphAxisCross);
@@ -371,8 +380,6 @@ public sealed class ChartForm : BaseForm
 		lineSeriesList.Add(series053);
 		lineSeriesList.Add(series054);
 
-		// auxSeriesList is not cleared here, so each rebuild appends another 058 that ToggleLegend
-		// will also toggle.
 		auxSeriesList.Add(series058);
 		isSeriesBuilt = true;
 		// Enable Timer

@@ -76,12 +76,15 @@ public sealed class ChartView : BaseForm
         {
             this.components.Dispose();
         }
+        if (disposing && (dataProvider != null))
+        {
+            dataProvider.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(this.OnSensorDataReceived);
+        }
         base.Dispose(disposing);
     }
 
     /// <summary>
-    /// The connection's event is unhooked only here. Until then the provider keeps this view
-    /// reachable through the handler.
+    /// The connection's event is unhooked here and in Dispose.
     /// </summary>
     ~ChartView()
     {
@@ -113,7 +116,14 @@ public sealed class ChartView : BaseForm
             {
                 SensorDataInvoker delg = new SensorDataInvoker(this.DispatchSensorData);
 
-                this.BeginInvoke(delg, latest);
+                // The handle can go between the Visible check and the call while the view closes.
+                try
+                {
+                    this.BeginInvoke(delg, latest);
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
     }
@@ -147,9 +157,9 @@ public sealed class ChartView : BaseForm
             chrtImg.Visible = false;
             chrtImg.Dispose();
 
-            // When suppressPlotting is set, series are not rebuilt. The lines further down that
-            // index Series[0] and Series[1] then need series that already exist, or they throw.
-            if (!suppressPlotting)
+            // When suppressPlotting is set, series are not rebuilt, but they are still created
+            // once, since the lines further down index Series[0] and Series[1].
+            if (!suppressPlotting || chart.Series.Count == 0)
             {
                 CreateSeries();
             }
@@ -211,9 +221,9 @@ public sealed class ChartView : BaseForm
             Color backColor_start = ColorHelper.ToColor(this.colorSettings.GetString("ChartColor", "GroundColor", "StartColor"));
             Color backColor_end = ColorHelper.ToColor(this.colorSettings.GetString("ChartColor", "GroundColor", "EndColor"));
             string currDir_backImg = Application.StartupPath + "/" + this.colorSettings.GetString("ChartColor", "GroundColor", "ImageNestedPath");
-            // A missing background image ends the whole process after the message box. Note that
-            // the Bitmap is loaded from ImageNestedPath, not from the file name that the check
-            // uses.
+            // A missing background image is reported, and the chart keeps its plain background.
+            // Note that the Bitmap is loaded from ImageNestedPath, not from the file name that
+            // the check uses.
             if (ColorHelper.FileMatches(currDir_backImg, this.colorSettings.GetString("ChartColor", "GroundColor", "Image")))
             {
 
@@ -231,7 +241,6 @@ public sealed class ChartView : BaseForm
             else
             {
                 MessageBox.Show("there is no picture file!");
-                Environment.Exit(0);
             }
             chart.Refresh();
         }

@@ -14,7 +14,7 @@ internal sealed class ColoredTabControl : TabControl {
     [StructLayout(LayoutKind.Sequential)]
     private struct NmHdr {
         public IntPtr Hwnd;
-        public uint IdFrom;
+        public UIntPtr IdFrom;
         public int Code;
         public override string ToString() {
             return String.Format("{0} {1} {2}", Hwnd, IdFrom, Code);
@@ -150,6 +150,7 @@ internal sealed class ColoredTabControl : TabControl {
                 e.Graphics.ResetTransform();
             }
             brush.Dispose();
+            stringFormat.Dispose();
         }
     }
 

@@ -26,6 +26,7 @@ public sealed class ImageRenderer
     }
 
     private Bitmap formImage;
+    private Bitmap originImage;
     private Bitmap resultImage;
 
     private bool needImage;
@@ -56,6 +57,7 @@ public sealed class ImageRenderer
     public void SetSourceImage(Bitmap backImg)
     {
         this.formImage = backImg;
+        this.originImage = backImg;
         this.needImage = true;
     }
 
@@ -84,14 +86,20 @@ public sealed class ImageRenderer
     }
 
     /// <summary>
-    /// resizes the default image when one is set.
+    /// resizes the default image when one is set. The image as set is scaled each time, and
+    /// the copy made by the previous call is released.
     /// </summary>
     /// <param name="percent">% value.</param>
     private void ScaleSourceImage(int percent)
     {
         if (this.needImage)
         {
-            formImage = this.ScaleBitmap(formImage, percent);
+            Bitmap scaled = this.ScaleBitmap(originImage, percent);
+            if (formImage != originImage)
+            {
+                formImage.Dispose();
+            }
+            formImage = scaled;
         }
     }
 
@@ -122,8 +130,7 @@ public sealed class ImageRenderer
         }
 
         this.resultImage = new Bitmap(width, height);
-        // Neither the Graphics nor the brush is disposed. resultImage is a new bitmap on every
-        // call, and the caller takes ownership.
+        // resultImage is a new bitmap on every call, and the caller takes ownership.
         Graphics realImage = Graphics.FromImage(this.resultImage);
 
         //drawing the rectangle.
@@ -132,6 +139,7 @@ public sealed class ImageRenderer
         //The creation of the image as well as the gradient
         LinearGradientBrush linearGradientBrush = new LinearGradientBrush(r, this.startRGB, this.endRGB, LinearGradientMode.Vertical);
         realImage.FillRectangle(linearGradientBrush, r);
+        linearGradientBrush.Dispose();
 
         //re-sizing.
         if (this.needImage)
@@ -146,8 +154,8 @@ public sealed class ImageRenderer
 
                 beforeWidth = this.resultImage.Width;
                 beforeHeight = this.resultImage.Height;
-                needResizedForWidth = (double)beforeWidth / formImage.Width;
-                needResizedForHeight = (double)beforeHeight / formImage.Height;
+                needResizedForWidth = (double)beforeWidth / originImage.Width;
+                needResizedForHeight = (double)beforeHeight / originImage.Height;
 
                 // The smaller ratio keeps the whole image inside the rectangle. Example: a 400x300
                 // target with a 200x200 image gives ratios 2.0 and 1.5; with scalePercent 50,
@@ -207,6 +215,7 @@ public sealed class ImageRenderer
             }
         }
 
+        realImage.Dispose();
         return this.resultImage;
     }
 
@@ -223,11 +232,11 @@ public sealed class ImageRenderer
 
         //calculate new width and height based on percent.
         int newWidth, newHeight;
-        // This simplifies to checkOpacity / 100. Example: 75 on 200x100 gives 150x75. A value of 0
-        // gives a zero-sized Bitmap, which throws.
+        // This simplifies to checkOpacity / 100. Example: 75 on 200x100 gives 150x75. Each side
+        // keeps at least one pixel, since a zero-sized Bitmap throws.
         double newSize = (width * checkOpacity / 100.00) / width;
-        newWidth = (int)(newSize * width);
-        newHeight = (int)(newSize * height);
+        newWidth = Math.Max(1, (int)(newSize * width));
+        newHeight = Math.Max(1, (int)(newSize * height));
 
         //convert image resolution
         Bitmap imgOpac = new Bitmap(newWidth, newHeight);

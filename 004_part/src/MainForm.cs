@@ -73,8 +73,8 @@ public sealed class MainForm : System.Windows.Forms.Form
         SetChartSettings(chartForm);
         chartForm.RefreshChart();
 
-        // ApplyChartStyle builds its background path from hidden strings and would end the
-        // program, so this screen starts with its series alone.
+        // ApplyChartStyle builds its background path from hidden strings, finds no picture there
+        // and would only show a message, so this screen starts with its series alone.
         sensorChartView.SubscribeToSource(connection);
         SetChartSettings(sensorChartView);
         sensorChartView.ResetSeries();

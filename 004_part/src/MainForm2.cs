@@ -39,9 +39,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     }
 
     /// <summary>
-    /// The finalizer is the only place this form unsubscribes from the connection. Because the
-    /// connection keeps a reference to the handler, the form may never be collected while the
-    /// connection is alive.
+    /// Unsubscribes from the connection, as Dispose does.
     /// </summary>
     ~MainForm2()
     {
@@ -102,11 +100,14 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     }
 
     /// <summary>
-    /// Call once per connection. Each call adds another subscription, and the finalizer only
-    /// removes the one for the last connection bound.
+    /// Binding another connection first leaves the one bound before.
     /// </summary>
     public void BindSensorSource(ConnectionHost dataView)
     {
+        if (mDVControl != null)
+        {
+            mDVControl.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
+        }
         mDVControl = dataView;
         mDVControl.onNewDataProvided += new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
         chartPanel.BindConnection(dataView);
@@ -137,17 +138,17 @@ public sealed class MainForm2 : System.Windows.Forms.Form
 
         if (dialog.ShowDialog() == DialogResult.OK)
         {
-            // Any read or conversion failure is swallowed. If Read succeeds but a later step
-            // throws, conv has already been replaced while the panel still shows the old values.
+            // A read or conversion failure is shown. If Read succeeds but a later step throws,
+            // conv has already been replaced while the panel still shows the old values.
             try
             {
                 this.chartPanel.CurrentParams.conv = FileSerializer<Teltelio.SensCASSGSParams.Converted>.Read(dialog.FileName);
                 this.chartPanel.CurrentParams.ConvertedToRawData();
                 this.chartPanel.ShowCurrentParams(this.chartPanel.CurrentParams);
             }
-            catch
+            catch (Exception ex)
             {
-                // ignored
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -166,10 +167,10 @@ public sealed class MainForm2 : System.Windows.Forms.Form
 
         if (dialog.ShowDialog() == DialogResult.OK)
         {
-            // The panel checks its inputs first, and StoreConversion refreshes conv from the
-            // selected mode before anything is written. A rejected check writes nothing, but the
-            // user has already chosen a file name.
-            if (this.chartPanel.AllInputsValid())
+            // The panel checks its inputs first, and that parameters have arrived; StoreConversion
+            // refreshes conv from the selected mode before anything is written. A rejected check
+            // writes nothing, but the user has already chosen a file name.
+            if (this.chartPanel.AllInputsValid() && this.chartPanel.CurrentParams != null)
             {
                 this.chartPanel.StoreConversion(this.chartPanel.modeCombo.SelectedIndex);
                 FileSerializer<Teltelio.SensCASSGSParams.Converted>.Write(
@@ -187,8 +188,8 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     }
 
     /// <summary>
-    /// Timers start only once the form is first shown, so the panel's timer work never runs before
-    /// the window exists.
+    /// Timers start only once the form is shown, so the panel's timer work never runs before the
+    /// window exists. The form is shown again each time the dialog is opened.
     /// </summary>
     private void MainForm2_Shown(object sender, EventArgs e)
     {
@@ -206,6 +207,10 @@ public sealed class MainForm2 : System.Windows.Forms.Form
         if (disposing && (this.components != null))
         {
             this.components.Dispose();
+        }
+        if (disposing && (mDVControl != null))
+        {
+            mDVControl.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
         }
         base.Dispose(disposing);
     }

@@ -62,7 +62,9 @@ public sealed class ProcessLauncher
         }
         // A process still running after the wait counts as a successful launch; one that exits
         // within those 4 seconds reports false.
-        if (process.HasExited) {
+        bool exited = process.HasExited;
+        process.Dispose();
+        if (exited) {
             return false;
         }
         return true;

@@ -250,8 +250,9 @@ public sealed class RangePanel : PanelBase
         OptionLabel.Text=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687504830), language);
         options[0]=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687502133), language);
         options[1]=Formatter.GetString(StringTable.awu(-687497773), StringTable.awu(-687502125), language);
-        // Once DataSource is set, OptionSelector.Items can no longer be changed directly.
-        OptionSelector.DataSource=options;
+        // Once DataSource is set, OptionSelector.Items can no longer be changed directly. A copy
+        // is bound, so a later call binds a new array and the box shows the new texts.
+        OptionSelector.DataSource=options.Clone();
     }
     private void MaximumBox_Leave(object sender, System.EventArgs args) {
         IsMaximumValid();

@@ -11,8 +11,8 @@ using Teltelio;
 public sealed class SensorChartView : BaseForm
 {
 	/// <summary>
-	/// Set by SubscribeToSource; never cleared here, so the subscription lives as long as the
-	/// source.
+	/// Set by SubscribeToSource; the subscription is removed when another source is set and on
+	/// Dispose.
 	/// </summary>
 	private ConnectionHost source;
 	private System.ComponentModel.IContainer components;
@@ -82,6 +82,10 @@ public sealed class SensorChartView : BaseForm
 		{
 			components.Dispose();
 		}
+		if (disposing && source != null)
+		{
+			source.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(DispatchSensorData);
+		}
 		base.Dispose(disposing);
 	}
 
@@ -91,8 +95,12 @@ public sealed class SensorChartView : BaseForm
 	/// <param name="flt">the source that delivers the sensor data</param>
 	public void SubscribeToSource(ConnectionHost flt)
 	{
+		// The handler leaves the previous source first, so each event arrives once.
+		if (this.source != null)
+		{
+			this.source.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(DispatchSensorData);
+		}
 		this.source = flt;
-		// Each call adds one more handler, so subscribing twice delivers every event twice.
 		this.source.onNewDataProvided += new ConnectionHost.ConnectionEventHandler(DispatchSensorData);
 	}
 
@@ -106,8 +114,14 @@ public sealed class SensorChartView : BaseForm
 			object[] objs = new object[1];
 			objs[0] = l;
 			// BeginInvoke queues RouteSensorData on the UI thread without waiting; it needs the
-			// window handle to exist.
-			BeginInvoke(at, objs);
+			// window handle to exist, which can go after the Visible check while the view closes.
+			try
+			{
+				BeginInvoke(at, objs);
+			}
+			catch (InvalidOperationException)
+			{
+			}
 		}
 	}
 
@@ -190,7 +204,7 @@ public sealed class SensorChartView : BaseForm
 		System.Drawing.Color color = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687503964)));
 		System.Drawing.Color color2 = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687503951)));
 		string filname = System.Windows.Forms.Application.StartupPath + StringTable.awu(-687504369) + this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504357));
-		// Without the background image the program ends and does not run without it.
+		// Without the background image a message says so, and the chart keeps its plain background.
 		if (ColorHelper.FileMatches(filname, this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504341))))
 		{
 			this.backgroundImage.SetSourceImage(new Bitmap(System.Windows.Forms.Application.StartupPath + StringTable.awu(-687504369) + this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504357))));
@@ -205,7 +219,6 @@ public sealed class SensorChartView : BaseForm
 		else
 		{
 			System.Windows.Forms.MessageBox.Show(StringTable.awu(-687502365));
-			Environment.Exit(0); // if no image
 		}
 
 		this.chart.Refresh();
@@ -215,6 +228,7 @@ public sealed class SensorChartView : BaseForm
 	{
 		// first empty
 		this.chart.Series.Clear();
+		this.chart.Axes.Custom.Clear();
 		// lineSeriesList must stay in step with chart.Series; it only gets the 12 curvature lines back further
 		// down.
 		this.lineSeriesList.Clear();

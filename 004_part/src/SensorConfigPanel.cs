@@ -59,7 +59,8 @@ public sealed class SensorConfigPanel : PanelBase
     }
 
     /// <summary>
-    /// Stops the polling and detaches the answer handler when the panel is finalized.
+    /// Stops the polling and detaches the answer handler when the panel is finalized; Dispose does
+    /// the same.
     /// </summary>
     ~SensorConfigPanel()
     {
@@ -71,16 +72,20 @@ public sealed class SensorConfigPanel : PanelBase
 
     public void BindConnection(ConnectionHost value)
     {
+        if (Mcup != null)
+            Mcup.DelgMcuAnswer -= new ConnectionHost.ConnectionEventHandler(OnSensorData);
         Mcup = value;
         Mcup.DelgMcuAnswer += new ConnectionHost.ConnectionEventHandler(OnSensorData);
     }
 
     /// <summary>
-    /// Called when the hosting form is first shown. controlTimer starts stopped, while LedTimer
-    /// starts polling at once.
+    /// Called each time the hosting form is shown; the timers are made the first time only.
+    /// controlTimer starts stopped, while LedTimer starts polling at once.
     /// </summary>
     public void CreateTimers()
     {
+        if (LedTimer != null)
+            return;
         controlTimer = new System.Windows.Forms.Timer();
         controlTimer.Interval = 500;
         controlTimer.Tick += new EventHandler(timerCaptest_Tick);
@@ -137,8 +142,17 @@ public sealed class SensorConfigPanel : PanelBase
     /// </summary>
     public void OnSensorData(SensorData par)
     {
+        // The handle can go between the Visible check and the call while the panel closes.
         if (this.Visible)
-            BeginInvoke(new SensorDataHandler(DispatchSensorData), par);
+        {
+            try
+            {
+                BeginInvoke(new SensorDataHandler(DispatchSensorData), par);
+            }
+            catch (InvalidOperationException)
+            {
+            }
+        }
     }
 
     public void DispatchSensorData(SensorData par)
@@ -501,7 +515,7 @@ public sealed class SensorConfigPanel : PanelBase
             newParamArrived = false;
             ReadPars();
             // controlTimer exists only after CreateTimers has run, which happens when the
-            // hosting form is first shown.
+            // hosting form is shown.
             controlTimer.Enabled = true;
             manualUserAction = true;
 
@@ -564,13 +578,13 @@ public sealed class SensorConfigPanel : PanelBase
     }
 
     /// <summary>
-    /// Writes into CurrentParams only when all inputs are valid, so invalid text is never stored.
-    /// outLogic becomes false for index 0 and true for index 1. ConvertedToRawData must follow so
-    /// the raw fields match the converted ones.
+    /// Writes into CurrentParams only when all inputs are valid, so invalid text is never stored,
+    /// and only once parameters have arrived. outLogic becomes false for index 0 and true for
+    /// index 1. ConvertedToRawData must follow so the raw fields match the converted ones.
     /// </summary>
     public void StoreConversion(int nr)
     {
-        if (AllInputsValid())
+        if (AllInputsValid() && CurrentParams != null)
         {
             CurrentParams.conv.onCapValue[nr] = Convert.ToDouble(onCapBox.Text);
             CurrentParams.conv.offCapValue[nr] = Convert.ToDouble(offCapBox.Text);
@@ -610,6 +624,15 @@ public sealed class SensorConfigPanel : PanelBase
         if (disposing && (components != null))
         {
             components.Dispose();
+        }
+        if (disposing && (Mcup != null))
+        {
+            Mcup.DelgMcuAnswer -= new ConnectionHost.ConnectionEventHandler(OnSensorData);
+        }
+        if (disposing && (LedTimer != null))
+        {
+            LedTimer.Dispose();
+            controlTimer.Dispose();
         }
         base.Dispose(disposing);
     }

@@ -31,7 +31,9 @@ public sealed class ReportPrinter
         if(printDialog.ShowDialog() == DialogResult.OK)
         {                
             PageSetupDialog pageSetupDialog = new PageSetupDialog();
-            pageSetupDialog.EnableMetric = true; pageSetupDialog.Document = printDialog.Document; printDocument.Print();                
+            pageSetupDialog.EnableMetric = true; pageSetupDialog.Document = printDialog.Document;
+            // With option set, the page setup is offered before printing, and cancelling it prints nothing.
+            if (!option || pageSetupDialog.ShowDialog() == DialogResult.OK) printDocument.Print();
         }
     }
     private void OnPrintPage(object sender,PrintPageEventArgs args)
@@ -51,7 +53,10 @@ public sealed class ReportPrinter
         textArea = RectangleF.FromLTRB(left, top, args.MarginBounds.Right, args.MarginBounds.Bottom);
         // DrawNextLine returns true once all text is drawn; until then each call continues where
         // the last page stopped.
-        if (textPainter.DrawNextLine(args.Graphics, args.PageSettings.PrinterSettings.CreateMeasurementGraphics(), textArea, Brushes.Black))
+        Graphics measureGraphics = args.PageSettings.PrinterSettings.CreateMeasurementGraphics();
+        bool done = textPainter.DrawNextLine(args.Graphics, measureGraphics, textArea, Brushes.Black);
+        measureGraphics.Dispose();
+        if (done)
         {
             args.HasMorePages = false; pageIndex = 0;
             return;

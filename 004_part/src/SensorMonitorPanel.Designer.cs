@@ -63,6 +63,10 @@ public sealed partial class SensorMonitorPanel
         {
             this.components.Dispose();
         }
+        if (disposing && (this.connection != null))
+        {
+            this.connection.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(this.DispatchSensorData);
+        }
         base.Dispose(disposing);
     }
 

@@ -42,8 +42,7 @@ public sealed partial class SensorMonitorPanel : PanelBase
     public delegate void SensorDataCallback(Teltelio.SensorData data);
 
     /// <summary>
-    /// Unhooks from the connection's event. Until this runs, the event keeps a reference to the
-    /// panel.
+    /// Unhooks from the connection's event, as Dispose does.
     /// </summary>
     ~SensorMonitorPanel()
     {
@@ -61,7 +60,14 @@ public sealed partial class SensorMonitorPanel : PanelBase
     {
         if (this.Visible)
         {
-            BeginInvoke(new SensorDataCallback(HandleSensorData), new object[] { e });
+            // The handle can go between the Visible check and the call while the panel closes.
+            try
+            {
+                BeginInvoke(new SensorDataCallback(HandleSensorData), new object[] { e });
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
     }
 
@@ -206,9 +212,9 @@ public sealed partial class SensorMonitorPanel : PanelBase
 
     /// <summary>
     /// Both sliders run 0..1000 and share this handler. Each value is first floored to a multiple
-    /// of 5 (e.g. 997 becomes 995), then the slider that moved wins: the other one is pushed so max
-    /// stays above min. Writing the Value properties back raises ValueChanged again, which settles
-    /// because the second pass leaves them unchanged.
+    /// of 5 (e.g. 997 becomes 995), then the slider that moved wins: the other one is pushed one
+    /// step of 5 away so max stays above min. Writing the Value properties back raises
+    /// ValueChanged again, which settles because the second pass leaves them unchanged.
     /// </summary>
     private void RangeTrack_ValueChanged(object sender, EventArgs e)
     {
@@ -224,32 +230,32 @@ public sealed partial class SensorMonitorPanel : PanelBase
 
         if (track.GetHashCode() == this.MinRangeTrack.GetHashCode())
         {
-            // Caps min at 998 so max = min + 1 can still fit within the slider's maximum of 1000.
-            if (minValue > 998)
+            // Caps min at 995 so max = min + 5 can still fit within the slider's maximum of 1000.
+            if (minValue > 995)
             {
-                minValue = 998;
+                minValue = 995;
             }
-            if ((maxValue - minValue) < 1)
+            if ((maxValue - minValue) < 5)
             {
-                maxValue = minValue + 1;
+                maxValue = minValue + 5;
             }
         }
 
         if (track.GetHashCode() == this.MaxRangeTrack.GetHashCode())
         {
-            // Moving max down onto min drags min below it. Min is floored at 0 and max at 1, so
+            // Moving max down onto min drags min below it. Min is floored at 0 and max at 5, so
             // the axis range never collapses to zero width.
-            if ((maxValue - minValue) < 1)
+            if ((maxValue - minValue) < 5)
             {
-                minValue = maxValue - 1;
+                minValue = maxValue - 5;
             }
             if (minValue < 1)
             {
                 minValue = 0;
             }
-            if (maxValue < 1)
+            if (maxValue < 5)
             {
-                maxValue = 1;
+                maxValue = 5;
             }
         }
 
@@ -321,7 +327,11 @@ public sealed partial class SensorMonitorPanel : PanelBase
                         reloadStatus.ToString() + System.Environment.NewLine + rescanStatus.ToString() + System.Environment.NewLine + cycleStatus.ToString());
 
                 }
-                catch { }
+                catch
+                {
+                    // A failed reset waits another 10 stale ticks before it is tried again.
+                    this.staleCount = 0;
+                }
             }
         }
     }

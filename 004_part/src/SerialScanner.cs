@@ -40,21 +40,24 @@ public sealed class SerialScanner
 
     #region 私有方法
     /// <summary>
-    /// Runs on a thread-pool thread; every exception, including one from an unset receiver, is
-    /// swallowed.
+    /// Runs on a thread-pool thread, one call at a time; every exception, including one from an
+    /// unset receiver, is swallowed.
     /// </summary>
     private void OnDataReceived(Object sender, SerialDataReceivedEventArgs args)
     {
         try
         {
 
-            if (Connection.bpm.IsOpen)
+            lock (this)
             {
-                pin += Connection.bpm.ReadExisting();
+                if (Connection.bpm.IsOpen)
+                {
+                    pin += Connection.bpm.ReadExisting();
 
-                // The buffer is passed by reference so the callback can remove the text it has
-                // consumed; anything left stays in pin and is prefixed to the next read.
-                receiver(ref pin);
+                    // The buffer is passed by reference so the callback can remove the text it has
+                    // consumed; anything left stays in pin and is prefixed to the next read.
+                    receiver(ref pin);
+                }
             }
         }
         catch
@@ -133,10 +136,11 @@ public sealed class SerialScanner
         if (Connection.bpm.IsOpen)
             Connection.bpm.Close();
 
-        // The old port object is discarded, which also drops the handler attached in the
-        // constructor; a matching port gets the handler again further down.
+        // The old port object is discarded with its handler; the new one gets the handler too, so
+        // a port named and reopened later by the caller still delivers its data.
         Connection.bpm.Dispose();
         Connection.bpm = new SerialPort();
+        Connection.bpm.DataReceived += new SerialDataReceivedEventHandler(OnDataReceived);
 
         for (int i = 0; i < pn.Length; i++)
         {
@@ -235,7 +239,7 @@ public sealed class SerialScanner
                         if (_fn.bpr(text))
                         {
                             // Throws if bpq does not convert to a value from 0 to 255; the
-                            // surrounding catch then skips closing this port.
+                            // surrounding catch then closes this port.
                             Connection.bph = Convert.ToByte(_fn.bpq);
                             configFound = true;
                         }
@@ -247,6 +251,7 @@ public sealed class SerialScanner
                 }
                 catch
                 {
+                    pl[i].Close();
                 }
             }
         }

@@ -107,8 +107,9 @@ public sealed class WrappedTextPainter
 				// search for the first ' ' from back of the visible character
 				int lastSpace = stringToTruncate.LastIndexOf(' ', endOfLastWord, endOfLastWord + 1);
 
-				// If the word has no space before it, it is split at the fitted length after all.
-				if (lastSpace >= 0)
+				// If the word has no space before it, or only the one the text starts with, it is
+				// split at the fitted length after all, so the position always moves on.
+				if (lastSpace > 0)
 					return lastSpace;
 			}
 		}

@@ -1,6 +1,8 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -71,6 +73,38 @@ public class ScreenTests : MainFormTest
     }
 
     [Fact]
+    public void LimitsPageIsKeptWhileItHoldsInvalidValues()
+    {
+        ShowPage(1);
+        main.rangePanel.MinimumBox.Text = "abc";
+        TabControl tabs = Ui.Get<TabControl>(main, "tabs");
+        Rectangle graphTab = tabs.GetTabRect(2);
+        Cursor.Position = tabs.PointToScreen(new Point(graphTab.X + graphTab.Width / 2, graphTab.Y + graphTab.Height / 2));
+        // The notification the tab control gets before a change: NMHDR { hwndFrom, idFrom, code }.
+        IntPtr header = Marshal.AllocHGlobal(3 * IntPtr.Size);
+        Marshal.WriteIntPtr(header, 0, tabs.Handle);
+        Marshal.WriteIntPtr(header, IntPtr.Size, IntPtr.Zero);
+        Marshal.WriteInt32(header, 2 * IntPtr.Size, -552);
+        object[] message = { Message.Create(tabs.Handle, 0x204e, IntPtr.Zero, header) };
+        Ui.Dismissing(() => Ui.Call(tabs, "WndProc", message));
+        Marshal.FreeHGlobal(header);
+        Assert.Equal(new IntPtr(1), ((Message)message[0]).Result);
+    }
+
+    [Fact]
+    public void RangeSlidersMoveInStepsOfFiveAndShowWhatTheyHold()
+    {
+        SensorMonitorPanel panel = main.monitorPanel;
+        panel.MaxRangeTrack.Value = 500;
+        panel.MinRangeTrack.Value = 500;
+        Assert.Equal(new[] { 500, 505 }, new[] { panel.MinRangeTrack.Value, panel.MaxRangeTrack.Value });
+        Assert.StartsWith("500", Ui.Get<Label>(panel, "minRangeValue").Text);
+        Assert.StartsWith("505", Ui.Get<Label>(panel, "maxRangeValue").Text);
+        Steema.TeeChart.Axis axis = main.chartView.chart.Series[0].GetVertAxis;
+        Assert.Equal(new[] { 500.0, 505.0 }, new[] { axis.Minimum, axis.Maximum });
+    }
+
+    [Fact]
     public void RangePanelChecksBoundsOrderAndRatios()
     {
         RangePanel panel = main.rangePanel;
@@ -116,6 +150,17 @@ public class ScreenTests : MainFormTest
         panel.offDelayBox.Text = "";
         Assert.False(panel.AllInputsValid());
         Assert.Equal(System.Drawing.Color.OrangeRed, panel.offDelayBox.BackColor);
+    }
+
+    [Fact]
+    public void ReopenedConnectDialogKeepsItsTimers()
+    {
+        Ui.Dismissing(() => Click("connectMenuItem"));
+        SensorConfigPanel panel = Ui.Get<MainForm2>(main, "connectForm").chartPanel;
+        Timer polling = Ui.Get<Timer>(panel, "LedTimer");
+        Assert.NotNull(polling);
+        Ui.Dismissing(() => Click("connectMenuItem"));
+        Assert.Same(polling, Ui.Get<Timer>(panel, "LedTimer"));
     }
 
     [Fact]
