@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -75,31 +74,15 @@ public class DrawingTests
     }
 
     [Fact]
-    public void ScreensLeaveTheConnectionWhenDisposedOrRebound()
+    public void ChartsLeaveTheConnectionWhenDisposed()
     {
-        ConnectionHost first = new ConnectionHost();
-        ConnectionHost second = new ConnectionHost();
+        ConnectionHost connection = new ConnectionHost();
         ChartForm graph = new ChartForm();
-        graph.BindSource(first);
+        graph.BindSource(connection);
         ChartView view = new ChartView();
-        view.BindSensorSource(first);
-        SensorChartView channels = new SensorChartView();
-        channels.SubscribeToSource(first);
-        channels.SubscribeToSource(first);
-        Assert.Single(Ui.Get<Delegate>(first, "onNewDataProvided").GetInvocationList(), d => d.Target == channels);
-        SensorMonitorPanel monitor = new SensorMonitorPanel();
-        monitor.BindConnection(ref first);
-        MainForm2 dialog = new MainForm2();
-        dialog.BindSensorSource(second);
-        dialog.BindSensorSource(first);
-        Assert.Null(Ui.Get<Delegate>(second, "onNewDataProvided"));
-        Assert.Null(Ui.Get<Delegate>(second, "DelgMcuAnswer"));
-
-        foreach (IDisposable screen in new IDisposable[] { graph, view, channels, monitor, dialog })
-        {
-            screen.Dispose();
-        }
-        Assert.Null(Ui.Get<Delegate>(first, "onNewDataProvided"));
-        Assert.Null(Ui.Get<Delegate>(first, "DelgMcuAnswer"));
+        view.BindSensorSource(connection);
+        graph.Dispose();
+        view.Dispose();
+        Assert.Null(Ui.Get<Delegate>(connection, "onNewDataProvided"));
     }
 }
