@@ -120,7 +120,7 @@ public sealed class ChartForm : BaseForm
 	/// </summary>
 	public void OnSensorDataReceived(SensorData sensorData)
 	{
-		if (this.Visible && sensorData != null && sensorData.hexDataPacket != null)
+		if (this.Visible && sensorData != null && sensorData.header != null)
 		{
 			// Required for windows.Forms in Multithreading Applications
 			// Control.Invoke -> Control.InvokeRequired
@@ -414,8 +414,8 @@ public sealed class ChartForm : BaseForm
 			{
 				// Time of actual measurement-point
 				lastSampleTime = System.DateTime.Now;
-				// sk is added as milliseconds. For example, sk = 250 adds 0.25 to sampleTime.
-				sampleTime = sampleTime + ((double)(sensorData.hexDataPacket.sk)/1000);
+				// interval is added as milliseconds. For example, interval = 250 adds 0.25 to sampleTime.
+				sampleTime = sampleTime + ((double)(sensorData.header.interval)/1000);
 				if(!graphToPackageNumber)
 				{
 					if(!useSampleIndex)
@@ -430,32 +430,32 @@ public sealed class ChartForm : BaseForm
 						this.chart.Series[2].Clear();
 						this.chart.Series[2].Add(this.chart.Series[0].MinXValue(),(double)sensorData.Reading4);
 						this.chart.Series[2].Add(this.chart.Series[0].MaxXValue(),(double)sensorData.Reading4);
-						this.chart.Series[3].Add(sampleTime,sensorData.Calibration.afp);
+						this.chart.Series[3].Add(sampleTime,sensorData.Calibration.Events);
 						this.chart.Series[4].Clear();
-						this.chart.Series[4].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.aft);
-						this.chart.Series[4].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.aft);
+						this.chart.Series[4].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.GraphTemperature);
+						this.chart.Series[4].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.GraphTemperature);
 						this.chart.Series[5].Clear();
-						this.chart.Series[5].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.afs);
-						this.chart.Series[5].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.afs);
-						this.chart.Series[6].Add(sampleTime, Convert.ToDouble(sensorData.Calibration.afx));
+						this.chart.Series[5].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.GraphHumidity);
+						this.chart.Series[5].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.GraphHumidity);
+						this.chart.Series[6].Add(sampleTime, Convert.ToDouble(sensorData.Calibration.Threshold));
 					}
 					else
 					{	// xValue is same as package number
-						this.chart.Series[0].Add(sensorData.hexDataPacket.sj,(double)sensorData.Reading2);
+						this.chart.Series[0].Add(sensorData.header.time,(double)sensorData.Reading2);
 						this.chart.Series[1].Clear();
 						this.chart.Series[1].Add(this.chart.Series[0].MinXValue(),(double)sensorData.Reading5);
 						this.chart.Series[1].Add(this.chart.Series[0].MaxXValue(),(double)sensorData.Reading5);
 						this.chart.Series[2].Clear();
 						this.chart.Series[2].Add(this.chart.Series[0].MinXValue(),(double)sensorData.Reading4);
 						this.chart.Series[2].Add(this.chart.Series[0].MaxXValue(),(double)sensorData.Reading4);
-						this.chart.Series[3].Add(sensorData.hexDataPacket.sj, sensorData.Calibration.afp);
+						this.chart.Series[3].Add(sensorData.header.time, sensorData.Calibration.Events);
 						this.chart.Series[4].Clear();
-						this.chart.Series[4].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.aft);
-						this.chart.Series[4].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.aft);
+						this.chart.Series[4].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.GraphTemperature);
+						this.chart.Series[4].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.GraphTemperature);
 						this.chart.Series[5].Clear();
-						this.chart.Series[5].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.afs);
-						this.chart.Series[5].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.afs);
-						this.chart.Series[6].Add(sensorData.hexDataPacket.sj, Convert.ToDouble(sensorData.Calibration.afx));
+						this.chart.Series[5].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.GraphHumidity);
+						this.chart.Series[5].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.GraphHumidity);
+						this.chart.Series[6].Add(sensorData.header.time, Convert.ToDouble(sensorData.Calibration.Threshold));
 					}
 				}
 				else if(!useSampleIndex)
@@ -467,32 +467,32 @@ public sealed class ChartForm : BaseForm
 					this.chart.Series[2].Clear();
 					this.chart.Series[2].Add(this.chart.Series[0].MinXValue(),(double)sensorData.Reading4);
 					this.chart.Series[2].Add(this.chart.Series[0].MaxXValue(),(double)sensorData.Reading4);
-					this.chart.Series[3].Add(sampleTime, sensorData.Calibration.afp);
+					this.chart.Series[3].Add(sampleTime, sensorData.Calibration.Events);
 					this.chart.Series[4].Clear();
-					this.chart.Series[4].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.aft);
-					this.chart.Series[4].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.aft);
+					this.chart.Series[4].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.GraphTemperature);
+					this.chart.Series[4].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.GraphTemperature);
 					this.chart.Series[5].Clear();
-					this.chart.Series[5].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.afs);
-					this.chart.Series[5].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.afs);
-					this.chart.Series[6].Add(sampleTime, Convert.ToDouble(sensorData.Calibration.afx));
+					this.chart.Series[5].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.GraphHumidity);
+					this.chart.Series[5].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.GraphHumidity);
+					this.chart.Series[6].Add(sampleTime, Convert.ToDouble(sensorData.Calibration.Threshold));
 				}
 				else
 				{
-					this.chart.Series[0].Add(sensorData.hexDataPacket.sj,(double)sensorData.Reading2);
+					this.chart.Series[0].Add(sensorData.header.time,(double)sensorData.Reading2);
 					this.chart.Series[1].Clear();
 					this.chart.Series[1].Add(this.chart.Series[0].MinXValue(),(double)sensorData.Reading5);
 					this.chart.Series[1].Add(this.chart.Series[0].MaxXValue(),(double)sensorData.Reading5);
 					this.chart.Series[2].Clear();
 					this.chart.Series[2].Add(this.chart.Series[0].MinXValue(),(double)sensorData.Reading4);
 					this.chart.Series[2].Add(this.chart.Series[0].MaxXValue(),(double)sensorData.Reading4);
-					this.chart.Series[3].Add(sensorData.hexDataPacket.sj, sensorData.Calibration.afp);
+					this.chart.Series[3].Add(sensorData.header.time, sensorData.Calibration.Events);
 					this.chart.Series[4].Clear();
-					this.chart.Series[4].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.aft);
-					this.chart.Series[4].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.aft);
+					this.chart.Series[4].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.GraphTemperature);
+					this.chart.Series[4].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.GraphTemperature);
 					this.chart.Series[5].Clear();
-					this.chart.Series[5].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.afs);
-					this.chart.Series[5].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.afs);
-					this.chart.Series[6].Add(sensorData.hexDataPacket.sj, Convert.ToDouble(sensorData.Calibration.afx));
+					this.chart.Series[5].Add(this.chart.Series[0].MinXValue(), sensorData.Calibration.GraphHumidity);
+					this.chart.Series[5].Add(this.chart.Series[0].MaxXValue(), sensorData.Calibration.GraphHumidity);
+					this.chart.Series[6].Add(sensorData.header.time, Convert.ToDouble(sensorData.Calibration.Threshold));
 				}
 			}
 			// This runs even while the chart is frozen, so the actions after the check continue

@@ -105,14 +105,14 @@ public sealed class ChartView : BaseForm
 
     /// <summary>
     /// Runs on the caller's thread. BeginInvoke hands the reading to the UI thread without blocking
-    /// it. Hidden views and readings with no hexDataPacket are dropped, so nothing queues up while
+    /// it. Hidden views and readings with no header are dropped, so nothing queues up while
     /// the view is not shown.
     /// </summary>
     public void OnSensorDataReceived(Teltelio.SensorData latest)
     {
         if (this.Visible == true)
         {
-            if ((latest != null) && (latest.hexDataPacket != null))
+            if ((latest != null) && (latest.header != null))
             {
                 SensorDataInvoker delg = new SensorDataInvoker(this.DispatchSensorData);
 
@@ -331,7 +331,7 @@ public sealed class ChartView : BaseForm
             if (this.isFrozen != true)
             {
                 this.lastSampleTime = System.DateTime.Now;
-                this.sampleTime += ((double)(latest.hexDataPacket.sk)) / 1000.0;
+                this.sampleTime += ((double)(latest.header.interval)) / 1000.0;
 
                 if (!suppressPlotting)
                 {
@@ -341,29 +341,29 @@ public sealed class ChartView : BaseForm
                         // behind Series[1] in point count.
                         if (this.dataProvider.PrimarySensor != null)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[0])).Add(this.sampleTime, latest.pfSys.roll_out);
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[0])).Add(this.sampleTime, latest.orientation.roll_out);
                         }
 
-                        ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[1])).Add(this.sampleTime, latest.pfSys.pitch_out);
+                        ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[1])).Add(this.sampleTime, latest.orientation.pitch_out);
 
                         if (this.dataProvider.WithYaw == true)
                         {
                             ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[2])).Add(this.sampleTime, (double)(latest.valid_pos));
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[3])).Add(this.sampleTime, latest.pfSys.yaw_out);
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[3])).Add(this.sampleTime, latest.orientation.yaw_out);
                         }
                     }
                     else
                     {
                         if (this.dataProvider.PrimarySensor != null)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[0])).Add(latest.hexDataPacket.sj, latest.pfSys.roll_out);
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[0])).Add(latest.header.time, latest.orientation.roll_out);
                         }
 
-                        ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[1])).Add(latest.hexDataPacket.sj, latest.pfSys.pitch_out);
+                        ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[1])).Add(latest.header.time, latest.orientation.pitch_out);
                         if (this.dataProvider.WithYaw == true)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[2])).Add(latest.hexDataPacket.sj, (double)(latest.valid_pos));
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[3])).Add(latest.hexDataPacket.sj, latest.pfSys.yaw_out);
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[2])).Add(latest.header.time, (double)(latest.valid_pos));
+                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[3])).Add(latest.header.time, latest.orientation.yaw_out);
                         }
                     }
                 }

@@ -15,10 +15,10 @@ public sealed class ConnectionHost
     public event ConnectionEventHandler DelgMcuAnswer;
 
     public SerialScanner Scanner = new SerialScanner();
-    public bool WithYaw;            // the device reports yaw too
-    public Frame PrimarySensor;     // the frame of the device heard first
-    public string blx;              // the newest command sent and not yet answered
-    public HexSensorData blw;       // the newest measurement packet
+    public bool WithYaw;                  // the device reports yaw too
+    public Frame PrimarySensor;           // the frame of the device heard first
+    public string pendingCommand;         // the newest command sent and not yet answered
+    public HexSensorData lastMeasurement; // the newest measurement packet
     private FrameParser parser = new FrameParser();
     private DateTime lastFrameTime;
 
@@ -37,31 +37,31 @@ public sealed class ConnectionHost
     }
 
     // may poll: the port is open
-    public bool bru()
+    public bool CanPoll()
     {
-        return Scanner.Connection.bpm.IsOpen;
+        return Scanner.Connection.Port.IsOpen;
     }
 
     // poll: asks the device for a measurement
-    public void bmd()
+    public void Poll()
     {
         Send("POL");
     }
 
     // port found: AutoDetect found a device
-    public bool blz
+    public bool PortFound
     {
-        get { return Scanner.Connection.bpk; }
+        get { return Scanner.Connection.DeviceFound; }
     }
 
     // close the port
-    public void bhr()
+    public void ClosePort()
     {
         Scanner.ClosePort();
     }
 
     // reopen the port after the adapter reset
-    public void __nead433e5390b425fcd0f99d3()
+    public void ReopenPort()
     {
         Scanner.Reopen();
     }
@@ -70,7 +70,7 @@ public sealed class ConnectionHost
     /// Writes the on/off capacities, delays (tenths of a second) and output logic of level or
     /// output id.
     /// </summary>
-    public void ReadPars(uint cap, uint capIn, uint delay, uint unDelay, uint range, uint id)
+    public void WritePars(uint cap, uint capIn, uint delay, uint unDelay, uint range, uint id)
     {
         Send("SET", id, cap, capIn, delay, unDelay, range);
     }
@@ -86,10 +86,10 @@ public sealed class ConnectionHost
     private void Send(string kind, params object[] values)
     {
         PortSession session = Scanner.Connection;
-        blx = Frame.Format(kind, session.bph, session.bpj, session.bpl, values);
-        if (session.bpm.IsOpen)
+        pendingCommand = Frame.Format(kind, session.Address, session.SerialNumber, session.Firmware, values);
+        if (session.Port.IsOpen)
         {
-            session.bpm.Write(blx);
+            session.Port.Write(pendingCommand);
         }
     }
 
@@ -99,14 +99,14 @@ public sealed class ConnectionHost
     /// </summary>
     public List<Frame> OnReceived(ref string text)
     {
-        List<Frame> frames = parser.xb(ref text);
+        List<Frame> frames = parser.TakeFrames(ref text);
         foreach (Frame frame in frames)
         {
-            if (!frame.sn())
+            if (!frame.ChecksumMatches())
             {
                 continue;
             }
-            blx = null;
+            pendingCommand = null;
             if (PrimarySensor == null)
             {
                 PrimarySensor = frame;
@@ -117,9 +117,9 @@ public sealed class ConnectionHost
                 continue;
             }
             DateTime now = DateTime.Now;
-            data.hexDataPacket = new Teltelio.PacketHeader();
-            data.hexDataPacket.sj = now;
-            data.hexDataPacket.sk = lastFrameTime == DateTime.MinValue ? 0 : (int)(now - lastFrameTime).TotalMilliseconds;
+            data.header = new Teltelio.PacketHeader();
+            data.header.time = now;
+            data.header.interval = lastFrameTime == DateTime.MinValue ? 0 : (int)(now - lastFrameTime).TotalMilliseconds;
             lastFrameTime = now;
             ConnectionEventHandler handler = (data is Teltelio.SensCASSGSParams || data is Teltelio.SensorMessage) ? DelgMcuAnswer : onNewDataProvided;
             if (handler != null)
@@ -147,36 +147,36 @@ public sealed class ConnectionHost
         {
             case "HEX":
                 HexSensorData hex = new HexSensorData();
-                hex.bno.bor = D(v[0]);
-                hex.bno.boq = D(v[1]);
-                hex.bno.bou = D(v[2]);
-                hex.bno.bov = D(v[3]);
-                hex.bno.bow = D(v[4]);
-                hex.bno.boz = I(v[5]);
-                hex.bno.box = v[6] == "1";
-                hex.bno.boy = v[7] == "1";
-                hex.pfSys.roll_out = D(v[8]);
-                hex.pfSys.pitch_out = D(v[9]);
-                hex.pfSys.yaw_out = D(v[10]);
+                hex.measurement.conductivity = D(v[0]);
+                hex.measurement.temperature = D(v[1]);
+                hex.measurement.temperature2 = D(v[2]);
+                hex.measurement.raw1 = D(v[3]);
+                hex.measurement.raw2 = D(v[4]);
+                hex.measurement.channel = I(v[5]);
+                hex.measurement.lamp1 = v[6] == "1";
+                hex.measurement.lamp2 = v[7] == "1";
+                hex.orientation.roll_out = D(v[8]);
+                hex.orientation.pitch_out = D(v[9]);
+                hex.orientation.yaw_out = D(v[10]);
                 hex.valid_pos = I(v[11]);
-                blw = hex;
+                lastMeasurement = hex;
                 return hex;
             case "PKT":
                 SensorPacket packet = new SensorPacket();
                 for (int i = 0; i < 4; i++)
                 {
-                    packet.bog.bpe[i] = D(v[i]);
-                    packet.bog.bpf[i] = D(v[4 + i]);
-                    packet.bog.bpg[i] = D(v[8 + i]);
-                    packet.bon[i] = v[12 + i] == "1";
-                    packet.boh.bod[i] = v[16 + i] == "1";
+                    packet.curvature.centre[i] = D(v[i]);
+                    packet.curvature.upper[i] = D(v[4 + i]);
+                    packet.curvature.lower[i] = D(v[8 + i]);
+                    packet.transmitState[i] = v[12 + i] == "1";
+                    packet.transmit.enabled[i] = v[16 + i] == "1";
                 }
                 return packet;
             case "STA":
                 StatusPacket status = new StatusPacket();
                 for (int i = 0; i < 4; i++)
                 {
-                    status.bnt[i] = I(v[i]);
+                    status.range[i] = I(v[i]);
                 }
                 return status;
             case "FRM":
@@ -190,10 +190,10 @@ public sealed class ConnectionHost
                 sensorFrame.Reading1 = r[0]; sensorFrame.Reading2 = r[1]; sensorFrame.Reading3 = r[2]; sensorFrame.Reading4 = r[3];
                 sensorFrame.Reading5 = r[4]; sensorFrame.Reading6 = r[5]; sensorFrame.Reading7 = r[6]; sensorFrame.Reading8 = r[7];
                 sensorFrame.Reading9 = r[8]; sensorFrame.Reading10 = r[9]; sensorFrame.Reading11 = r[10]; sensorFrame.Reading12 = r[11];
-                sensorFrame.Calibration.afp = D(v[12]);
-                sensorFrame.Calibration.aft = D(v[13]);
-                sensorFrame.Calibration.afs = D(v[14]);
-                sensorFrame.Calibration.afx = v[15] == "1";
+                sensorFrame.Calibration.Events = D(v[12]);
+                sensorFrame.Calibration.GraphTemperature = D(v[13]);
+                sensorFrame.Calibration.GraphHumidity = D(v[14]);
+                sensorFrame.Calibration.Threshold = v[15] == "1";
                 return sensorFrame;
             case "PAR":
                 Teltelio.SensCASSGSParams pars = new Teltelio.SensCASSGSParams();

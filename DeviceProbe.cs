@@ -3,9 +3,9 @@
 /// </summary>
 public sealed class DeviceProbe
 {
-    public string bpq;  // the device address the text gives
+    public string Address;  // the device address the text gives
 
-    public bool bpr(string text)
+    public bool Recognise(string text)
     {
         int start = text.IndexOf("ADR=");
         if (start < 0)
@@ -18,7 +18,7 @@ public sealed class DeviceProbe
         {
             end++;
         }
-        bpq = text.Substring(start, end - start);
+        Address = text.Substring(start, end - start);
         return true;
     }
 }

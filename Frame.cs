@@ -3,14 +3,14 @@ using System.Globalization;
 using System.Text;
 
 /// <summary>
-/// One frame of the serial line: KIND,sd,se,sf,value,...,CC* where CC is the checksum (README).
+/// One frame of the serial line: KIND,address,serial,firmware,value,...,CC* where CC is the checksum (README).
 /// </summary>
 public sealed class Frame
 {
     public string kind;
-    public byte sd;         // device address
-    public string se;       // device serial number
-    public string sf;       // device firmware
+    public byte address;    // device address
+    public string serial;   // device serial number
+    public string firmware; // device firmware
     public string[] values;
     private string body;
     private string checksum;
@@ -30,9 +30,9 @@ public sealed class Frame
         }
         Frame frame = new Frame();
         frame.kind = fields[0];
-        frame.sd = address;
-        frame.se = fields[2];
-        frame.sf = fields[3];
+        frame.address = address;
+        frame.serial = fields[2];
+        frame.firmware = fields[3];
         frame.values = new string[fields.Length - 5];
         Array.Copy(fields, 4, frame.values, 0, frame.values.Length);
         frame.body = text.Substring(0, last);
@@ -43,9 +43,9 @@ public sealed class Frame
     /// <summary>
     /// The frame text for kind, device fields and values, checksum and '*' included.
     /// </summary>
-    public static string Format(string kind, byte sd, string se, string sf, params object[] values)
+    public static string Format(string kind, byte address, string serial, string firmware, params object[] values)
     {
-        StringBuilder body = new StringBuilder(kind + "," + sd + "," + se + "," + sf);
+        StringBuilder body = new StringBuilder(kind + "," + address + "," + serial + "," + firmware);
         foreach (object value in values)
         {
             body.Append(",").Append(Convert.ToString(value, CultureInfo.InvariantCulture));
@@ -66,7 +66,7 @@ public sealed class Frame
     /// <summary>
     /// True when the checksum fits the frame.
     /// </summary>
-    public bool sn()
+    public bool ChecksumMatches()
     {
         return string.Equals(checksum, Checksum(body), StringComparison.OrdinalIgnoreCase);
     }

@@ -5,13 +5,13 @@ using System.Collections.Generic;
 /// </summary>
 public sealed class FrameParser
 {
-    public PortSession wo = new PortSession();  // the session whose device sends the frames
+    public PortSession session = new PortSession();  // the session whose device sends the frames
 
     /// <summary>
     /// Takes the complete frames off the front of the buffer and leaves the rest there; text
     /// between terminators that is no frame is dropped.
     /// </summary>
-    public List<Frame> xb(ref string buffer)
+    public List<Frame> TakeFrames(ref string buffer)
     {
         List<Frame> frames = new List<Frame>();
         int end;

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// A round lamp: bcf(bool) switches it on or off, bcf(int) picks its colour.
+/// A round lamp: SetOn switches it on or off, SetColor picks its colour.
 /// </summary>
 public sealed class IndicatorLamp : Control
 {
@@ -15,13 +15,13 @@ public sealed class IndicatorLamp : Control
         SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.ResizeRedraw, true);
     }
 
-    public void bcf(bool on)
+    public void SetOn(bool on)
     {
         isOn = on;
         Invalidate();
     }
 
-    public void bcf(int color)
+    public void SetColor(int color)
     {
         colorIndex = color;
         Invalidate();

@@ -127,7 +127,7 @@ public sealed class MainForm : System.Windows.Forms.Form
 
     private void saveButton_Click(object sender, EventArgs e)
     {
-        int point = connection.blw != null ? connection.blw.bno.boz - 1 : 0;
+        int point = connection.lastMeasurement != null ? connection.lastMeasurement.measurement.channel - 1 : 0;
         conductivityPanel.SaveValues(point);
     }
 
@@ -178,7 +178,7 @@ public sealed class MainForm : System.Windows.Forms.Form
     {
         Pelnenix.ProgrammingCenter.Properties.Settings.Default.Location = this.Location;
         Pelnenix.ProgrammingCenter.Properties.Settings.Default.Save();
-        connection.bhr();
+        connection.ClosePort();
     }
 
     private void InitializeComponent()

@@ -5,32 +5,32 @@ using System.IO.Ports;
 /// </summary>
 public sealed class PortSession
 {
-    public SerialPort bpm = new SerialPort();   // the port
-    public bool bpk;                            // a device was found on the port
-    public string bpj = string.Empty;           // the device's serial number
-    public string bpl = string.Empty;           // the device's firmware
-    public byte bph;                            // device address from its configuration text, 0 for any
+    public SerialPort Port = new SerialPort();  // the port
+    public bool DeviceFound;                    // a device was found on the port
+    public string SerialNumber = string.Empty;  // the device's serial number
+    public string Firmware = string.Empty;      // the device's firmware
+    public byte Address;                        // device address from its configuration text, 0 for any
 
     /// <summary>
     /// True for a frame from the configured device address, or from any while none is configured.
     /// </summary>
-    public bool bpn(byte address)
+    public bool Accepts(byte address)
     {
-        return bph == 0 || address == bph;
+        return Address == 0 || address == Address;
     }
 
-    public void bpn(string serial, string firmware)
+    public void SetDevice(string serial, string firmware)
     {
-        bpj = serial;
-        bpl = firmware;
+        SerialNumber = serial;
+        Firmware = firmware;
     }
 
-    public void bpn(int baudRate, byte dataBits, Parity parity, Handshake handshake, StopBits stopBits)
+    public void Configure(int baudRate, byte dataBits, Parity parity, Handshake handshake, StopBits stopBits)
     {
-        bpm.BaudRate = baudRate;
-        bpm.DataBits = dataBits;
-        bpm.Parity = parity;
-        bpm.Handshake = handshake;
-        bpm.StopBits = stopBits;
+        Port.BaudRate = baudRate;
+        Port.DataBits = dataBits;
+        Port.Parity = parity;
+        Port.Handshake = handshake;
+        Port.StopBits = stopBits;
     }
 }

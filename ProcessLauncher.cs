@@ -9,10 +9,10 @@ public sealed class ProcessLauncher
     private string argumentMode;
     public ProcessLauncher()
     {
-        if (Settings.HasSection(StringTable.awu(-687489665)))
+        if (Settings.HasSection(StringTable.Get(-687489665)))
         {
-            this.executablePath = Settings.ReadValue(StringTable.awu(-687489665), StringTable.awu(-687489729));
-            this.workingDirectory = Settings.ReadValue(StringTable.awu(-687489665), StringTable.awu(-687489855));
+            this.executablePath = Settings.ReadValue(StringTable.Get(-687489665), StringTable.Get(-687489729));
+            this.workingDirectory = Settings.ReadValue(StringTable.Get(-687489665), StringTable.Get(-687489855));
             // IsConfigured is set only when the section exists and the stored path is non-empty.
             if (this.executablePath != String.Empty)
             {
@@ -25,22 +25,22 @@ public sealed class ProcessLauncher
     }
     public void SetArgumentMode(string mode)
     {
-        if (mode == StringTable.awu(-687499821))
+        if (mode == StringTable.Get(-687499821))
         {
-            this.argumentMode = StringTable.awu(-687489837);
+            this.argumentMode = StringTable.Get(-687489837);
             return;
         }
         else
         {
             // Any unrecognised mode falls back to the same argument as the first mode.
-            if (mode == StringTable.awu(-687489812))
+            if (mode == StringTable.Get(-687489812))
             {
-                this.argumentMode = StringTable.awu(-687489819);
+                this.argumentMode = StringTable.Get(-687489819);
                 return;
             }
             else
             {
-                this.argumentMode = StringTable.awu(-687489837);
+                this.argumentMode = StringTable.Get(-687489837);
                 return;
             }
         }
@@ -50,7 +50,7 @@ public sealed class ProcessLauncher
         System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(
             this.executablePath);
         startInfo.WorkingDirectory = this.workingDirectory;
-        startInfo.Arguments = StringTable.awu(-687503342) + this.argumentMode + StringTable.awu(-687489794);
+        startInfo.Arguments = StringTable.Get(-687503342) + this.argumentMode + StringTable.Get(-687489794);
         startInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
         System.Diagnostics.Process process = new System.Diagnostics.Process();
         process.StartInfo = startInfo;

@@ -71,7 +71,7 @@ public sealed class SensorChartView : BaseForm
 		// SensorChartView
 		//
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-		this.Name = StringTable.awu(-687489909);
+		this.Name = StringTable.Get(-687489909);
 		this.Size = new System.Drawing.Size(0, 0);
 		this.ResumeLayout(false);
 	}
@@ -156,37 +156,37 @@ public sealed class SensorChartView : BaseForm
 
 		// set the background colors
 		chart.Zoom.Animated = true;
-		chart.Panel.Gradient.StartColor = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687503981), StringTable.awu(-687503964)));
-		chart.Panel.Gradient.EndColor = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687503981), StringTable.awu(-687503951)));
+		chart.Panel.Gradient.StartColor = ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687503995), StringTable.Get(-687503981), StringTable.Get(-687503964)));
+		chart.Panel.Gradient.EndColor = ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687503995), StringTable.Get(-687503981), StringTable.Get(-687503951)));
 		chart.Panel.Gradient.MiddleColor = System.Drawing.Color.Empty;
 
 		// make label font settings
 		for (int i = 0; i < chart.Axes.Count; i++)
 		{
-			chart.Axes[i].Labels.Font.Name = this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504039));
+			chart.Axes[i].Labels.Font.Name = this.settings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504050), StringTable.Get(-687504039));
 			// Goes through double first so a size stored with decimals is accepted and truncated;
 			// the title sizes below use ToInt32 and need a whole number.
-			chart.Axes[i].Labels.Font.Size = (int)System.Convert.ToDouble(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504024)));
-			chart.Axes[i].Labels.Font.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504050), StringTable.awu(-687504025)));
+			chart.Axes[i].Labels.Font.Size = (int)System.Convert.ToDouble(this.settings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504050), StringTable.Get(-687504024)));
+			chart.Axes[i].Labels.Font.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504050), StringTable.Get(-687504025)));
 		}
 		// axis titles
-		this.chart.Axes.Bottom.Title.Text = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687504009), this.unitText) + StringTable.awu(-687504103) + this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504084));
+		this.chart.Axes.Bottom.Title.Text = this.textSettings.GetString(StringTable.Get(-687489909), StringTable.Get(-687504009), this.unitText) + StringTable.Get(-687504103) + this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504084));
 		// Keeps the bottom axis title without the suffix that the line above adds.
-		this.axisTitleText = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687504009), this.unitText);
-		this.chart.Axes.Left.Title.Text = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687504079), this.unitText) + StringTable.awu(-687504103) + this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504189));
-		this.chart.Axes.Right.Title.Text = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687504079), this.unitText) + StringTable.awu(-687504103) + this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504189));
-		this.chart.Axes.Custom[0].Title.Text = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687504222), this.unitText);
+		this.axisTitleText = this.textSettings.GetString(StringTable.Get(-687489909), StringTable.Get(-687504009), this.unitText);
+		this.chart.Axes.Left.Title.Text = this.textSettings.GetString(StringTable.Get(-687489909), StringTable.Get(-687504079), this.unitText) + StringTable.Get(-687504103) + this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504189));
+		this.chart.Axes.Right.Title.Text = this.textSettings.GetString(StringTable.Get(-687489909), StringTable.Get(-687504079), this.unitText) + StringTable.Get(-687504103) + this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504189));
+		this.chart.Axes.Custom[0].Title.Text = this.textSettings.GetString(StringTable.Get(-687489909), StringTable.Get(-687504222), this.unitText);
 
 		// chart color and fonts
-		this.chart.Axes.Bottom.Title.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504170)));
-		this.chart.Axes.Left.Title.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504157)));
-		this.chart.Axes.Right.Title.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504144)));
-		this.chart.Axes.Bottom.Title.Font.Name = this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
-		this.chart.Axes.Bottom.Title.Font.Size = System.Convert.ToInt32(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
-		this.chart.Axes.Left.Title.Font.Name = this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
-		this.chart.Axes.Left.Title.Font.Size = System.Convert.ToInt32(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
-		this.chart.Axes.Right.Title.Font.Name = this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504242));
-		this.chart.Axes.Right.Title.Font.Size = System.Convert.ToInt32(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687504050), StringTable.awu(-687504226)));
+		this.chart.Axes.Bottom.Title.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504170)));
+		this.chart.Axes.Left.Title.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504157)));
+		this.chart.Axes.Right.Title.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504144)));
+		this.chart.Axes.Bottom.Title.Font.Name = this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504242));
+		this.chart.Axes.Bottom.Title.Font.Size = System.Convert.ToInt32(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504226)));
+		this.chart.Axes.Left.Title.Font.Name = this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504242));
+		this.chart.Axes.Left.Title.Font.Size = System.Convert.ToInt32(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504226)));
+		this.chart.Axes.Right.Title.Font.Name = this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504242));
+		this.chart.Axes.Right.Title.Font.Size = System.Convert.ToInt32(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687504050), StringTable.Get(-687504226)));
 
 		// copy the left axis font to invisible tranmit axis
 		this.thresholdAxis.Title.Font = this.chart.Axes.Left.Title.Font;
@@ -194,31 +194,31 @@ public sealed class SensorChartView : BaseForm
 		this.thresholdAxis.Title.Angle = 90;
 
 		// make legend back color and label settings
-		this.chart.Legend.Gradient.StartColor = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687503964)));
-		this.chart.Legend.Gradient.EndColor = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687503951)));
+		this.chart.Legend.Gradient.StartColor = ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504204), StringTable.Get(-687503964)));
+		this.chart.Legend.Gradient.EndColor = ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504204), StringTable.Get(-687503951)));
 		this.chart.Legend.Gradient.MiddleColor = System.Drawing.Color.Empty;
-		this.chart.Legend.Pen.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687504319)));
-		this.chart.Legend.Pen.Width = System.Convert.ToInt32(this.settings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504204), StringTable.awu(-687504301)));
+		this.chart.Legend.Pen.Color = ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504204), StringTable.Get(-687504319)));
+		this.chart.Legend.Pen.Width = System.Convert.ToInt32(this.settings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504204), StringTable.Get(-687504301)));
 
 		// bitmap manipulation
-		System.Drawing.Color color = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687503964)));
-		System.Drawing.Color color2 = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687503951)));
-		string filname = System.Windows.Forms.Application.StartupPath + StringTable.awu(-687504369) + this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504357));
+		System.Drawing.Color color = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687503964)));
+		System.Drawing.Color color2 = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687503951)));
+		string filname = System.Windows.Forms.Application.StartupPath + StringTable.Get(-687504369) + this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504357));
 		// Without the background image a message says so, and the chart keeps its plain background.
-		if (ColorHelper.FileMatches(filname, this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504341))))
+		if (ColorHelper.FileMatches(filname, this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504341))))
 		{
-			this.backgroundImage.SetSourceImage(new Bitmap(System.Windows.Forms.Application.StartupPath + StringTable.awu(-687504369) + this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504357))));
+			this.backgroundImage.SetSourceImage(new Bitmap(System.Windows.Forms.Application.StartupPath + StringTable.Get(-687504369) + this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504357))));
 			this.backgroundImage.SetGradient(color, color2);
-			this.backgroundImage.SetScalePercent(System.Convert.ToInt32(this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687504333))));
+			this.backgroundImage.SetScalePercent(System.Convert.ToInt32(this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504333))));
 			this.backgroundImage.SetScaleToFit(true);
 			// The wall gradient is turned off so it does not paint over the stretched image.
 			this.chart.Walls.Back.Gradient.Visible = false;
 			this.chart.Walls.Back.ImageMode = Steema.TeeChart.Drawing.ImageMode.Stretch;
-			this.backgroundImagePath = this.colorSettings.GetString(StringTable.awu(-687503995), StringTable.awu(-687504283), StringTable.awu(-687502374));
+			this.backgroundImagePath = this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687502374));
 		}
 		else
 		{
-			System.Windows.Forms.MessageBox.Show(StringTable.awu(-687502365));
+			System.Windows.Forms.MessageBox.Show(StringTable.Get(-687502365));
 		}
 
 		this.chart.Refresh();
@@ -285,22 +285,22 @@ public sealed class SensorChartView : BaseForm
 		// 4 Curv channel Titles and visibility
 		for (int i = 0;i<4;i++)
 		{
-			curvatureLines[i * 3].Title = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.unitText) + StringTable.awu(-687504103) + (i + 1).ToString();// curv channel title in chart
+			curvatureLines[i * 3].Title = this.textSettings.GetString(StringTable.Get(-687489909), StringTable.Get(-687502582) + (i + 1).ToString() + StringTable.Get(-687493582), this.unitText) + StringTable.Get(-687504103) + (i + 1).ToString();// curv channel title in chart
 			curvatureLines[i * 3 + 1].ShowInLegend = false;
 			curvatureLines[i * 3 + 2].ShowInLegend = false;
 		}
 
 		// curvature color
-		Color[] colors1 = new Color[4] {ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687503964))),
-										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687503951))),
-										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687502585))),
-										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687502582), StringTable.awu(-687500276)))};
+		Color[] colors1 = new Color[4] {ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687502582), StringTable.Get(-687503964))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687502582), StringTable.Get(-687503951))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687502582), StringTable.Get(-687502585))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687502582), StringTable.Get(-687500276)))};
 
 		// send tracking color
-		Color[] colors2 = new Color[4] {ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687503964))),
-										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687503951))),
-										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687502585))),
-										 ColorHelper.ToColor(this.settings.GetString(StringTable.awu(-687501898), StringTable.awu(-687489902), StringTable.awu(-687500276)))};
+		Color[] colors2 = new Color[4] {ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687489902), StringTable.Get(-687503964))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687489902), StringTable.Get(-687503951))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687489902), StringTable.Get(-687502585))),
+										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687489902), StringTable.Get(-687500276)))};
 
 		for (int i = 0;i<4;i++)
 		{
@@ -367,9 +367,9 @@ public sealed class SensorChartView : BaseForm
 			if (!isFrozen)
 			{
 				lastSampleTime = DateTime.Now;
-				// The x value adds sk/1000 per packet; if sk is in milliseconds, a packet with sk
-				// 250 moves the x axis 0.25 on.
-				sampleTime += e.hexDataPacket.sk / 1000d;
+				// The x value adds interval/1000 per packet; if interval is in milliseconds, a packet
+				// with an interval of 250 moves the x axis 0.25 on.
+				sampleTime += e.header.interval / 1000d;
 
 				// add new data time based or packet increment based
 				if (!useSampleIndex)
@@ -378,25 +378,25 @@ public sealed class SensorChartView : BaseForm
 					// it works only because ResetSeries has already added 18 series.
 					for (int i=0; i<4 && i<this.chart.Series.Count; i++)
 					{
-						this.chart.Series[(i) * 3].Add(sampleTime,(e.bog.bpe[i]));
-						this.chart.Series[(i) * 3 + 1].Add(sampleTime, (e.bog.bpf[i]));
-						this.chart.Series[(i) * 3 + 2].Add(sampleTime, (e.bog.bpg[i]));
+						this.chart.Series[(i) * 3].Add(sampleTime,(e.curvature.centre[i]));
+						this.chart.Series[(i) * 3 + 1].Add(sampleTime, (e.curvature.upper[i]));
+						this.chart.Series[(i) * 3 + 2].Add(sampleTime, (e.curvature.lower[i]));
 						// Each channel is moved by a different amount (0.15, 0.075, 0, -0.075) so
 						// transmit lines with the same state do not sit on each other on the 0..1
 						// axis.
-						this.chart.Series[(12 + i)].Add(sampleTime, (System.Convert.ToDouble(e.bon[i])) + (0.15 - i * 0.075));
+						this.chart.Series[(12 + i)].Add(sampleTime, (System.Convert.ToDouble(e.transmitState[i])) + (0.15 - i * 0.075));
 					}
 				}
 				else
 				{
 					for (int i = 0;i<4 && i < this.chart.Series.Count; i++)
 					{
-						// In packet mode the x value is sj from the packet rather than the running
+						// In packet mode the x value is the time from the packet rather than the running
 						// sampleTime total.
-						this.chart.Series[(i) * 3].Add(e.hexDataPacket.sj, (e.bog.bpe[i]));
-						this.chart.Series[(i) * 3 + 1].Add(e.hexDataPacket.sj, (e.bog.bpf[i]));
-						this.chart.Series[(i) * 3 + 2].Add(e.hexDataPacket.sj, (e.bog.bpg[i]));
-						this.chart.Series[(12 + i)].Add(e.hexDataPacket.sj, (System.Convert.ToDouble(e.bon[i])) + (0.15 - i * 0.075));
+						this.chart.Series[(i) * 3].Add(e.header.time, (e.curvature.centre[i]));
+						this.chart.Series[(i) * 3 + 1].Add(e.header.time, (e.curvature.upper[i]));
+						this.chart.Series[(i) * 3 + 2].Add(e.header.time, (e.curvature.lower[i]));
+						this.chart.Series[(12 + i)].Add(e.header.time, (System.Convert.ToDouble(e.transmitState[i])) + (0.15 - i * 0.075));
 					}
 				}
 
@@ -405,7 +405,7 @@ public sealed class SensorChartView : BaseForm
 				{
 					if (this.legendExpanded)
 					{
-						this.transmitLines[i].Visible = e.boh.bod[i];
+						this.transmitLines[i].Visible = e.transmit.enabled[i];
 						this.transmitLines[i].CustomVertAxis = this.thresholdAxis;
 					}
 					else
@@ -429,7 +429,7 @@ public sealed class SensorChartView : BaseForm
 		{
 			// A value of 2 moves the channel onto the right axis (range 0..1000); any other value
 			// uses the left axis (0..10).
-			if (myGLogChart.bnt[i] == 2)
+			if (myGLogChart.range[i] == 2)
 			{
 				// change the axis to right
 				this.chart.Series[(i) * 3].VertAxis = VerticalAxis.Right;
@@ -438,8 +438,8 @@ public sealed class SensorChartView : BaseForm
 
 				// Only the centre line gets a new title, because the dotted lines are not shown in
 				// the legend.
-				this.chart.Series[(i) * 3].Title = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.unitText) + StringTable.awu(-687504103) + (i + 1).ToString() +
-				     StringTable.awu(-687489888);
+				this.chart.Series[(i) * 3].Title = this.textSettings.GetString(StringTable.Get(-687489909), StringTable.Get(-687502582) + (i + 1).ToString() + StringTable.Get(-687493582), this.unitText) + StringTable.Get(-687504103) + (i + 1).ToString() +
+				     StringTable.Get(-687489888);
 			}
 			else
 			{
@@ -447,8 +447,8 @@ public sealed class SensorChartView : BaseForm
 				this.chart.Series[(i) * 3 + 1].VertAxis = VerticalAxis.Left;
 				this.chart.Series[(i) * 3 + 2].VertAxis = VerticalAxis.Left;
 
-				this.chart.Series[(i) * 3].Title = this.textSettings.GetString(StringTable.awu(-687489909), StringTable.awu(-687502582) + (i + 1).ToString() + StringTable.awu(-687493582), this.unitText) + StringTable.awu(-687504103) + (i + 1).ToString() +
-					 StringTable.awu(-687489872);
+				this.chart.Series[(i) * 3].Title = this.textSettings.GetString(StringTable.Get(-687489909), StringTable.Get(-687502582) + (i + 1).ToString() + StringTable.Get(-687493582), this.unitText) + StringTable.Get(-687504103) + (i + 1).ToString() +
+					 StringTable.Get(-687489872);
 			}
 		}
 	}

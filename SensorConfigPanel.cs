@@ -264,7 +264,7 @@ public sealed class SensorConfigPanel : PanelBase
             outLogicCombo.SelectedIndex = pars.outLogic[id];
 
             // Capacities are shown without decimals and delays with one decimal, matching the
-            // tenth-second resolution sent by ReadPars.
+            // tenth-second resolution sent by WritePars.
             onCapBox.Text = pars.conv.onCapValue[id].ToString("f0");
             offCapBox.Text = pars.conv.offCapValue[id].ToString("f0");
             onDelayBox.Text = pars.conv.onDelay[id].ToString("f1");
@@ -348,7 +348,7 @@ public sealed class SensorConfigPanel : PanelBase
         timerCnt++;
         if (!newParamArrived && timerCnt <= 5)
         {
-            ReadPars();
+            WritePars();
             frmMsg.UpdateTextMsg(str + Translator.GetString("NormalModeForm", "MessageFormStr4", languageCode), true);
 
         }
@@ -489,7 +489,7 @@ public sealed class SensorConfigPanel : PanelBase
 
     /// <summary>
     /// Wired to button1Update. It first shows the progress dialog, then makes the first send.
-    /// Counter and flag are reset before ReadPars, so the timer counts resends from zero and an
+    /// Counter and flag are reset before WritePars, so the timer counts resends from zero and an
     /// earlier confirmation cannot end this run.
     /// </summary>
     private void buttonUpdate_Click(object sender, EventArgs e)
@@ -513,7 +513,7 @@ public sealed class SensorConfigPanel : PanelBase
 
             timerCnt = 0;
             newParamArrived = false;
-            ReadPars();
+            WritePars();
             // controlTimer exists only after CreateTimers has run, which happens when the
             // hosting form is shown.
             controlTimer.Enabled = true;
@@ -546,7 +546,7 @@ public sealed class SensorConfigPanel : PanelBase
     /// second, e.g. 2.5 s becomes 25 and 0.3 s becomes 3. Capacities go out as whole numbers after
     /// rounding.
     /// </summary>
-    private void ReadPars()
+    private void WritePars()
     {
 
         if (AllInputsValid())
@@ -563,7 +563,7 @@ public sealed class SensorConfigPanel : PanelBase
             // with applyMode.
             if (!isExpert)
             {
-                Mcup.ReadPars(cap, cap_in, delay, unDelay, range, id);
+                Mcup.WritePars(cap, cap_in, delay, unDelay, range, id);
             }
             else
             {

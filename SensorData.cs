@@ -7,16 +7,16 @@ namespace Teltelio
     /// </summary>
     public class SensorData
     {
-        public PacketHeader hexDataPacket;
+        public PacketHeader header;
     }
 
     /// <summary>
-    /// sj: when the frame arrived; sk: ms since the frame before it.
+    /// time: when the frame arrived; interval: ms since the frame before it.
     /// </summary>
     public sealed class PacketHeader
     {
-        public DateTime sj;
-        public int sk;
+        public DateTime time;
+        public int interval;
     }
 
     /// <summary>
@@ -84,15 +84,15 @@ namespace Sonvis
 /// </summary>
 public sealed class HexSensorData : Teltelio.SensorData
 {
-    public Measurement bno = new Measurement();
-    public Orientation pfSys = new Orientation();
+    public Measurement measurement = new Measurement();
+    public Orientation orientation = new Orientation();
     public int valid_pos;
 
     public sealed class Measurement
     {
-        public double bor, boq, bou, bov, bow;
-        public int boz;
-        public bool box, boy;
+        public double conductivity, temperature, temperature2, raw1, raw2;
+        public int channel;
+        public bool lamp1, lamp2;
     }
 
     public sealed class Orientation
@@ -106,20 +106,20 @@ public sealed class HexSensorData : Teltelio.SensorData
 /// </summary>
 public sealed class SensorPacket : Teltelio.SensorData
 {
-    public Curvature bog = new Curvature();
-    public bool[] bon = new bool[4];
-    public Transmit boh = new Transmit();
+    public Curvature curvature = new Curvature();
+    public bool[] transmitState = new bool[4];
+    public Transmit transmit = new Transmit();
 
     public sealed class Curvature
     {
-        public double[] bpe = new double[4];
-        public double[] bpf = new double[4];
-        public double[] bpg = new double[4];
+        public double[] centre = new double[4];
+        public double[] upper = new double[4];
+        public double[] lower = new double[4];
     }
 
     public sealed class Transmit
     {
-        public bool[] bod = new bool[4];
+        public bool[] enabled = new bool[4];
     }
 }
 
@@ -128,5 +128,5 @@ public sealed class SensorPacket : Teltelio.SensorData
 /// </summary>
 public sealed class StatusPacket : Teltelio.SensorData
 {
-    public int[] bnt = new int[4];
+    public int[] range = new int[4];
 }

@@ -89,7 +89,7 @@ public sealed class SensorFrame : SensorData
         public double Coefficient1, Coefficient2, Coefficient3, Coefficient4, Coefficient5, Coefficient6, Coefficient7, Coefficient8, Coefficient9, Coefficient10;
         public bool IsActive;
         public double ReferenceValue = 1220;
-        public double afp, aft, afs;
-        public bool afx;
+        public double Events, GraphTemperature, GraphHumidity;
+        public bool Threshold;
     }
 }

@@ -93,14 +93,14 @@ public sealed partial class SensorMonitorPanel : PanelBase
 
         if (this.packetAge.TotalSeconds < 1)
         {
-            this.statusValue.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687504418), this.sensorName);
+            this.statusValue.Text = this.textLocalizer.GetString(StringTable.Get(-687495446), StringTable.Get(-687504418), this.sensorName);
             // Resetting the counter here means only consecutive stale ticks lead to a device
             // reset.
             this.staleCount = 0;
         }
         else
         {
-            this.statusValue.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687504416), this.sensorName);
+            this.statusValue.Text = this.textLocalizer.GetString(StringTable.Get(-687495446), StringTable.Get(-687504416), this.sensorName);
             this.ResetStalledDevice();
         }
 
@@ -108,15 +108,15 @@ public sealed partial class SensorMonitorPanel : PanelBase
 
     private void PollTimer_Tick(object sender, EventArgs e)
     {
-        // The poll counter is cleared only after 10 polls and only while blx is null; otherwise it
+        // The poll counter is cleared only after 10 polls and only while pendingCommand is null; otherwise it
         // just keeps growing.
-        if (this.connection.bru())
+        if (this.connection.CanPoll())
         {
-            this.connection.bmd();
+            this.connection.Poll();
             this.pollCount++;
             if (this.pollCount >= 10)
             {
-                if (this.connection.blx == null)
+                if (this.connection.pendingCommand == null)
                 {
                     this.pollCount = 0;
                 }
@@ -144,18 +144,18 @@ public sealed partial class SensorMonitorPanel : PanelBase
 
         this.measurementGroup.BackColor = Color.Transparent;
         this.configGroup.BackColor = Color.Transparent;
-        this.MinRangeTrack.BackColor = ColorHelper.ToColor(this.Localizer.GetString(StringTable.awu(-687495457), StringTable.awu(-687495446), StringTable.awu(-687501918)));
-        this.MaxRangeTrack.BackColor = ColorHelper.ToColor(this.Localizer.GetString(StringTable.awu(-687495457), StringTable.awu(-687495446), StringTable.awu(-687501918)));
+        this.MinRangeTrack.BackColor = ColorHelper.ToColor(this.Localizer.GetString(StringTable.Get(-687495457), StringTable.Get(-687495446), StringTable.Get(-687501918)));
+        this.MaxRangeTrack.BackColor = ColorHelper.ToColor(this.Localizer.GetString(StringTable.Get(-687495457), StringTable.Get(-687495446), StringTable.Get(-687501918)));
 
 
 
-        this.conductivityCaption.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687497247), this.sensorName);
-        this.temperatureCaption.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687498383), this.sensorName);
-        this.statusCaption.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687504604), this.sensorName);
+        this.conductivityCaption.Text = this.textLocalizer.GetString(StringTable.Get(-687495446), StringTable.Get(-687497247), this.sensorName);
+        this.temperatureCaption.Text = this.textLocalizer.GetString(StringTable.Get(-687495446), StringTable.Get(-687498383), this.sensorName);
+        this.statusCaption.Text = this.textLocalizer.GetString(StringTable.Get(-687495446), StringTable.Get(-687504604), this.sensorName);
 
-        this.rangeGroup.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687497312), this.sensorName);
-        this.minRangeCaption.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687497290), this.sensorName);
-        this.maxRangeCaption.Text = this.textLocalizer.GetString(StringTable.awu(-687495446), StringTable.awu(-687497405), this.sensorName);
+        this.rangeGroup.Text = this.textLocalizer.GetString(StringTable.Get(-687495446), StringTable.Get(-687497312), this.sensorName);
+        this.minRangeCaption.Text = this.textLocalizer.GetString(StringTable.Get(-687495446), StringTable.Get(-687497290), this.sensorName);
+        this.maxRangeCaption.Text = this.textLocalizer.GetString(StringTable.Get(-687495446), StringTable.Get(-687497405), this.sensorName);
 
     }
 
@@ -179,34 +179,34 @@ public sealed partial class SensorMonitorPanel : PanelBase
     {
         // The packet's own timestamp drives the freshness check, so it has to be comparable with
         // DateTime.Now.
-        this.lastPacketTime = packet.hexDataPacket.sj;
+        this.lastPacketTime = packet.header.time;
 
-        this.conductivityValue.Text = string.Format(StringTable.awu(-687495428), packet.bno.bor);
-        this.temperatureValue.Text = string.Format(StringTable.awu(-687504512), packet.bno.boq);
-        this.secondTemperatureValue.Text = string.Format(StringTable.awu(-687504512), packet.bno.bou);
+        this.conductivityValue.Text = string.Format(StringTable.Get(-687495428), packet.measurement.conductivity);
+        this.temperatureValue.Text = string.Format(StringTable.Get(-687504512), packet.measurement.temperature);
+        this.secondTemperatureValue.Text = string.Format(StringTable.Get(-687504512), packet.measurement.temperature2);
 
-        this.firstRawValue.Text = string.Format(StringTable.awu(-687495543), packet.bno.bov);
-        this.secondRawValue.Text = string.Format(StringTable.awu(-687495543), packet.bno.bow);
-        this.channelValue.Text = packet.bno.boz.ToString();
+        this.firstRawValue.Text = string.Format(StringTable.Get(-687495543), packet.measurement.raw1);
+        this.secondRawValue.Text = string.Format(StringTable.Get(-687495543), packet.measurement.raw2);
+        this.channelValue.Text = packet.measurement.channel.ToString();
 
-        this.firstLamp.bcf(packet.bno.box);
-        this.secondLamp.bcf(packet.bno.boy);
+        this.firstLamp.SetOn(packet.measurement.lamp1);
+        this.secondLamp.SetOn(packet.measurement.lamp2);
 
     }
 
     public void ShowConfigData(Sonvis.SensICS1ConfDataCust config)
     {
-        // The channel number in blw is 1-based and picks the entry in each limit array. A channel
+        // The channel number in lastMeasurement is 1-based and picks the entry in each limit array. A channel
         // of 0 makes Convert.ToUInt16 throw on -1.
-        ushort index = System.Convert.ToUInt16(this.connection.blw.bno.boz - 1);
+        ushort index = System.Convert.ToUInt16(this.connection.lastMeasurement.measurement.channel - 1);
 
 
-        this.conductivityMinValue.Text = string.Format(StringTable.awu(-687495428), config.Conv.ConductivityMinVal[index]);
-        this.conductivityMaxValue.Text = string.Format(StringTable.awu(-687495428), config.Conv.ConductivityMaxVal[index]);
+        this.conductivityMinValue.Text = string.Format(StringTable.Get(-687495428), config.Conv.ConductivityMinVal[index]);
+        this.conductivityMaxValue.Text = string.Format(StringTable.Get(-687495428), config.Conv.ConductivityMaxVal[index]);
 
-        this.temperatureMinValue.Text = string.Format(StringTable.awu(-687495543), config.Conv.TemperatureMinVal[index]);
-        this.temperatureMaxValue.Text = string.Format(StringTable.awu(-687495543), config.Conv.TemperatureMaxVal[index]);
-        this.tkValue.Text = string.Format(StringTable.awu(-687495543), config.Conv.TKValue[index]);
+        this.temperatureMinValue.Text = string.Format(StringTable.Get(-687495543), config.Conv.TemperatureMinVal[index]);
+        this.temperatureMaxValue.Text = string.Format(StringTable.Get(-687495543), config.Conv.TemperatureMaxVal[index]);
+        this.tkValue.Text = string.Format(StringTable.Get(-687495543), config.Conv.TKValue[index]);
 
     }
 
@@ -263,8 +263,8 @@ public sealed partial class SensorMonitorPanel : PanelBase
         this.MinRangeTrack.Value = minValue;
         this.MaxRangeTrack.Value = maxValue;
 
-        this.maxRangeValue.Text = System.Convert.ToString(maxValue) + StringTable.awu(-687495546);
-        this.minRangeValue.Text = System.Convert.ToString(minValue) + StringTable.awu(-687495546);
+        this.maxRangeValue.Text = System.Convert.ToString(maxValue) + StringTable.Get(-687495546);
+        this.minRangeValue.Text = System.Convert.ToString(minValue) + StringTable.Get(-687495546);
 
         // Only the first series' vertical axis is rescaled; the chart must already hold at least
         // one series.
@@ -280,7 +280,7 @@ public sealed partial class SensorMonitorPanel : PanelBase
     /// </summary>
     private void ResetStalledDevice()
     {
-        if (this.connection.blz)
+        if (this.connection.PortFound)
         {
             this.staleCount++;
             if (this.staleCount > 10)
@@ -289,7 +289,7 @@ public sealed partial class SensorMonitorPanel : PanelBase
                 try
                 {
                     FTDI device = new FTDI();
-                    this.connection.bhr();
+                    this.connection.ClosePort();
                     for (int i = 0; i < 1000; i++)
                     {
                         System.Threading.Thread.Sleep(1);
@@ -313,17 +313,17 @@ public sealed partial class SensorMonitorPanel : PanelBase
                     {
                         System.Threading.Thread.Sleep(1);
                     }
-                    this.connection.__nead433e5390b425fcd0f99d3();
+                    this.connection.ReopenPort();
                     this.staleCount = 0;
                     this.resetCount++;
                     // From the second reset on, an external program from the working directory is
                     // also started.
                     if (this.resetCount > 1)
                     {
-                        System.Diagnostics.Process.Start(System.Environment.CurrentDirectory + StringTable.awu(-687497462));
+                        System.Diagnostics.Process.Start(System.Environment.CurrentDirectory + StringTable.Get(-687497462));
                     }
 
-                    System.Windows.Forms.MessageBox.Show(StringTable.awu(-687497444) + System.Environment.NewLine + System.DateTime.Now.ToString() + System.Environment.NewLine +
+                    System.Windows.Forms.MessageBox.Show(StringTable.Get(-687497444) + System.Environment.NewLine + System.DateTime.Now.ToString() + System.Environment.NewLine +
                         reloadStatus.ToString() + System.Environment.NewLine + rescanStatus.ToString() + System.Environment.NewLine + cycleStatus.ToString());
 
                 }

@@ -9,16 +9,16 @@ public sealed class SerialScanner
     /// <summary>
     /// 通讯端口委托
     /// </summary>
-    /// <param name="p0"></param>
+    /// <param name="buffer"></param>
     /// <returns></returns>
-    public delegate List<Frame> ReceiveCallback(ref string p0);
+    public delegate List<Frame> ReceiveCallback(ref string buffer);
 
     public PortSession Connection;
     public ReceiveCallback receiver;
 
     public bool configFound = false;
 
-    string pin = string.Empty;
+    string received = string.Empty;
 
 	/// <summary>
 	/// 构造函数
@@ -26,7 +26,7 @@ public sealed class SerialScanner
 	public SerialScanner()
 	{
         Connection = new PortSession();
-        Connection.bpm.DataReceived += new SerialDataReceivedEventHandler(OnDataReceived);
+        Connection.Port.DataReceived += new SerialDataReceivedEventHandler(OnDataReceived);
 	}
 
     /// <summary>
@@ -50,13 +50,13 @@ public sealed class SerialScanner
 
             lock (this)
             {
-                if (Connection.bpm.IsOpen)
+                if (Connection.Port.IsOpen)
                 {
-                    pin += Connection.bpm.ReadExisting();
+                    received += Connection.Port.ReadExisting();
 
                     // The buffer is passed by reference so the callback can remove the text it has
-                    // consumed; anything left stays in pin and is prefixed to the next read.
-                    receiver(ref pin);
+                    // consumed; anything left stays in received and is prefixed to the next read.
+                    receiver(ref received);
                 }
             }
         }
@@ -71,11 +71,11 @@ public sealed class SerialScanner
 	/// </summary>
 	public void UseSlowBaud()
 	{
-        Connection.bpm.BaudRate = 38400;
-        Connection.bpm.DataBits = 8;
-        Connection.bpm.Parity = Parity.None;
-        Connection.bpm.Handshake = Handshake.None;
-        Connection.bpm.StopBits = StopBits.Two;
+        Connection.Port.BaudRate = 38400;
+        Connection.Port.DataBits = 8;
+        Connection.Port.Parity = Parity.None;
+        Connection.Port.Handshake = Handshake.None;
+        Connection.Port.StopBits = StopBits.Two;
 	}
 
     /// <summary>
@@ -83,11 +83,11 @@ public sealed class SerialScanner
     /// </summary>
     public void UseFastBaud()
     {
-        Connection.bpm.BaudRate = 115200;
-        Connection.bpm.DataBits = 8;
-        Connection.bpm.Parity = Parity.None;
-        Connection.bpm.Handshake = Handshake.None;
-        Connection.bpm.StopBits = StopBits.Two;
+        Connection.Port.BaudRate = 115200;
+        Connection.Port.DataBits = 8;
+        Connection.Port.Parity = Parity.None;
+        Connection.Port.Handshake = Handshake.None;
+        Connection.Port.StopBits = StopBits.Two;
     }
 
 	/// <summary>
@@ -98,19 +98,19 @@ public sealed class SerialScanner
     {
         PortSession session = new PortSession();
 
-        Connection.bpk = false;
-        session.bpk = false;
+        Connection.DeviceFound = false;
+        session.DeviceFound = false;
         // The slow rate is tried first; the fast rate is probed only when no port matched at
         // 38400.
         session = ProbePorts(38400, 8, Parity.None, Handshake.None, StopBits.Two);
-        if (session.bpk)
+        if (session.DeviceFound)
         {
             UseSlowBaud();
         }
-        else if (!session.bpk)
+        else if (!session.DeviceFound)
         {
                session = ProbePorts(115200, 8, Parity.None, Handshake.None, StopBits.Two);
-                if (session.bpk)
+                if (session.DeviceFound)
                     this.UseFastBaud();
         }
         return session;
@@ -127,53 +127,53 @@ public sealed class SerialScanner
     /// <returns></returns>
     private PortSession ProbePorts(int baudRate, byte dataBits, Parity parity, Handshake handshake, StopBits stopBits)
     {
-        string[] pn = SerialPort.GetPortNames();
-        string[] pm = new string[pn.Length];
+        string[] portNames = SerialPort.GetPortNames();
+        string[] texts = new string[portNames.Length];
         PortSession session = new PortSession();
 
-        SerialPort[] pl = new SerialPort[pn.Length];
+        SerialPort[] ports = new SerialPort[portNames.Length];
 
-        if (Connection.bpm.IsOpen)
-            Connection.bpm.Close();
+        if (Connection.Port.IsOpen)
+            Connection.Port.Close();
 
         // The old port object is discarded with its handler; the new one gets the handler too, so
         // a port named and reopened later by the caller still delivers its data.
-        Connection.bpm.Dispose();
-        Connection.bpm = new SerialPort();
-        Connection.bpm.DataReceived += new SerialDataReceivedEventHandler(OnDataReceived);
+        Connection.Port.Dispose();
+        Connection.Port = new SerialPort();
+        Connection.Port.DataReceived += new SerialDataReceivedEventHandler(OnDataReceived);
 
-        for (int i = 0; i < pn.Length; i++)
+        for (int i = 0; i < portNames.Length; i++)
         {
-            pl[i] = new SerialPort ();
+            ports[i] = new SerialPort ();
 
-            pl[i].BaudRate = baudRate;
-            pl[i].DataBits = dataBits;
-            pl[i].Parity = parity;
-            pl[i].Handshake = handshake;
-            pl[i].StopBits = stopBits;
+            ports[i].BaudRate = baudRate;
+            ports[i].DataBits = dataBits;
+            ports[i].Parity = parity;
+            ports[i].Handshake = handshake;
+            ports[i].StopBits = stopBits;
 
-            pl[i].PortName = pn[i];
+            ports[i].PortName = portNames[i];
             // Under Mono, ReadExisting on a silent port waits until data comes unless a read
             // timeout is set; the timeout makes it throw instead, and the port is skipped.
-            pl[i].ReadTimeout = 100;
+            ports[i].ReadTimeout = 100;
 
             try
             {
                 // A freshly created SerialPort is never open, so this branch only matters if the
                 // object was opened elsewhere.
-                if (pl[i].IsOpen)
+                if (ports[i].IsOpen)
                 {
-                    pl[i].Close();
+                    ports[i].Close();
                     Thread.Sleep(5);
                 }
 
-                pl[i].Open();
+                ports[i].Open();
 
                 Thread.Sleep(5);
 
                 // Drop anything that arrived while opening so the read below only sees data from
                 // the waiting period.
-                pl[i].DiscardInBuffer();
+                ports[i].DiscardInBuffer();
             }
             catch
             {
@@ -187,71 +187,71 @@ public sealed class SerialScanner
             Thread.Sleep(10);
         }
 
-        for (int i = 0; i < pn.Length; i++)
+        for (int i = 0; i < portNames.Length; i++)
         {
 
-            if (pl[i].IsOpen)
+            if (ports[i].IsOpen)
             {
                 try
                 {
-                    pm[i] = pl[i].ReadExisting();
+                    texts[i] = ports[i].ReadExisting();
 
-                    FrameParser _c = new FrameParser();
+                    FrameParser parser = new FrameParser();
 
-                    _c.wo.bpj = Connection.bpj;
-                    _c.wo.bpl = Connection.bpl;
+                    parser.session.SerialNumber = Connection.SerialNumber;
+                    parser.session.Firmware = Connection.Firmware;
 
-                    List<Frame> _o;
+                    List<Frame> frames;
 
-                    // Keep a copy of the raw text, because xb takes pm[i] by reference and may
+                    // Keep a copy of the raw text, because TakeFrames takes texts[i] by reference and may
                     // change it; the copy is what DeviceProbe checks when no frame is found.
-                    String text = pm[i];
+                    String text = texts[i];
                     
-                    _o = _c.xb(ref pm[i]);
+                    frames = parser.TakeFrames(ref texts[i]);
 
-                    if (_o.Count != 0)
+                    if (frames.Count != 0)
                     {
                         // Only the first parsed frame decides whether this port is accepted.
-                        if (Connection.bpn(_o[0].sd) && _o[0].sn())
+                        if (Connection.Accepts(frames[0].address) && frames[0].ChecksumMatches())
                         {
-                            session.bpm = pl[i];
+                            session.Port = ports[i];
 
-                            Connection.bpm = pl[i];
+                            Connection.Port = ports[i];
 
-                            Connection.bpm.DataReceived += new SerialDataReceivedEventHandler(OnDataReceived);
-                            Connection.bpn(_o[0].se, _o[0].sf);
+                            Connection.Port.DataReceived += new SerialDataReceivedEventHandler(OnDataReceived);
+                            Connection.SetDevice(frames[0].serial, frames[0].firmware);
 
                             // 终止符 *
-                            Connection.bpm.ReceivedBytesThreshold = 14;
-                            Connection.bpm.NewLine = Convert.ToString ('*');
-                            Connection.bpm.BaudRate = pl[i].BaudRate;
-                            Connection.bpm.StopBits = pl[i].StopBits;
+                            Connection.Port.ReceivedBytesThreshold = 14;
+                            Connection.Port.NewLine = Convert.ToString ('*');
+                            Connection.Port.BaudRate = ports[i].BaudRate;
+                            Connection.Port.StopBits = ports[i].StopBits;
 
-                            Connection.bpk = true;
-                            session.bpk = true;
-                            session.bpn(_o[0].se, _o[0].sf);
+                            Connection.DeviceFound = true;
+                            session.DeviceFound = true;
+                            session.SetDevice(frames[0].serial, frames[0].firmware);
                         }
                     }
                     else
                     {
-                        DeviceProbe _fn = new DeviceProbe();
+                        DeviceProbe probe = new DeviceProbe();
 
-                        if (_fn.bpr(text))
+                        if (probe.Recognise(text))
                         {
-                            // Throws if bpq does not convert to a value from 0 to 255; the
+                            // Throws if Address does not convert to a value from 0 to 255; the
                             // surrounding catch then closes this port.
-                            Connection.bph = Convert.ToByte(_fn.bpq);
+                            Connection.Address = Convert.ToByte(probe.Address);
                             configFound = true;
                         }
                     }
 
                     // Every probed port is closed here, including the one just kept as
-                    // Connection.bpm, so the chosen port is left closed after detection.
-                    pl[i].Close();
+                    // Connection.Port, so the chosen port is left closed after detection.
+                    ports[i].Close();
                 }
                 catch
                 {
-                    pl[i].Close();
+                    ports[i].Close();
                 }
             }
         }
@@ -265,7 +265,7 @@ public sealed class SerialScanner
     /// <param name="name">名称</param>
     public void SetPortName(String name)
     {
-        Connection.bpm.PortName = name;
+        Connection.Port.PortName = name;
     }
 
     /// <summary>
@@ -278,21 +278,21 @@ public sealed class SerialScanner
     /// <param name="stopBits">停止位</param>
     public void ConfigurePort(int baudRate, byte dataBits, Parity parity, Handshake handshake, StopBits stopBits)
     {
-        Connection.bpn(baudRate, dataBits, parity, handshake, stopBits);
+        Connection.Configure(baudRate, dataBits, parity, handshake, stopBits);
     }
 
     public void Reopen()
     {
         try
         {
-            // The port is reopened only after detection or MarkConnected has set bpk.
-            if (Connection.bpk)
+            // The port is reopened only after detection or MarkConnected has set DeviceFound.
+            if (Connection.DeviceFound)
             {
-                if (Connection.bpm.IsOpen)
+                if (Connection.Port.IsOpen)
                 {
-                    Connection.bpm.Close();
+                    Connection.Port.Close();
                 }
-                Connection.bpm.Open();
+                Connection.Port.Open();
             }
         }
         catch
@@ -305,9 +305,9 @@ public sealed class SerialScanner
     /// </summary>
     public void ClosePort()
     {
-        if (Connection.bpm.IsOpen)
+        if (Connection.Port.IsOpen)
         {
-            Connection.bpm.Close();
+            Connection.Port.Close();
         }
     }
 
@@ -316,11 +316,11 @@ public sealed class SerialScanner
     /// </summary>
     public void MarkConnected()
     {
-        Connection.bpk = true;
+        Connection.DeviceFound = true;
     }
 
     public String GetBuffer()
     {
-        return this.pin ;
+        return this.received ;
     }
 }

@@ -4,7 +4,7 @@
 /// </summary>
 public static class StringTable
 {
-    public static string awu(int id)
+    public static string Get(int id)
     {
         return id.ToString();
     }

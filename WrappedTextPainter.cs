@@ -43,7 +43,7 @@ public sealed class WrappedTextPainter
 		// forward.
 		if (r_RectForPrinting.Height < this.f_TextFont.Height)
 		{
-			throw new System.ArgumentException(StringTable.awu(-687484642));
+			throw new System.ArgumentException(StringTable.Get(-687484642));
 		}
 
 		// variables for how many characters and lines can fit in the printing rectangle

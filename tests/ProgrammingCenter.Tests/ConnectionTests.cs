@@ -19,7 +19,7 @@ public class ConnectionTests : MainFormTest
     {
         Receive(Hex(3));
         Assert.True(Ui.Pump(() => Ui.Get<Label>(main.monitorPanel, "channelValue").Text == "3"));
-        Assert.Equal(3, connection.blw.bno.boz);
+        Assert.Equal(3, connection.lastMeasurement.measurement.channel);
         Assert.True(Ui.Pump(() => main.chartView.chart.Series[1].Count == 1));
         Assert.Equal(2.5, main.chartView.chart.Series[1].YValues[0]);
         Assert.Equal(1.5, main.chartView.chart.Series[0].YValues[0]);
@@ -54,10 +54,10 @@ public class ConnectionTests : MainFormTest
         string frame = Hex(2);
         string buffer = frame.Substring(0, 10);
         connection.Scanner.receiver(ref buffer);
-        Assert.Null(connection.blw);
+        Assert.Null(connection.lastMeasurement);
         buffer += frame.Substring(10) + "HEX,1";
         connection.Scanner.receiver(ref buffer);
-        Assert.Equal(2, connection.blw.bno.boz);
+        Assert.Equal(2, connection.lastMeasurement.measurement.channel);
         Assert.Equal("HEX,1", buffer);
     }
 
@@ -66,7 +66,7 @@ public class ConnectionTests : MainFormTest
     {
         string frame = Hex(4);
         Receive(frame.Substring(0, frame.Length - 3) + "00*");
-        Assert.Null(connection.blw);
+        Assert.Null(connection.lastMeasurement);
     }
 
     [Fact]
@@ -90,7 +90,7 @@ public class ConnectionTests : MainFormTest
 
         panel.onCapBox.Text = "45";
         Ui.Get<Button>(panel, "button1Update").PerformClick();
-        Assert.StartsWith("SET,0,,,1,45,20,15,25,1,", connection.blx);
+        Assert.StartsWith("SET,0,,,1,45,20,15,25,1,", connection.pendingCommand);
         Receive(Frame.Format("MSG", 1, "S1", "F1", 160));
         Assert.True(Ui.Pump(() => Ui.Get<Button>(panel, "buttonWriteParam").Enabled));
         Assert.True(Ui.Get<int>(panel, "timerCnt") <= 5);

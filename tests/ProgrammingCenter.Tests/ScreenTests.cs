@@ -189,8 +189,8 @@ public class ScreenTests : MainFormTest
     {
         ChartForm graph = main.chartForm;
         SensorFrame frame = new SensorFrame();
-        frame.hexDataPacket = new Teltelio.PacketHeader();
-        frame.hexDataPacket.sk = 100;
+        frame.header = new Teltelio.PacketHeader();
+        frame.header.interval = 100;
         for (int i = 0; i <= BaseForm.MaxPoints; i++)
         {
             graph.AppendPoints(frame);
