@@ -243,7 +243,8 @@ public sealed class ChartForm : BaseForm
 
 	/// <summary>
 	/// Series must be added in a fixed order, because AppendPoints addresses them by index 0 to 6:
-	/// 054, 052, 053, 057, 055, 056, 058.
+	/// temperature, serial port 0, serial port 1, events, graph temperature, graph humidity,
+	/// threshold.
 	/// </summary>
 	public void BuildSeries()
 	{
@@ -254,13 +255,13 @@ public sealed class ChartForm : BaseForm
 		auxSeriesList.Clear();
 
 		// Create Series
-		Steema.TeeChart.Styles.FastLine series052 = new Steema.TeeChart.Styles.FastLine();
-		Steema.TeeChart.Styles.FastLine series053 = new Steema.TeeChart.Styles.FastLine(); 
-		Steema.TeeChart.Styles.FastLine series054 = new Steema.TeeChart.Styles.FastLine();
-		Steema.TeeChart.Styles.FastLine series055 = new Steema.TeeChart.Styles.FastLine(); 
-		Steema.TeeChart.Styles.FastLine series056 = new Steema.TeeChart.Styles.FastLine(); 
-		Steema.TeeChart.Styles.FastLine series057 = new Steema.TeeChart.Styles.FastLine(); 
-		Steema.TeeChart.Styles.FastLine series058 = new Steema.TeeChart.Styles.FastLine(); 
+		Steema.TeeChart.Styles.FastLine serialPort0Series = new Steema.TeeChart.Styles.FastLine();
+		Steema.TeeChart.Styles.FastLine serialPort1Series = new Steema.TeeChart.Styles.FastLine(); 
+		Steema.TeeChart.Styles.FastLine temperatureSeries = new Steema.TeeChart.Styles.FastLine();
+		Steema.TeeChart.Styles.FastLine graphTemperatureSeries = new Steema.TeeChart.Styles.FastLine(); 
+		Steema.TeeChart.Styles.FastLine graphHumiditySeries = new Steema.TeeChart.Styles.FastLine(); 
+		Steema.TeeChart.Styles.FastLine eventsSeries = new Steema.TeeChart.Styles.FastLine(); 
+		Steema.TeeChart.Styles.FastLine thresholdSeries = new Steema.TeeChart.Styles.FastLine(); 
 
 		// The events axis is a fixed 0..1 range and stays hidden until ToggleLegend expands it.
 		this.thresholdAxis.Horizontal = false;
@@ -299,88 +300,88 @@ public sealed class ChartForm : BaseForm
 		this.chart.Axes.Custom.Add(this.graphAxisCross);
 
 		// Title of Series
-		series052.Title = "Serial Port 0";
-		series053.Title = "Serial Port 1";
-		series054.Title = "Temperature [°C]"; 
-		series055.Title = "Graph Temperature"; 
-		series056.Title = "Graph Humidity"; 
-		series057.Title = "Events [bool/char]";
-		series058.Title = textSettings.GetString("SensorTransmitData","StringTime",unitText);
+		serialPort0Series.Title = "Serial Port 0";
+		serialPort1Series.Title = "Serial Port 1";
+		temperatureSeries.Title = "Temperature [°C]"; 
+		graphTemperatureSeries.Title = "Graph Temperature"; 
+		graphHumiditySeries.Title = "Graph Humidity"; 
+		eventsSeries.Title = "Events [bool/char]";
+		thresholdSeries.Title = textSettings.GetString("SensorTransmitData","StringTime",unitText);
 
 		//Colors of Series
-		series052.Color = System.Drawing.Color.RoyalBlue;
-		series053.Color = System.Drawing.Color.RoyalBlue;
-		series054.Color = System.Drawing.Color.RoyalBlue;
-		series055.Color = System.Drawing.Color.Firebrick;
-		series056.Color = System.Drawing.Color.Firebrick;
-		series057.Color = System.Drawing.Color.Firebrick;
-		series058.Color = System.Drawing.Color.Sienna;
+		serialPort0Series.Color = System.Drawing.Color.RoyalBlue;
+		serialPort1Series.Color = System.Drawing.Color.RoyalBlue;
+		temperatureSeries.Color = System.Drawing.Color.RoyalBlue;
+		graphTemperatureSeries.Color = System.Drawing.Color.Firebrick;
+		graphHumiditySeries.Color = System.Drawing.Color.Firebrick;
+		eventsSeries.Color = System.Drawing.Color.Firebrick;
+		thresholdSeries.Color = System.Drawing.Color.Sienna;
 
 		// Width of Series-Lines
-		series052.LinePen.Width = 2;
-		series053.LinePen.Width = 2;
-		series054.LinePen.Width = 2;
-		series058.LinePen.Width = 2;
-		series055.LinePen.Width = 2;
-		series056.LinePen.Width = 2;
-		series057.LinePen.Width = 2;
+		serialPort0Series.LinePen.Width = 2;
+		serialPort1Series.LinePen.Width = 2;
+		temperatureSeries.LinePen.Width = 2;
+		thresholdSeries.LinePen.Width = 2;
+		graphTemperatureSeries.LinePen.Width = 2;
+		graphHumiditySeries.LinePen.Width = 2;
+		eventsSeries.LinePen.Width = 2;
 
-		// Series 055 to 057 share the lower axis. Series 058 is drawn on the events axis and stays
-		// hidden until the legend is expanded.
-		series055.CustomVertAxis = graphAxisTemperature;
-		series056.CustomVertAxis = graphAxisTemperature; 
-		series057.CustomVertAxis = graphAxisTemperature; 
-		series058.CustomVertAxis = thresholdAxis;
+		// The graph temperature, graph humidity and events series share the lower axis. The
+		// threshold series is drawn on the events axis and stays hidden until the legend is expanded.
+		graphTemperatureSeries.CustomVertAxis = graphAxisTemperature;
+		graphHumiditySeries.CustomVertAxis = graphAxisTemperature; 
+		eventsSeries.CustomVertAxis = graphAxisTemperature; 
+		thresholdSeries.CustomVertAxis = thresholdAxis;
 
-		series058.ShowInLegend = false;
-		series058.Stairs = true;
-		series058.Visible = false;
+		thresholdSeries.ShowInLegend = false;
+		thresholdSeries.Stairs = true;
+		thresholdSeries.Visible = false;
 
 		// Style of Lines
-		series052.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
-		series053.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
-		series055.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
-		series056.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
+		serialPort0Series.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
+		serialPort1Series.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
+		graphTemperatureSeries.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
+		graphHumiditySeries.LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
 
 		// Draw all Points
-		series052.DrawAllPoints = false;
-		series053.DrawAllPoints = false;
-		series054.DrawAllPoints = false;
-		series058.DrawAllPoints = false;
-		series055.DrawAllPoints = false;
-		series056.DrawAllPoints = false;
+		serialPort0Series.DrawAllPoints = false;
+		serialPort1Series.DrawAllPoints = false;
+		temperatureSeries.DrawAllPoints = false;
+		thresholdSeries.DrawAllPoints = false;
+		graphTemperatureSeries.DrawAllPoints = false;
+		graphHumiditySeries.DrawAllPoints = false;
 
 		// Add all series to chart
-		this.chart.Series.Add(series054);
-		this.chart.Series.Add(series052);
-		this.chart.Series.Add(series053);
-		this.chart.Series.Add(series057);
-		this.chart.Series.Add(series055);
-		this.chart.Series.Add(series056);
-		this.chart.Series.Add(series058);
+		this.chart.Series.Add(temperatureSeries);
+		this.chart.Series.Add(serialPort0Series);
+		this.chart.Series.Add(serialPort1Series);
+		this.chart.Series.Add(eventsSeries);
+		this.chart.Series.Add(graphTemperatureSeries);
+		this.chart.Series.Add(graphHumiditySeries);
+		this.chart.Series.Add(thresholdSeries);
 
 		// Preset vertical axes
 		// Show Grid of right axes false
 		this.chart.Axes.Right.Grid.Visible = false;
-		// Series 054 and 052/053 use the default left axis, so this sets the range that those
-		// series share.
-		series054.GetVertAxis.SetMinMax(0,100);
-		series053.GetVertAxis.AutomaticMaximum= true;
-		series053.GetVertAxis.Automatic =true;
-		series057.GetVertAxis.SetMinMax(0,100);
-		series057.GetVertAxis.AutomaticMaximum= true;
-		series057.GetVertAxis.Automatic =true;
-		series057.Stairs = false;
+		// The temperature and serial port series use the default left axis, so this sets the range
+		// that those series share.
+		temperatureSeries.GetVertAxis.SetMinMax(0,100);
+		serialPort1Series.GetVertAxis.AutomaticMaximum= true;
+		serialPort1Series.GetVertAxis.Automatic =true;
+		eventsSeries.GetVertAxis.SetMinMax(0,100);
+		eventsSeries.GetVertAxis.AutomaticMaximum= true;
+		eventsSeries.GetVertAxis.Automatic =true;
+		eventsSeries.Stairs = false;
 		// The lower bound of -0.1 keeps a zero-valued step line a little above the bottom edge of
 		// the axis.
-		series058.GetVertAxis.SetMinMax(-0.1,1);
+		thresholdSeries.GetVertAxis.SetMinMax(-0.1,1);
 
 		// Add Serie to collection
-		lineSeriesList.Add(series052);
-		lineSeriesList.Add(series053);
-		lineSeriesList.Add(series054);
+		lineSeriesList.Add(serialPort0Series);
+		lineSeriesList.Add(serialPort1Series);
+		lineSeriesList.Add(temperatureSeries);
 
-		auxSeriesList.Add(series058);
+		auxSeriesList.Add(thresholdSeries);
 		isSeriesBuilt = true;
 		// Enable Timer
 		refreshTimer.Enabled = true;

@@ -135,9 +135,9 @@ public sealed class ChartView : BaseForm
     {
         if (latest is HexSensorData)
         {
-            HexSensorData tit = (HexSensorData)latest;
+            HexSensorData sample = (HexSensorData)latest;
 
-            PlotSample(tit);
+            PlotSample(sample);
         }
     }
 
@@ -255,10 +255,10 @@ public sealed class ChartView : BaseForm
         chart.Series.Clear();
         lineSeriesList.Clear();
 
-        Steema.TeeChart.Styles.FastLine axisX = new Steema.TeeChart.Styles.FastLine();
-        Steema.TeeChart.Styles.FastLine axisrESTIMATE = new Steema.TeeChart.Styles.FastLine();
-        Steema.TeeChart.Styles.FastLine axisxYaw = new Steema.TeeChart.Styles.FastLine();
-        Steema.TeeChart.Styles.FastLine axisYawrESTIMATE = new Steema.TeeChart.Styles.FastLine();
+        Steema.TeeChart.Styles.FastLine rollSeries = new Steema.TeeChart.Styles.FastLine();
+        Steema.TeeChart.Styles.FastLine pitchSeries = new Steema.TeeChart.Styles.FastLine();
+        Steema.TeeChart.Styles.FastLine estimateYawSeries = new Steema.TeeChart.Styles.FastLine();
+        Steema.TeeChart.Styles.FastLine yawSeries = new Steema.TeeChart.Styles.FastLine();
 
         thresholdAxis.Horizontal = false;
         thresholdAxis.Increment = 1.0;
@@ -266,40 +266,40 @@ public sealed class ChartView : BaseForm
         thresholdAxis.Grid.Visible = false;
         thresholdAxis.Visible = false;
 
-        axisX.Title = this.textSettings.GetString("TChartControl", "Title", this.unitText);
-        axisrESTIMATE.Title = this.textSettings.GetString("TChartControl", "Title2", this.unitText);
-        axisX.Color = ColorHelper.ToColor(this.settings.GetString("TeeChartControl", "Axis", "FloatColor"));
-        axisrESTIMATE.Color = ColorHelper.ToColor(this.settings.GetString("TeeChartControl", "Axis", "LogColor"));
-        axisX.LinePen.Width = 2;
-        axisrESTIMATE.LinePen.Width = 2;
-        axisrESTIMATE.VertAxis = Steema.TeeChart.Styles.VerticalAxis.Right;
-        axisrESTIMATE.ShowInLegend = true;
-        axisrESTIMATE.Visible = true;
+        rollSeries.Title = this.textSettings.GetString("TChartControl", "Title", this.unitText);
+        pitchSeries.Title = this.textSettings.GetString("TChartControl", "Title2", this.unitText);
+        rollSeries.Color = ColorHelper.ToColor(this.settings.GetString("TeeChartControl", "Axis", "FloatColor"));
+        pitchSeries.Color = ColorHelper.ToColor(this.settings.GetString("TeeChartControl", "Axis", "LogColor"));
+        rollSeries.LinePen.Width = 2;
+        pitchSeries.LinePen.Width = 2;
+        pitchSeries.VertAxis = Steema.TeeChart.Styles.VerticalAxis.Right;
+        pitchSeries.ShowInLegend = true;
+        pitchSeries.Visible = true;
 
-        axisX.DrawAllPoints = false;
+        rollSeries.DrawAllPoints = false;
 
-        chart.Series.Add(axisX);
-        chart.Series.Add(axisrESTIMATE);
+        chart.Series.Add(rollSeries);
+        chart.Series.Add(pitchSeries);
 
         if (this.dataProvider.WithYaw == true)
         {
-            axisxYaw.ShowInLegend = false;
-            axisYawrESTIMATE.ShowInLegend = false;
-            axisxYaw.Visible = false;
-            axisYawrESTIMATE.Visible = false;
+            estimateYawSeries.ShowInLegend = false;
+            yawSeries.ShowInLegend = false;
+            estimateYawSeries.Visible = false;
+            yawSeries.Visible = false;
 
-            axisYawrESTIMATE.VertAxis = Steema.TeeChart.Styles.VerticalAxis.Right;
-            axisYawrESTIMATE.Title = "Yaw";
-            axisxYaw.Title = "Estimate_Yaw";
+            yawSeries.VertAxis = Steema.TeeChart.Styles.VerticalAxis.Right;
+            yawSeries.Title = "Yaw";
+            estimateYawSeries.Title = "Estimate_Yaw";
 
-            chart.Series.Add(axisxYaw);
-            chart.Series.Add(axisYawrESTIMATE);
+            chart.Series.Add(estimateYawSeries);
+            chart.Series.Add(yawSeries);
         }
 
         chart.Axes.Right.Grid.Visible = false;
 
         // Only the first series is kept in lineSeriesList.
-        lineSeriesList.Add(axisX);
+        lineSeriesList.Add(rollSeries);
 
         // Plotting starts only after these flags are set. PlotSample ignores samples until
         // isSeriesBuilt is true.

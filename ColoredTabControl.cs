@@ -21,7 +21,7 @@ internal sealed class ColoredTabControl : TabControl {
         }
     }
     private System.ComponentModel.IContainer components = null;
-    private TabSelectingHandler tabDraw;
+    private TabSelectingHandler tabSelecting;
 
     private Color backcolor = Color.Empty;
     #endregion
@@ -155,25 +155,25 @@ internal sealed class ColoredTabControl : TabControl {
     }
 
     /// <summary>
-    /// A lock-free add: the swap is retried until no other thread has changed tabDraw in between.
+    /// A lock-free add: the swap is retried until no other thread has changed tabSelecting in between.
     /// </summary>
     public void AddTabSelecting(TabSelectingHandler tabHandler) {
-        TabSelectingHandler handler = tabDraw;
+        TabSelectingHandler handler = tabSelecting;
         TabSelectingHandler wertAlt;
         do {
             wertAlt = handler;
             TabSelectingHandler wertNeu = (TabSelectingHandler)Delegate.Combine(wertAlt, tabHandler);
-            handler = System.Threading.Interlocked.CompareExchange<TabSelectingHandler>(ref tabDraw, wertNeu, wertAlt);
+            handler = System.Threading.Interlocked.CompareExchange<TabSelectingHandler>(ref tabSelecting, wertNeu, wertAlt);
         } while (handler != wertAlt);
     }
 
     public void RemoveTabSelecting(TabSelectingHandler tabHandler) {
-        TabSelectingHandler handler = tabDraw;
+        TabSelectingHandler handler = tabSelecting;
         TabSelectingHandler wertAlt;
         do {
             wertAlt = handler;
             TabSelectingHandler wertNeu = (TabSelectingHandler)Delegate.Remove(wertAlt, tabHandler);
-            handler = System.Threading.Interlocked.CompareExchange<TabSelectingHandler>(ref tabDraw, wertNeu, wertAlt);
+            handler = System.Threading.Interlocked.CompareExchange<TabSelectingHandler>(ref tabSelecting, wertNeu, wertAlt);
         } while (handler != wertAlt);
     }
 
@@ -188,8 +188,8 @@ internal sealed class ColoredTabControl : TabControl {
                 TabPage curTp=GetTabPage(this.PointToClient(Cursor.Position));
                 if (curTp != null) {
                     TabPagePairEventArgs e = new TabPagePairEventArgs(this.SelectedTab, curTp);
-                    if (this.tabDraw != null) {
-                        this.tabDraw(this, e);
+                    if (this.tabSelecting != null) {
+                        this.tabSelecting(this, e);
                     }
                     if (e.Handled || !curTp.Enabled) {
                         m.Result = new IntPtr(1);

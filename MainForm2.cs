@@ -13,7 +13,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     private TextLocalizer miDil;
     private TextLocalizer miPictures;
     private TextLocalizer miPrint;
-    private ConnectionHost mDVControl;
+    private ConnectionHost connection;
     private IContainer components;
 
     public delegate void SensorDataHandler(Teltelio.SensorData latest);
@@ -21,7 +21,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     private MenuStrip menu_dataView;
     private ToolStripMenuItem toolStripMenuItem1;
     private ToolStripMenuItem loadDataMenuStrip;
-    public SensorConfigPanel chartPanel;
+    public SensorConfigPanel configPanel;
     private ToolStripMenuItem saveDataMenuStrip;
     private ToolStripMenuItem exitToolStrip;
     private ToolStripSeparator toolStripSeparator1;
@@ -43,9 +43,9 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     /// </summary>
     ~MainForm2()
     {
-        if (mDVControl != null)
+        if (connection != null)
         {
-            mDVControl.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
+            connection.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
         }
     }
 
@@ -53,27 +53,27 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     {
         PrintIni = picIni;
         miPrint = new TextLocalizer(picIni);
-        chartPanel.Palette = miPrint;
+        configPanel.Palette = miPrint;
     }
 
     public void SetConfigFilePath(string picIni)
     {
         PictureIni = picIni;
         miPictures = new TextLocalizer(picIni);
-        chartPanel.Resources = miPictures;
+        configPanel.Resources = miPictures;
     }
 
     public void SetLabelFilePath(string dilPath)
     {
         DilIni = dilPath;
         miDil = new TextLocalizer(dilPath);
-        chartPanel.Translator = miDil;
+        configPanel.Translator = miDil;
     }
 
     public void SetLanguageCode(string code)
     {
         currDil = code;
-        chartPanel.languageCode = currDil;
+        configPanel.languageCode = currDil;
     }
 
     /// <summary>
@@ -82,7 +82,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     /// </summary>
     public void ApplyLocalizedText()
     {
-        this.chartPanel.SetBackgroundColors(
+        this.configPanel.SetBackgroundColors(
                 ColorHelper.ToColor(this.miPrint.GetString("FormColor", "ControlPanel", "StartColor")),
                 ColorHelper.ToColor(this.miPrint.GetString("FormColor", "ControlPanel", "EndColor")));
 
@@ -90,7 +90,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
 
         // The panel sets its own texts before the menu captions. This relies on the panel having
         // received the same Translator and languageCode through the setters above.
-        this.chartPanel.ApplyLocalizedText();
+        this.configPanel.ApplyLocalizedText();
 
         this.toolStripMenuItem1.Text = miDil.GetString("common", "toolStripMenuItem1", this.currDil);
 
@@ -102,16 +102,16 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     /// <summary>
     /// Binding another connection first leaves the one bound before.
     /// </summary>
-    public void BindSensorSource(ConnectionHost dataView)
+    public void BindSensorSource(ConnectionHost source)
     {
-        if (mDVControl != null)
+        if (connection != null)
         {
-            mDVControl.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
+            connection.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
         }
-        mDVControl = dataView;
-        mDVControl.onNewDataProvided += new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
-        chartPanel.BindConnection(dataView);
-        chartPanel.Status = this;
+        connection = source;
+        connection.onNewDataProvided += new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
+        configPanel.BindConnection(source);
+        configPanel.Status = this;
     }
 
     /// <summary>
@@ -142,9 +142,9 @@ public sealed class MainForm2 : System.Windows.Forms.Form
             // conv has already been replaced while the panel still shows the old values.
             try
             {
-                this.chartPanel.CurrentParams.conv = FileSerializer<Teltelio.SensCASSGSParams.Converted>.Read(dialog.FileName);
-                this.chartPanel.CurrentParams.ConvertedToRawData();
-                this.chartPanel.ShowCurrentParams(this.chartPanel.CurrentParams);
+                this.configPanel.CurrentParams.conv = FileSerializer<Teltelio.SensCASSGSParams.Converted>.Read(dialog.FileName);
+                this.configPanel.CurrentParams.ConvertedToRawData();
+                this.configPanel.ShowCurrentParams(this.configPanel.CurrentParams);
             }
             catch (Exception ex)
             {
@@ -170,11 +170,11 @@ public sealed class MainForm2 : System.Windows.Forms.Form
             // The panel checks its inputs first, and that parameters have arrived; StoreConversion
             // refreshes conv from the selected mode before anything is written. A rejected check
             // writes nothing, but the user has already chosen a file name.
-            if (this.chartPanel.AllInputsValid() && this.chartPanel.CurrentParams != null)
+            if (this.configPanel.AllInputsValid() && this.configPanel.CurrentParams != null)
             {
-                this.chartPanel.StoreConversion(this.chartPanel.modeCombo.SelectedIndex);
+                this.configPanel.StoreConversion(this.configPanel.modeCombo.SelectedIndex);
                 FileSerializer<Teltelio.SensCASSGSParams.Converted>.Write(
-                        this.chartPanel.CurrentParams.conv,
+                        this.configPanel.CurrentParams.conv,
                         dialog.FileName);
             }
             else
@@ -193,7 +193,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     /// </summary>
     private void MainForm2_Shown(object sender, EventArgs e)
     {
-        this.chartPanel.CreateTimers();
+        this.configPanel.CreateTimers();
     }
 
     private void exitToolStrip_Click(object sender, EventArgs e)
@@ -208,9 +208,9 @@ public sealed class MainForm2 : System.Windows.Forms.Form
         {
             this.components.Dispose();
         }
-        if (disposing && (mDVControl != null))
+        if (disposing && (connection != null))
         {
-            mDVControl.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
+            connection.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(OnSensorDataReceived);
         }
         base.Dispose(disposing);
     }
@@ -226,7 +226,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
         this.exitToolStrip = new System.Windows.Forms.ToolStripMenuItem();
         this.statusStrip1 = new System.Windows.Forms.StatusStrip();
         this.statusLabel = new System.Windows.Forms.ToolStripStatusLabel();
-        this.chartPanel = new SensorConfigPanel();
+        this.configPanel = new SensorConfigPanel();
         this.menu_dataView.SuspendLayout();
         this.statusStrip1.SuspendLayout();
         this.SuspendLayout();
@@ -293,14 +293,14 @@ public sealed class MainForm2 : System.Windows.Forms.Form
         this.statusLabel.Name = "statuslbl";
         this.statusLabel.Size = new System.Drawing.Size(0, 17);
         // 
-        // chartPanel
+        // configPanel
         // 
-        this.chartPanel.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("allReadData.BackgroundImage")));
-        this.chartPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-        this.chartPanel.Location = new System.Drawing.Point(0, 24);
-        this.chartPanel.Name = "allReadData";
-        this.chartPanel.Size = new System.Drawing.Size(294, 260);
-        this.chartPanel.TabIndex = 2;
+        this.configPanel.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("allReadData.BackgroundImage")));
+        this.configPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+        this.configPanel.Location = new System.Drawing.Point(0, 24);
+        this.configPanel.Name = "allReadData";
+        this.configPanel.Size = new System.Drawing.Size(294, 260);
+        this.configPanel.TabIndex = 2;
         // 
         // MainForm2
         // 
@@ -308,7 +308,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.ClientSize = new System.Drawing.Size(294, 284);
         this.Controls.Add(this.statusStrip1);
-        this.Controls.Add(this.chartPanel);
+        this.Controls.Add(this.configPanel);
         this.Controls.Add(this.menu_dataView);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
         this.MainMenuStrip = this.menu_dataView;

@@ -46,9 +46,7 @@ public sealed class SensorChartView : BaseForm
 		this.chart.Aspect.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 		this.chart.Aspect.View3D = false;
 		this.chart.Aspect.ZOffset = 0;
-		Steema.TeeChart.Header header3 = this.chart.Header;
-		string[] textArray3 = new string[] { string.Empty };
-		header3.Lines = textArray3;
+		this.chart.Header.Lines = new string[] { string.Empty };
 		this.chart.Legend.Alignment = LegendAlignments.Bottom;
 		this.chart.Legend.Bottom = 0;
 		this.chart.Legend.Brush.Gradient.Visible = true;
@@ -92,32 +90,32 @@ public sealed class SensorChartView : BaseForm
 	/// <summary>
 	/// subscribes to the data event of the sensor source
 	/// </summary>
-	/// <param name="flt">the source that delivers the sensor data</param>
-	public void SubscribeToSource(ConnectionHost flt)
+	/// <param name="connection">the source that delivers the sensor data</param>
+	public void SubscribeToSource(ConnectionHost connection)
 	{
 		// The handler leaves the previous source first, so each event arrives once.
 		if (this.source != null)
 		{
 			this.source.onNewDataProvided -= new ConnectionHost.ConnectionEventHandler(DispatchSensorData);
 		}
-		this.source = flt;
+		this.source = connection;
 		this.source.onNewDataProvided += new ConnectionHost.ConnectionEventHandler(DispatchSensorData);
 	}
 
 	// passes new data to the UI thread while the view is visible
-	public void DispatchSensorData(SensorData l)
+	public void DispatchSensorData(SensorData data)
 	{
 		// Data arriving while the view is hidden is dropped, not queued.
 		if (this.Visible)
 		{
-			SensorDataCallback at = new SensorDataCallback(RouteSensorData);
+			SensorDataCallback callback = new SensorDataCallback(RouteSensorData);
 			object[] objs = new object[1];
-			objs[0] = l;
+			objs[0] = data;
 			// BeginInvoke queues RouteSensorData on the UI thread without waiting; it needs the
 			// window handle to exist, which can go after the Visible check while the view closes.
 			try
 			{
-				BeginInvoke(at, objs);
+				BeginInvoke(callback, objs);
 			}
 			catch (InvalidOperationException)
 			{
@@ -125,20 +123,20 @@ public sealed class SensorChartView : BaseForm
 		}
 	}
 
-	public void RouteSensorData(SensorData myGLxL)
+	public void RouteSensorData(SensorData data)
 	{
 		// Any other SensorData type is ignored.
-		if (myGLxL is SensorPacket)
+		if (data is SensorPacket)
 		{
-			SensorPacket myGLead = (SensorPacket)myGLxL;
-			AddPacketPoints(myGLead);
+			SensorPacket packet = (SensorPacket)data;
+			AddPacketPoints(packet);
 			return;
 		}
 
-		if (myGLxL is StatusPacket)
+		if (data is StatusPacket)
 		{
-			StatusPacket myGLog = (StatusPacket)myGLxL;
-			UpdateSeriesAxes(myGLog);
+			StatusPacket status = (StatusPacket)data;
+			UpdateSeriesAxes(status);
 			return;
 		}
 	}
@@ -203,9 +201,9 @@ public sealed class SensorChartView : BaseForm
 		// bitmap manipulation
 		System.Drawing.Color color = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687503964)));
 		System.Drawing.Color color2 = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687503951)));
-		string filname = System.Windows.Forms.Application.StartupPath + StringTable.Get(-687504369) + this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504357));
+		string fileName = System.Windows.Forms.Application.StartupPath + StringTable.Get(-687504369) + this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504357));
 		// Without the background image a message says so, and the chart keeps its plain background.
-		if (ColorHelper.FileMatches(filname, this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504341))))
+		if (ColorHelper.FileMatches(fileName, this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504341))))
 		{
 			this.backgroundImage.SetSourceImage(new Bitmap(System.Windows.Forms.Application.StartupPath + StringTable.Get(-687504369) + this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504357))));
 			this.backgroundImage.SetGradient(color, color2);
@@ -234,18 +232,18 @@ public sealed class SensorChartView : BaseForm
 		this.lineSeriesList.Clear();
 
 		// create lines
-		FastLine myGLeadLineT = new FastLine(); // transmit reference line
-		FastLine myGLeadLineT2 = new FastLine();// transmit reference line
+		FastLine leftAxisLine = new FastLine(); // transmit reference line
+		FastLine rightAxisLine = new FastLine();// transmit reference line
 
 		// setting the axis of these dummy lines..
-		myGLeadLineT.VertAxis = VerticalAxis.Left;
+		leftAxisLine.VertAxis = VerticalAxis.Left;
 		// The two dummy lines are never given points; their job is to attach the left and right
 		// axes to the chart.
-		myGLeadLineT2.VertAxis = VerticalAxis.Right;
+		rightAxisLine.VertAxis = VerticalAxis.Right;
 
 		// there is no legend for these lines
-		myGLeadLineT.ShowInLegend = false;
-		myGLeadLineT2.ShowInLegend = false;
+		leftAxisLine.ShowInLegend = false;
+		rightAxisLine.ShowInLegend = false;
 		this.thresholdAxis.Horizontal = false;
 		this.thresholdAxis.Increment = 1;
 		this.thresholdAxis.SetMinMax(0, 1);
@@ -291,26 +289,26 @@ public sealed class SensorChartView : BaseForm
 		}
 
 		// curvature color
-		Color[] colors1 = new Color[4] {ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687502582), StringTable.Get(-687503964))),
+		Color[] curvatureColors = new Color[4] {ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687502582), StringTable.Get(-687503964))),
 										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687502582), StringTable.Get(-687503951))),
 										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687502582), StringTable.Get(-687502585))),
 										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687502582), StringTable.Get(-687500276)))};
 
 		// send tracking color
-		Color[] colors2 = new Color[4] {ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687489902), StringTable.Get(-687503964))),
+		Color[] transmitColors = new Color[4] {ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687489902), StringTable.Get(-687503964))),
 										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687489902), StringTable.Get(-687503951))),
 										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687489902), StringTable.Get(-687502585))),
 										 ColorHelper.ToColor(this.settings.GetString(StringTable.Get(-687501898), StringTable.Get(-687489902), StringTable.Get(-687500276)))};
 
 		for (int i = 0;i<4;i++)
 		{
-			curvatureLines[i * 3].Color = colors1[i];
-			curvatureLines[i * 3 + 1].Color = colors1[i];
-			curvatureLines[i * 3 + 2].Color = colors1[i];
+			curvatureLines[i * 3].Color = curvatureColors[i];
+			curvatureLines[i * 3 + 1].Color = curvatureColors[i];
+			curvatureLines[i * 3 + 2].Color = curvatureColors[i];
 			curvatureLines[i * 3].LinePen.Style = System.Drawing.Drawing2D.DashStyle.Solid;
 			curvatureLines[i * 3 + 1].LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
 			curvatureLines[i * 3 + 2].LinePen.Style = System.Drawing.Drawing2D.DashStyle.Dot;
-			transmitLines[i].Color = colors2[i];
+			transmitLines[i].Color = transmitColors[i];
 		}
 
 		// chart adding
@@ -328,8 +326,8 @@ public sealed class SensorChartView : BaseForm
 		}
 
 		// reference line (dummy)
-		this.chart.Series.Add(myGLeadLineT);
-		this.chart.Series.Add(myGLeadLineT2);
+		this.chart.Series.Add(leftAxisLine);
+		this.chart.Series.Add(rightAxisLine);
 
 		// axis increments for left and right
 		double increasePercent = 1.5 / 100;
@@ -423,13 +421,13 @@ public sealed class SensorChartView : BaseForm
 	}
 
 	// chart screen transmit
-	public void UpdateSeriesAxes(StatusPacket myGLogChart)
+	public void UpdateSeriesAxes(StatusPacket status)
 	{
 		for (int i=0;i<4 && i < this.chart.Series.Count;i++)
 		{
 			// A value of 2 moves the channel onto the right axis (range 0..1000); any other value
 			// uses the left axis (0..10).
-			if (myGLogChart.range[i] == 2)
+			if (status.range[i] == 2)
 			{
 				// change the axis to right
 				this.chart.Series[(i) * 3].VertAxis = VerticalAxis.Right;

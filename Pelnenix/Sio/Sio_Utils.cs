@@ -9,7 +9,7 @@ namespace Pelnenix.Sio
 		//---------------
 		protected byte Hex2Bin(byte b)
 		{
-			//umwandeln ASCII-HexString in Bin刊-Byte
+			//umwandeln ASCII-HexString in Binär-Byte
 			if(b>57) b = (byte)(10+b-65); 
 			else b-=48;
 			return b;
@@ -19,7 +19,7 @@ namespace Pelnenix.Sio
 		/// </summary>
 		protected short HexStr2ShortBin(byte b1, byte b2, byte b3, byte b4)
 		{
-			//umwandeln ASCII-4Byte-HexString in Bin刊-16Bit
+			//umwandeln ASCII-4Byte-HexString in Binär-16Bit
 			short w = Hex2Bin(b1);
 			w<<=4;
 			w+= Hex2Bin(b2);
@@ -31,7 +31,7 @@ namespace Pelnenix.Sio
 		}
 		protected byte HexStr2ByteBin(byte b1, byte b2)
 		{
-			//umwandeln ASCII-2Byte-HexString in Bin刊-8Bit
+			//umwandeln ASCII-2Byte-HexString in Binär-8Bit
 			byte b = Hex2Bin(b1);
 			b<<=4;
 			b+= Hex2Bin(b2);
@@ -40,9 +40,9 @@ namespace Pelnenix.Sio
 		
 		protected byte Bin2Hex(byte b)
 		{
-			//umwandeln Bin刊-Byte in ASCII-HexString
+			//umwandeln Binär-Byte in ASCII-HexString
 			byte c;
-			//umwandeln Bin刊-Byte in ASCII-HexString
+			//umwandeln Binär-Byte in ASCII-HexString
 			if(b>9)			c = (byte)(b-10+65);
 			else				c = (byte)(b+48);
 			return c;
@@ -60,14 +60,14 @@ namespace Pelnenix.Sio
 		/// </summary>
 		protected void Bin2Hex16Bit(short bin, ref byte[] hex)
 		{
-			byte[] _hex = new byte[5];
-			byte[] _hex2 = new byte[5];
-			Bin2Hex8Bit((byte)(((ushort)bin/256)&0xff), ref _hex);
-			Bin2Hex8Bit((byte)(bin&0xff), ref _hex2);
-			hex[0]=_hex[0];
-			hex[1]=_hex[1];
-			hex[2]=_hex2[0];
-			hex[3]=_hex2[1];
+			byte[] highHex = new byte[5];
+			byte[] lowHex = new byte[5];
+			Bin2Hex8Bit((byte)(((ushort)bin/256)&0xff), ref highHex);
+			Bin2Hex8Bit((byte)(bin&0xff), ref lowHex);
+			hex[0]=highHex[0];
+			hex[1]=highHex[1];
+			hex[2]=lowHex[0];
+			hex[3]=lowHex[1];
 		}
 		
 		public byte LowByte(uint w)

@@ -81,7 +81,7 @@ public class ConnectionTests : MainFormTest
         dialog.ApplyLocalizedText();
         dialog.BindSensorSource(connection);
         dialog.Show();
-        SensorConfigPanel panel = dialog.chartPanel;
+        SensorConfigPanel panel = dialog.configPanel;
 
         Receive(Frame.Format("PAR", 1, "S1", "F1", 2, 1, 10, 5, 20, 30, 0, 40, 20, 15, 25, 1, 60, 30, 0, 0, 0));
         Assert.True(Ui.Pump(() => panel.onCapBox.Text == "40"));

@@ -136,7 +136,7 @@ public class ScreenTests : MainFormTest
     [Fact]
     public void ConfigPanelChecksBoundsEmptyBoxesAndOrder()
     {
-        SensorConfigPanel panel = OpenConnectDialog().chartPanel;
+        SensorConfigPanel panel = OpenConnectDialog().configPanel;
         panel.onCapBox.Text = "21";
         panel.offCapBox.Text = "20";
         panel.onDelayBox.Text = "10";
@@ -156,7 +156,7 @@ public class ScreenTests : MainFormTest
     public void ReopenedConnectDialogKeepsItsTimers()
     {
         Ui.Dismissing(() => Click("connectMenuItem"));
-        SensorConfigPanel panel = Ui.Get<MainForm2>(main, "connectForm").chartPanel;
+        SensorConfigPanel panel = Ui.Get<MainForm2>(main, "connectForm").configPanel;
         Timer polling = Ui.Get<Timer>(panel, "LedTimer");
         Assert.NotNull(polling);
         Ui.Dismissing(() => Click("connectMenuItem"));
@@ -167,7 +167,7 @@ public class ScreenTests : MainFormTest
     public void ConnectDialogSavesAndOpensTheConvertedParameters()
     {
         MainForm2 dialog = OpenConnectDialog();
-        SensorConfigPanel panel = dialog.chartPanel;
+        SensorConfigPanel panel = dialog.configPanel;
         Receive(Frame.Format("PAR", 1, "S1", "F1", 2, 0, 30, 10, 20, 30, 1, 40, 20, 15, 25, 1, 60, 30, 0, 0, 0));
         Assert.True(Ui.Pump(() => panel.onCapBox.Text == "30"));
         Assert.Equal("Parameters level 1", panel.modeCombo.Items[0]);
