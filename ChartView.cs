@@ -331,7 +331,7 @@ public sealed class ChartView : BaseForm
             if (this.isFrozen != true)
             {
                 this.lastSampleTime = System.DateTime.Now;
-                this.sampleTime += ((double)(latest.header.interval)) / 1000.0;
+                this.sampleTime += latest.header.interval / 1000.0;
 
                 if (!suppressPlotting)
                 {
@@ -341,29 +341,29 @@ public sealed class ChartView : BaseForm
                         // behind Series[1] in point count.
                         if (this.dataProvider.PrimarySensor != null)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[0])).Add(this.sampleTime, latest.orientation.roll_out);
+                            this.chart.Series[0].Add(this.sampleTime, latest.orientation.roll_out);
                         }
 
-                        ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[1])).Add(this.sampleTime, latest.orientation.pitch_out);
+                        this.chart.Series[1].Add(this.sampleTime, latest.orientation.pitch_out);
 
                         if (this.dataProvider.WithYaw == true)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[2])).Add(this.sampleTime, (double)(latest.valid_pos));
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[3])).Add(this.sampleTime, latest.orientation.yaw_out);
+                            this.chart.Series[2].Add(this.sampleTime, latest.valid_pos);
+                            this.chart.Series[3].Add(this.sampleTime, latest.orientation.yaw_out);
                         }
                     }
                     else
                     {
                         if (this.dataProvider.PrimarySensor != null)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[0])).Add(latest.header.time, latest.orientation.roll_out);
+                            this.chart.Series[0].Add(latest.header.time, latest.orientation.roll_out);
                         }
 
-                        ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[1])).Add(latest.header.time, latest.orientation.pitch_out);
+                        this.chart.Series[1].Add(latest.header.time, latest.orientation.pitch_out);
                         if (this.dataProvider.WithYaw == true)
                         {
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[2])).Add(latest.header.time, (double)(latest.valid_pos));
-                            ((Steema.TeeChart.Styles.BaseLine)(this.chart.Series[3])).Add(latest.header.time, latest.orientation.yaw_out);
+                            this.chart.Series[2].Add(latest.header.time, latest.valid_pos);
+                            this.chart.Series[3].Add(latest.header.time, latest.orientation.yaw_out);
                         }
                     }
                 }

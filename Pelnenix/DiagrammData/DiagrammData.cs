@@ -119,7 +119,7 @@ namespace Pelnenix.DiagrammData
             {
                 // The raw value is stored in tenths, so a raw 253 reads as 25.3. Indexes below
                 // zero are not caught here and throw.
-                return (double)DataList[index].Truebung / 10.0;
+                return DataList[index].Truebung / 10.0;
             }
             return 0.0;
         }
@@ -127,7 +127,7 @@ namespace Pelnenix.DiagrammData
         {
             if (index < DataList.Count)
             {
-                return (double)DataList[index].Temperatur / 10.0;
+                return DataList[index].Temperatur / 10.0;
             }
             return 0.0;
         }
@@ -136,7 +136,7 @@ namespace Pelnenix.DiagrammData
             if (index < DataList.Count)
             {
                 // The current is stored in hundredths, so a raw 1234 reads as 12.34.
-                return (double)DataList[index].Strom / 100.0;
+                return DataList[index].Strom / 100.0;
             }
             return 0.0;
         }
@@ -286,8 +286,7 @@ namespace Pelnenix.DiagrammData
                         entry.Strom = br.ReadInt16();
                         entry.sp1 = br.ReadBoolean();
                         entry.sp2 = br.ReadBoolean();
-                        Int64 time = br.ReadInt64();
-                        entry.time = DateTime.FromBinary(time);
+                        entry.time = DateTime.FromBinary(br.ReadInt64());
                         entry.tickCount = br.ReadInt64();
                         entry.SchaltpunktAus = br.ReadDouble();
                         entry.SchaltpunktEin = br.ReadDouble();

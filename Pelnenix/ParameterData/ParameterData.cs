@@ -60,57 +60,43 @@ namespace Pelnenix.ParameterData
         /// </summary>
         public void WerksAbgleichRohdaten2Parameter()
         {
-            short u;
             int ix;
 
             // Entries ADC_0..ADC_100 (indices 0..4) fill Adc[0..4]. The loop bounds come from the
             // enum order, so reordering the enum changes what is copied.
             for (ix = 0; ix < (int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_0; ix++)
             {
-                u = (WerksAbgleichRohDaten[ix]);
                 // Casting a negative short to uint gives a large value, for example -1 becomes
                 // 4294967295.
-                Adc[ix] = (uint)u;
+                Adc[ix] = (uint)WerksAbgleichRohDaten[ix];
             }
 
             for (ix = 0; ix < ((int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_MIN - (int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_0); ix++)
             {
-                u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_0 + ix]);
-                Dac[ix] = (uint)u;
+                Dac[ix] = (uint)WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_0 + ix];
             }
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_MIN]);
-            DacMin = u;
+            DacMin = WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_MIN];
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_MAX]);
-            DacMax = u;
+            DacMax = WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_MAX];
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.TEMPERATUR_ADC_MIN]);
-            Temperatur_adc[0] = (uint)u;
+            Temperatur_adc[0] = (uint)WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.TEMPERATUR_ADC_MIN];
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.TEMPERATUR_ADC_MAX]);
-            Temperatur_adc[1] = (uint)u;
+            Temperatur_adc[1] = (uint)WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.TEMPERATUR_ADC_MAX];
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.KOMMA_POS]);
-            KommaPos = u;
+            KommaPos = WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.KOMMA_POS];
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.MB_MIN]);
-            GrundMessbereichsAnfang_RohDaten = u;
+            GrundMessbereichsAnfang_RohDaten = WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.MB_MIN];
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.MB_MAX]);
-            GrundMessbereichsEnde_RohDaten = u;
+            GrundMessbereichsEnde_RohDaten = WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.MB_MAX];
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.GAIN]);
-            Gain = u;
+            Gain = WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.GAIN];
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.EINHEIT]);
-            Einheit = u;
+            Einheit = WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.EINHEIT];
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.ENALBLE_PARAMETRIERUNG]);
-            EnableParametrierung = u;
+            EnableParametrierung = WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.ENALBLE_PARAMETRIERUNG];
 
-            u = (WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_LED]);
-            DacLED = (uint)u;
+            DacLED = (uint)WerksAbgleichRohDaten[(int)ParameterData.ET01_WERKS_ABGLEICH_LIST.DAC_LED];
 
 
             // This reads SN1..SN8 from the raw list just assigned, so it has to come after that

@@ -663,16 +663,16 @@ namespace Pelnenix.ProgrammingCenter
         /// </summary>
         public double FormatDoubleAnwenderDaten(ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST index)
         {
-            double dummy;
+            double teiler;
             try
             {
-                dummy = MyParameter.GetTeiler();
+                teiler = MyParameter.GetTeiler();
 
                 if ((index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.DAMPING_TEMPERATUR)
                     || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.DAMPING_TRUEBUNG)
                     || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.USER_OFFSET))
                 {
-                    dummy = 10;
+                    teiler = 10;
                 }
 
                 if ((index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SP1_A)
@@ -680,7 +680,7 @@ namespace Pelnenix.ProgrammingCenter
                     || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SP1_DELAY))
                 {
                     // Example: a raw SP1_E of 250 gives 2.5.
-                    dummy = 100;
+                    teiler = 100;
                 }
 
                 if ((index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.DISPLAY)
@@ -691,9 +691,9 @@ namespace Pelnenix.ProgrammingCenter
                     || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SP2_FKT)
                     || (index == ParameterData.ParameterData.ET01_ANWENDER_PARAMETER_LIST.SP1_FKT))
                 {
-                    dummy = 1;
+                    teiler = 1;
                 }
-                return MyParameter.GetAnwenderDaten(index) / dummy;
+                return MyParameter.GetAnwenderDaten(index) / teiler;
             }
             catch
             {
@@ -712,8 +712,8 @@ namespace Pelnenix.ProgrammingCenter
         /// </summary>
         public string GetSn()
         {
-            string Tmp = "";
-            short nDataReceived;
+            string seriennummer = "";
+            short pair;
 
             try
             {
@@ -721,18 +721,18 @@ namespace Pelnenix.ProgrammingCenter
                 {
                     // Relies on the eight SN members being consecutive in the enum,
                     // starting at SN1.
-                    nDataReceived = MyParameter.GetWerksParameterDaten((ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST)(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.SN1 + i));
-                    Tmp += (char)((nDataReceived >> 8) & 0xFF);
-                    Tmp += (char)((nDataReceived) & 0xFF);
+                    pair = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.SN1 + i);
+                    seriennummer += (char)((pair >> 8) & 0xFF);
+                    seriennummer += (char)((pair) & 0xFF);
                 }
             }
             catch
             {
                 // Any failure yields an empty string rather than a partial one.
-                Tmp = "";
+                seriennummer = "";
             }
 
-            return Tmp;
+            return seriennummer;
         }
 
         public ET01_ERROR_LIST SendUserData(Sio.Sio_ET01.SIO_ET01_TAB_LIST selectedTab)
@@ -1109,7 +1109,7 @@ namespace Pelnenix.ProgrammingCenter
         /// </summary>
         public double Adc2Offset(int adc)
         {
-            double dummy;
+            double offset;
             // The calibration ADC words are read as unsigned 16-bit and the measured-value words
             // as signed.
             double adc0 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.ADC_0);
@@ -1118,10 +1118,10 @@ namespace Pelnenix.ProgrammingCenter
             double mw100 = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.MB_MAX);
             // Only the span ratio is applied, with no zero-point subtraction. Equal adc0 and
             // adc100 give infinity or NaN, not an exception.
-            dummy = adc / (adc100 - adc0) * (mw100 - mw0);
-            dummy /= MyParameter.GetTeiler();
-            dummy = Math.Round(dummy, MyParameter.KommaPos);
-            return dummy;
+            offset = adc / (adc100 - adc0) * (mw100 - mw0);
+            offset /= MyParameter.GetTeiler();
+            offset = Math.Round(offset, MyParameter.KommaPos);
+            return offset;
         }
 
         /// <summary>
@@ -1130,7 +1130,7 @@ namespace Pelnenix.ProgrammingCenter
         /// </summary>
         public int Offset2Adc(double mw)
         {
-            double dummy;
+            double adc;
 
             double adc0 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.ADC_0);
             double adc100 = (UInt16)MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.ADC_100);
@@ -1138,10 +1138,10 @@ namespace Pelnenix.ProgrammingCenter
             double mw100 = MyParameter.GetWerksParameterDaten(ParameterData.ParameterData.ET01_WERKS_ABGLEICH_LIST.MB_MAX);
             mw = Math.Round(mw, MyParameter.KommaPos);
             mw *= MyParameter.GetTeiler();
-            dummy = mw / (mw100 - mw0) * (adc100 - adc0);
+            adc = mw / (mw100 - mw0) * (adc100 - adc0);
             // Math.Round rounds halves to even, so 2.5 becomes 2.
-            dummy = Math.Round(dummy, 0);
-            return (int)dummy;
+            adc = Math.Round(adc, 0);
+            return (int)adc;
         }
         public void WerksAbgleichRohdaten2Parameter()
         {
