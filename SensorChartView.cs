@@ -199,14 +199,14 @@ public sealed class SensorChartView : BaseForm
 		this.chart.Legend.Pen.Width = System.Convert.ToInt32(this.settings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504204), StringTable.Get(-687504301)));
 
 		// bitmap manipulation
-		System.Drawing.Color color = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687503964)));
-		System.Drawing.Color color2 = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687503951)));
+		System.Drawing.Color startColor = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687503964)));
+		System.Drawing.Color endColor = ColorHelper.ToColor(this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687503951)));
 		string fileName = System.Windows.Forms.Application.StartupPath + StringTable.Get(-687504369) + this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504357));
 		// Without the background image a message says so, and the chart keeps its plain background.
 		if (ColorHelper.FileMatches(fileName, this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504341))))
 		{
 			this.backgroundImage.SetSourceImage(new Bitmap(System.Windows.Forms.Application.StartupPath + StringTable.Get(-687504369) + this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504357))));
-			this.backgroundImage.SetGradient(color, color2);
+			this.backgroundImage.SetGradient(startColor, endColor);
 			this.backgroundImage.SetScalePercent(System.Convert.ToInt32(this.colorSettings.GetString(StringTable.Get(-687503995), StringTable.Get(-687504283), StringTable.Get(-687504333))));
 			this.backgroundImage.SetScaleToFit(true);
 			// The wall gradient is turned off so it does not paint over the stretched image.
