@@ -593,12 +593,11 @@ public sealed class ChartForm : BaseForm
 	}
 
 	/// <summary>
-	/// Despite the name, a true value switches the flag that the code labels as plotting against
-	/// the package number.
+	/// A true value switches the flag that the code labels as plotting against the package number.
 	/// </summary>
-	public void SetUseTimeAxis(bool booleanToPackageNumber)
+	public void SetGraphToPackageNumber(bool toPackageNumber)
 	{
-		graphToPackageNumber = booleanToPackageNumber;
+		graphToPackageNumber = toPackageNumber;
 	}
 	#endregion
 

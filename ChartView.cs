@@ -313,8 +313,8 @@ public sealed class ChartView : BaseForm
     }
 
     /// <summary>
-    /// The x value either builds up from tSize or comes from rx, depending on useSampleIndex. Example:
-    /// tSize 20 moves sampleTime forward by 0.02.
+    /// The x value either builds up from the packet's interval or is the packet's time, depending on
+    /// useSampleIndex. Example: an interval of 20 moves sampleTime forward by 0.02.
     /// </summary>
     public void PlotSample(HexSensorData latest)
     {
